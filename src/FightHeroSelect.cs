@@ -1,0 +1,12 @@
+using System.Xml.Serialization;
+using System.Security.Cryptography;
+using UnityEngine;
+
+public class FightHeroSelect
+{
+	public int id;
+	public int heroId;
+	public int isFight;
+	public int isDie;
+	public string icon;
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// General no-argument callback.
+/// </summary>
+public delegate void VoidDelegate();
