@@ -1,4 +1,5 @@
 using UnityEngine;
+using Force;
 
 public class BackpackController : IController
 {

@@ -1,4 +1,5 @@
 using System;
+using Force;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using SDK.Lib;
 using System.Collections.Generic;
 using Force;
 public class IController : ClientEventDispatcher {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SDK.Lib;
 using UnityEngine;
 
 public class UIGiftPopup : UIBase

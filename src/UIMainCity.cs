@@ -1,4 +1,6 @@
 using System;
+using SDK.Lib;
+using Force;
 using System.Collections.Generic;
 using UnityEngine;
 public class UIMainCity : UIBase {
@@ -589,13 +591,13 @@ public class UIMainCity : UIBase {
                 // Each index maps to one gift id and is skipped if that gift is already in the
                 // astrict shop list. Ids 3002 to 3004 are also skipped when GetPack() is "1"; 3001
                 // is not.
-                if (index == 0 && ServiceManager.ServiceScene.GetMainRole().GetAstrictshop().Contains("3001") == false) {
+                if (index == 0 && ServiceManager.ServiceScene.GetMainRole().GetAstrictshops().Contains("3001") == false) {
                     List<ChargeData> chargeData = new List<ChargeData>();
                     chargeData.Add(ConfigManager.Instance.ChargeConfigClass.GetChargeData(3001));
                     GiftPopupController.getInstance().SetShowGiftList(chargeData);
                     GiftPopupController.getInstance().InitUI();
                     chargeData = null;
-                } else if (index == 1 && ServiceManager.ServiceScene.GetMainRole().GetAstrictshop().Contains("3002") == false) {
+                } else if (index == 1 && ServiceManager.ServiceScene.GetMainRole().GetAstrictshops().Contains("3002") == false) {
                     if (GameConfig.GetPack() != "1") {
                         List<ChargeData> chargeData = new List<ChargeData>();
                         chargeData.Add(ConfigManager.Instance.ChargeConfigClass.GetChargeData(3002));
@@ -603,7 +605,7 @@ public class UIMainCity : UIBase {
                         GiftPopupController.getInstance().InitUI();
                         chargeData = null;
                     }
-                } else if (index == 2 && ServiceManager.ServiceScene.GetMainRole().GetAstrictshop().Contains("3003") == false) {
+                } else if (index == 2 && ServiceManager.ServiceScene.GetMainRole().GetAstrictshops().Contains("3003") == false) {
                     if (GameConfig.GetPack() != "1") {
                         List<ChargeData> chargeData = new List<ChargeData>();
                         chargeData.Add(ConfigManager.Instance.ChargeConfigClass.GetChargeData(3003));
@@ -611,7 +613,7 @@ public class UIMainCity : UIBase {
                         GiftPopupController.getInstance().InitUI();
                         chargeData = null;
                     }
-                } else if (index == 3 && ServiceManager.ServiceScene.GetMainRole().GetAstrictshop().Contains("3004") == false) {
+                } else if (index == 3 && ServiceManager.ServiceScene.GetMainRole().GetAstrictshops().Contains("3004") == false) {
                     if (GameConfig.GetPack() != "1") {
                         List<ChargeData> chargeData = new List<ChargeData>();
                         chargeData.Add(ConfigManager.Instance.ChargeConfigClass.GetChargeData(3004));

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Force;
 using System.Collections.Generic;
 
 public class UINovicePackage : UIBase

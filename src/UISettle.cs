@@ -1,4 +1,5 @@
 using UnityEngine;
+using SDK.Lib;
 using System;
 using System.Collections.Generic;
 
@@ -211,7 +212,7 @@ public class UISettle : UITop
     //新增按钮控制
     private void ShowChargeBtn()
     {
-        if (!GameConfig.GetChargeBtn(3))
+        if (!GameConfig.GetChargeBtn(3, 0))
         {
             mBtnSuit.transform.gameObject.SetActive(false);
         }

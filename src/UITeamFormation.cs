@@ -1,4 +1,6 @@
 using UnityEngine;
+using SDK.Lib;
+using Force;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Adjustments : UIBase {
+	public override void OnInit()
+	{
+		throw new System.NotImplementedException();
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class BabyAIAgent : MonoBehaviour
+{
+    private int[] mAIData;
+    private RoleController mLeader;
+    private float mTimeForAttack;
+    private float mAttackDistance;
+
+    public void SetAIData(int a, int b, int c, int d, int e, int f, int g, int h)
+    {
+        mAIData = new int[] { a, b, c, d, e, f, g, h };
+    }
+
+    public void SetLeader(RoleController leader)
+    {
+        mLeader = leader;
+    }
+
+    public void SetTimeForAttack(float time)
+    {
+        mTimeForAttack = time;
+    }
+
+    public void SetAttackDistance(float distance)
+    {
+        mAttackDistance = distance;
+    }
+}

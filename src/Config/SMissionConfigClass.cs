@@ -1,0 +1,4 @@
+public class SMissionConfigClass : MissionConfigClass
+{
+    protected override string Table { get { return "smission"; } }
+}

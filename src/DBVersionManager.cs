@@ -1,0 +1,6 @@
+public class DBVersionManager {
+	public static void CloseLocalDB()
+	{
+		CDataBaseManager.CloseDB(GameConfig.DBUserInfoLocalPath);
+	}
+}

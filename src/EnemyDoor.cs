@@ -1,0 +1,4 @@
+public class EnemyDoor
+{
+    public int pos;
+}

@@ -1,0 +1,8 @@
+namespace Force{
+	public class UILotterPreView : UIBase {
+		public override void OnInit()
+		{
+			throw new System.NotImplementedException();
+		}
+	}
+}

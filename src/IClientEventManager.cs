@@ -1,0 +1,3 @@
+public class IClientEventManager {
+	public static ClientEventDispatcher ClientDispatcher = new ClientEventDispatcher();
+}

@@ -1,0 +1,21 @@
+public class IMonoBase {
+	public string ClassName;
+	public bool Started;
+
+	public virtual void Awake()
+	{
+	}
+
+	public virtual void Start()
+	{
+		Started = true;
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void OnDestroy()
+	{
+	}
+}

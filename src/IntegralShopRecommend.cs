@@ -1,0 +1,3 @@
+public class IntegralShopRecommend {
+	public static bool isXYshop;
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RoleManager
+{
+    private static RoleManager _self = null;
+    public static RoleManager Instance
+    {
+        get
+        {
+            if (_self == null)
+            {
+                _self = new RoleManager();
+            }
+            return _self;
+        }
+    }
+
+    private List<RoleController> mMainRoles = new List<RoleController>();
+    private List<RoleController> mEnemyRoles = new List<RoleController>();
+    private RoleController mMainRole;
+
+    public void AddMainRole(RoleController role)
+    {
+        mMainRoles.Add(role);
+    }
+
+    public void SetMainRole(RoleController role)
+    {
+        mMainRole = role;
+    }
+
+    public void AddEnemyRole(RoleController role)
+    {
+        mEnemyRoles.Add(role);
+    }
+
+    public Vector3 GetMainRolePos()
+    {
+        return mMainRole.transform.localPosition;
+    }
+
+    public void SetEnemeyStop()
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,10 @@
+namespace SDK.Common
+{
+    public class UICarbonMission : UIBase
+    {
+        public override void OnInit()
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SDK.Lib
+{
+    public class UICarbonLabel : UIBase
+    {
+        public override void OnInit()
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,4 @@
+public class SocketBuffData {
+	public byte[] buffer;
+	public int len;
+}

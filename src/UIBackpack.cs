@@ -1,0 +1,6 @@
+public class UIBackpack : UIBase {
+	public override void OnInit()
+	{
+		throw new System.NotImplementedException();
+	}
+}

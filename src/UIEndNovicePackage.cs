@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIEndNovicePackage : UIBase {
+	public override void OnInit()
+	{
+		throw new System.NotImplementedException();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIGiftShopping : UIBase {
+	public override void OnInit()
+	{
+		throw new System.NotImplementedException();
+	}
+}

@@ -1,0 +1,4 @@
+public class UIPopEffect {
+	public const int Nothing = 0;
+	public const int Transparent = 2;
+}

@@ -1,0 +1,7 @@
+public class UIStory : UIBase
+{
+    public override void OnInit()
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UISuitgiftbag : UIBase {
+	public override void OnInit()
+	{
+		throw new System.NotImplementedException();
+	}
+}

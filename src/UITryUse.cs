@@ -1,0 +1,7 @@
+public class UITryUse : UIBase
+{
+    public override void OnInit()
+    {
+        throw new System.NotImplementedException();
+    }
+}
