@@ -60,7 +60,12 @@ public static class Program
 		case "click":
 		case "press":
 		case "release":
-			Touch(cmd, arg);
+			// As in Unity, an error in a handler is logged and the game goes on.
+			try {
+				Touch(cmd, arg);
+			} catch (Exception e) {
+				Console.Error.WriteLine("[Exception] " + e);
+			}
 			break;
 		case "type":
 			Type(arg);
@@ -85,6 +90,11 @@ public static class Program
 		GameObject go = Find(path);
 		if (go == null || !go.activeInHierarchy) {
 			Console.WriteLine("no active object " + path);
+			return;
+		}
+		Collider collider = Get<Collider>(go);
+		if (collider != null && !collider.enabled) {
+			Console.WriteLine("not touchable " + path);
 			return;
 		}
 		UIEventListener listener = Listener(go);

@@ -26,4 +26,23 @@ public class BabyAIAgent : MonoBehaviour
     {
         mAttackDistance = distance;
     }
+
+    // Fights the nearest enemy; with none left it follows its leader.
+    void Update()
+    {
+        RoleController self = GetComponent<RoleController>();
+        if (mLeader == null || self.IsPause())
+        {
+            return;
+        }
+        IFightModel enemy = self.FindEnemy();
+        if (enemy != null)
+        {
+            self.Attack(enemy, mAttackDistance, mTimeForAttack);
+        }
+        else if ((mLeader.transform.position - transform.position).magnitude > 2f)
+        {
+            GetComponent<NavMeshAgent>().SetDestination(mLeader.transform.position);
+        }
+    }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class BabyCardItem : UIDragItem {
 	public BabyShopData data;
@@ -13,6 +14,28 @@ public class BabyCardItem : UIDragItem {
 
 	public override void Init()
 	{
-		throw new System.NotImplementedException();
+		base.Init();
+		HeroData hero = ConfigManager.Instance.HeroConfigClass.GetHeroData(data.id);
+		eg.FindChild("name").GetComponent<UILabel>().text = hero.name;
+		eg.FindChild("kuang").GetComponent<UISprite>().spriteName = LHelp.GetFrameSpriteNameByQuality(hero.quality);
+		eg.FindChild("pic").GetComponent<AsynTexture>().SetData(hero.modelicon, Vector3.one);
+		eg.FindChild("lock").gameObject.SetActive(ServiceManager.ServiceScene.GetMainRole().GetVip() < data.vip);
+		UIEventListener.Get(root).onClick = OnClickCard;
+	}
+
+	private void OnClickCard(GameObject go)
+	{
+		RoleObject role = ServiceManager.ServiceScene.GetMainRole();
+		if (role.GetVip() < data.vip) {
+			VipController.getInstance().SetVipPos(3);
+			VipController.getInstance().InitUI();
+			return;
+		}
+		int slot = TeamFormationController.getInstance().GetPreItem().Position;
+		role.SetBabyFormation(data.id, slot);
+		ArrayList args = new ArrayList();
+		args.Add(slot);
+		args.Add(role.GetFormationBabyNpc());
+		TeamFormationController.getInstance().DispatchEvent("SetHeroPosition", args);
 	}
 }

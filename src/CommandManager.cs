@@ -28,12 +28,16 @@ public class CommandManager
 
     public void ResetCommand()
     {
-        throw new System.NotImplementedException();
+        mController.SetCommandNone();
     }
 
+    // The HUD's attack button: the controlled hero goes for the nearest enemy and strikes.
     public void SetAttackCommand()
     {
-        throw new System.NotImplementedException();
+        if (mController != null)
+        {
+            mController.SetCommandAttack();
+        }
     }
 
     public void UnLoad()

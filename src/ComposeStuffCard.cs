@@ -23,6 +23,28 @@ public class ComposeStuffCard {
 
 	public void SetData(StuffStateData _data)
 	{
-		throw new System.NotImplementedException();
+		mData = _data;
+		bool lack = mData.state == (int)ComposeStuffState.LACK;
+		mCard.SetActive(!lack);
+		mGrayCard.SetActive(lack);
+		Transform card = lack ? mGrayCard.transform : mCard.transform;
+		string name;
+		string icon;
+		int quality;
+		if (type == 0) {
+			HeroData hero = ConfigManager.Instance.HeroConfigClass.GetHeroData(mData.herodata.npcId);
+			name = hero.name;
+			icon = hero.modelicon;
+			quality = hero.quality;
+		} else {
+			ItemsData item = ConfigManager.Instance.ItemsConfigClass.GetItemData(mData.equitdata.itemid);
+			name = item.name;
+			icon = item.cardmode;
+			quality = item.quality;
+		}
+		card.FindChild("name").GetComponent<UILabel>().text = name;
+		card.FindChild("pic").GetComponent<AsynTexture>().SetData(icon, Vector3.one);
+		card.FindChild("kuang").GetComponent<UISprite>().spriteName = LHelp.GetFrameSpriteNameByQuality(quality);
+		mCard.transform.FindChild("state").gameObject.SetActive(mData.state == (int)ComposeStuffState.FORMATION);
 	}
 }

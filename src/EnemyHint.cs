@@ -16,4 +16,15 @@ public class EnemyHint
         re.angles = angles;
         return re;
     }
+
+    // The hint shows while its enemy is off the screen.
+    public void OnUpdate()
+    {
+        Vector3 pos = IHelp.GetMainCamera().WorldToScreenPoint(target.GetModel().transform.position);
+        bool show = pos.z <= 0f || pos.x < 0f || pos.x > Screen.width || pos.y < 0f || pos.y > Screen.height;
+        if (hint.activeSelf != show)
+        {
+            hint.SetActive(show);
+        }
+    }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 public class EnemyHintInstance : IMonoBase
 {
@@ -14,9 +15,27 @@ public class EnemyHintInstance : IMonoBase
         mHints.Add(hint);
     }
 
+    public override void Update()
+    {
+        for (int i = mHints.Count - 1; i >= 0; i--)
+        {
+            if (mHints[i].target.IsDie() || mHints[i].target.GetModel() == null)
+            {
+                Object.Destroy(mHints[i].hint);
+                mHints.RemoveAt(i);
+                continue;
+            }
+            mHints[i].OnUpdate();
+        }
+    }
+
     public override void OnDestroy()
     {
         base.OnDestroy();
+        foreach (EnemyHint hint in mHints)
+        {
+            Object.Destroy(hint.hint);
+        }
         mHints.Clear();
     }
 }

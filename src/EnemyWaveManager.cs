@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 public class EnemyWaveManager
 {
@@ -51,9 +52,53 @@ public class EnemyWaveManager
         return mMaxWave;
     }
 
+    // Opens the next wave's doors and spawns its enemies ("wave;npcId_door,..." or a label round,
+    // whose enemies take the doors in turn); after the last wave the fight is won.
     public void NextWave()
     {
-        throw new System.NotImplementedException();
+        if (mCurrentWave >= mMaxWave)
+        {
+            FightManager.GetInstance().FightWin();
+            return;
+        }
+        mCurrentWave++;
+        List<int[]> enemys = new List<int[]>();
+        if (mWaves != null)
+        {
+            foreach (string e in mWaves[mCurrentWave - 1].Split(';')[1].Split(','))
+            {
+                string[] p = e.Split('_');
+                enemys.Add(new int[] { int.Parse(p[0]), int.Parse(p[1]) });
+            }
+        }
+        else
+        {
+            List<LabelEnemyData> list = mRounds[mCurrentWave].enemys;
+            for (int i = 0; i < list.Count; i++)
+            {
+                enemys.Add(new int[] { list[i].id, i % 5 + 1 });
+            }
+        }
+        List<int> doors = new List<int>();
+        foreach (int[] e in enemys)
+        {
+            if (!doors.Contains(e[1]))
+            {
+                doors.Add(e[1]);
+                EnemyDoor door = new EnemyDoor();
+                door.pos = e[1];
+                FightManager.GetInstance().CreatDoor(door).AddComponent<DelayAddPool>();
+            }
+            FightManager.GetInstance().CreateEnemy(e[0], e[1]);
+        }
+        if (FightHeroController.getInstance().GetUIInited)
+        {
+            FightHeroController.getInstance().ChangeWave();
+            if (mRounds != null)
+            {
+                FightHeroController.getInstance().ShowRound();
+            }
+        }
     }
 
     public void CreateEnemyEffect(int creator, int isBoss)

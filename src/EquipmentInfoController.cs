@@ -63,4 +63,9 @@ public class EquipmentInfoController : IController {
 		mEquipment = equipment;
 		mType = type;
 	}
+
+	public ItemObject GetEquipment()
+	{
+		return mEquipment;
+	}
 }

@@ -3,6 +3,19 @@ using UnityEngine;
 public class ExchangeController : IController {
 	private ExchangeController()
 	{
+		IClientEventManager.ClientDispatcher.AddEventListener("Event_ExchangeCallBack", OnExchangeCallBack);
+	}
+
+	// The code server's answer: "-1" refuses the code, otherwise it names the reward ("type,id,num;...").
+	private void OnExchangeCallBack(object obj)
+	{
+		string id = (string)obj;
+		if (id == "-1") {
+			MsgHintController.getInstance().Hint(TextItemManager.getInstance().GetText("exchange_fail"));
+			return;
+		}
+		string names = ServiceManager.AddReward(id);
+		MsgHintController.getInstance().Hint(string.Format(TextItemManager.getInstance().GetText("lottery_hint_get_hint"), names));
 	}
 
 	private static ExchangeController _self = null;

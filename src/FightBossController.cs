@@ -55,6 +55,14 @@ public class FightBossController : IController
         base.InitUI(mUI);
     }
 
+    public void OnUpdate()
+    {
+        if (mUI != null)
+        {
+            mUI.OnUpdate();
+        }
+    }
+
     public override void DestroyUI()
     {
         mUI = null;

@@ -20,6 +20,8 @@ public class FightHeroController : IController
     private UIFightHero mUI;
     private UIFightMono mFightMono;
     private int mFightTime;
+    private float mLeftTime;
+    private float mUseTime;
     private Dictionary<int, int> mStarTime;
 
     public override int GetAnchor()
@@ -53,6 +55,7 @@ public class FightHeroController : IController
         {
             return;
         }
+        mUseTime = 0f;
         mUI = new UIFightHero();
         base.InitUI(mUI);
         mFightMono = new UIFightMono();
@@ -79,18 +82,40 @@ public class FightHeroController : IController
             SceneScriptManager.UnReg(mFightMono);
             mFightMono = null;
         }
-        mUI = null;
+        if (mUI != null)
+        {
+            mUI = null;
+            UIManager.CloseUI(GetUIPath());
+        }
         base.DestroyUI();
     }
 
     public void OnUpdate()
     {
-        throw new System.NotImplementedException();
+        if (mUI == null)
+        {
+            return;
+        }
+        mUI.OnUpdate();
+        FightSkillController.getInstance().OnUpdate();
+        FightBossController.getInstance().OnUpdate();
+        if (!FightManager.GetInstance().GetFightStart() || IHelp.GetGamePause() || IHelp.GetFightOver() || IHelp.GetPlayWinAction())
+        {
+            return;
+        }
+        mLeftTime -= Time.deltaTime;
+        mUseTime += Time.deltaTime;
+        mUI.SetTimeLabel(Mathf.Max(0, (int)System.Math.Ceiling(mLeftTime)));
+        if (mLeftTime <= 0f)
+        {
+            FightManager.GetInstance().FightLose();
+        }
     }
 
     public void SetFightTime(int time, Dictionary<int, int> starTime)
     {
         mFightTime = time;
+        mLeftTime = time;
         mStarTime = starTime;
         mUI.InitTimeStars();
     }
@@ -98,6 +123,7 @@ public class FightHeroController : IController
     public void SetFightTime(int time)
     {
         mFightTime = time;
+        mLeftTime = time;
     }
 
     public int GetFightTime()
@@ -112,17 +138,25 @@ public class FightHeroController : IController
 
     public int GetFightStar()
     {
-        throw new System.NotImplementedException();
+        int star = 0;
+        foreach (int time in mStarTime.Values)
+        {
+            if (GetUseTime() < time)
+            {
+                star++;
+            }
+        }
+        return star;
     }
 
     public int GetUseTime()
     {
-        throw new System.NotImplementedException();
+        return (int)(mFightTime - mLeftTime);
     }
 
     public int GetUseLabelTime()
     {
-        throw new System.NotImplementedException();
+        return (int)mUseTime;
     }
 
     public int GetCurrentWave()
@@ -167,6 +201,44 @@ public class FightHeroController : IController
 
     public void CheckUserGuideUi()
     {
-        throw new System.NotImplementedException();
+        if (!UserGuideController.getInstance().CheckOver())
+        {
+            mUI.HidePause();
+        }
+    }
+
+    public void ChangeHp(int hp, bool isBaby)
+    {
+        mUI.ChangeHp(hp, isBaby);
+    }
+
+    public void ChangeBossHp(int hp)
+    {
+        mUI.ChangeBossHp(hp);
+    }
+
+    public void HideBossHp()
+    {
+        mUI.HideBossHp();
+    }
+
+    public void ChangeWave()
+    {
+        mUI.ChangeWave();
+    }
+
+    public void ShowRound()
+    {
+        mUI.ShowRound();
+    }
+
+    public void Combo()
+    {
+        mUI.Combo();
+    }
+
+    public void ChangeHero(int id)
+    {
+        mUI.ChangeHero(id);
     }
 }

@@ -82,6 +82,14 @@ public class FightSkillController : IController
         return mModelPath;
     }
 
+    public void OnUpdate()
+    {
+        if (mUI != null)
+        {
+            mUI.OnUpdate();
+        }
+    }
+
     public void ReleaseSkill()
     {
         FightSkillManager.GetInstance().PlayBehavior(mSkillId, mModel);

@@ -443,7 +443,7 @@ public class GiftInfoItem {
                             mType1.transform.FindChild("astrict/num").GetComponent<UISprite>().spriteName = "h" + (Ipurchnum - Ichasenum);
                         }
                     } else {
-                        mType1.transform.FindChild("astrict/num").GetComponent<UISprite>().spriteName = "h" + Ipurchnum;
+                        mType1.transform.FindChild("astrict/num").GetComponent<UISprite>().spriteName = "h" + (Ipurchnum - Ichasenum);
                     }
                 }
             }
@@ -500,7 +500,7 @@ public class GiftInfoItem {
                             mType3.transform.FindChild("astrict/num").GetComponent<UISprite>().spriteName = "h" + (Ipurchnum - Ichasenum);
                         }
                     } else {
-                        mType3.transform.FindChild("astrict/num").GetComponent<UISprite>().spriteName = "h" + Ipurchnum;
+                        mType3.transform.FindChild("astrict/num").GetComponent<UISprite>().spriteName = "h" + (Ipurchnum - Ichasenum);
                     }
                 }
             }

@@ -3,17 +3,42 @@ using UnityEngine;
 public class HeroItem
 {
     private GameObject mGo;
+    private UISprite mHpBar;
+    private UISprite mHpShader;
+    private GameObject mCD;
+    private int mId = -1;
+    private int mMaxHp = 1;
 
     public static HeroItem CreateHero(GameObject go)
     {
         HeroItem re = new HeroItem();
         re.mGo = go;
+        re.mHpBar = go.transform.FindChild("hp/power").GetComponent<UISprite>();
+        re.mHpShader = go.transform.FindChild("hp/power2").GetComponent<UISprite>();
+        re.mCD = go.transform.FindChild("cd").gameObject;
+        UIEventListener.Get(go).onClick = re.OnClick;
+        re.Clear();
         return re;
     }
 
     public void InitData(int id, int heroId, string icon, int hp, int maxHp)
     {
-        throw new System.NotImplementedException();
+        mId = id;
+        mMaxHp = maxHp;
+        AsynTexture tex = mGo.transform.FindChild("heroicon").GetComponent<AsynTexture>();
+        tex.ClearData();
+        tex.SetData(icon, Vector3.one);
+        ChangeHp(hp);
+        mHpShader.fillAmount = mHpBar.fillAmount;
+    }
+
+    // A touch on another hero's portrait switches the fight to him.
+    private void OnClick(GameObject go)
+    {
+        if (mId != -1 && !mCD.activeSelf)
+        {
+            FightHeroController.getInstance().ChangeHero(mId);
+        }
     }
 
     public void SetActive(bool active)
@@ -28,26 +53,34 @@ public class HeroItem
 
     public void Clear()
     {
-        throw new System.NotImplementedException();
+        mId = -1;
+        mCD.SetActive(false);
+        mGo.SetActive(false);
     }
 
     public void Relive()
     {
-        throw new System.NotImplementedException();
+        ChangeHp(mMaxHp);
+        mHpShader.fillAmount = 1f;
     }
 
     public void SetCD(bool cd)
     {
-        throw new System.NotImplementedException();
+        mCD.SetActive(cd);
     }
 
     public void ChangeHp(int hp)
     {
-        throw new System.NotImplementedException();
+        mHpBar.fillAmount = Mathf.Clamp01((float)hp / mMaxHp);
     }
 
     public void OnUpdate()
     {
-        throw new System.NotImplementedException();
+        if (mId == -1 || mHpShader.fillAmount <= mHpBar.fillAmount)
+        {
+            mHpShader.fillAmount = mHpBar.fillAmount;
+            return;
+        }
+        mHpShader.fillAmount = System.Math.Max(mHpBar.fillAmount, mHpShader.fillAmount - Time.deltaTime);
     }
 }

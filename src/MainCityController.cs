@@ -81,18 +81,55 @@ public class MainCityController : IController {
 		mIndex = index;
 	}
 
+	private Dictionary<int, GameObject> mHeros = new Dictionary<int, GameObject>();
+	// Slot angles on the stand: a turn of +120 brings slot 1 to the front, -120 slot 2.
+	private static readonly float[] ANGLES = { 0f, -120f, 120f };
+
 	public Dictionary<int, GameObject> GetHeros()
 	{
-		throw new System.NotImplementedException();
+		return mHeros;
 	}
 
+	// The formation's heroes, the main hero in front, stand on the turning stand of the main
+	// scene; a slot without a hero holds a "left" marker that invites the player to add one.
 	public void ShowModel()
 	{
-		throw new System.NotImplementedException();
+		UnLoad();
+		mIndex = 0;
+		Transform stand = GameObjectTool.Find("Scene/center/center").transform;
+		List<NpcObject> npcs = ServiceManager.ServiceScene.GetMainRole().GetFormationNpc();
+		npcs.Sort((a, b) => a.isFormation - b.isFormation);
+		List<Transform> heros = new List<Transform>();
+		for (int i = 0; i < ANGLES.Length; i++) {
+			GameObject go;
+			if (i < npcs.Count) {
+				string model = ConfigManager.Instance.HeroConfigClass.GetHeroData(npcs[i].npcId).model;
+				go = GameObjectTool.Instantiate(IResManager.Instance.GetRes(model, ComTool.GetABNameByPath(model)));
+				go.name = npcs[i].id.ToString();
+				go.AddComponent<TeamRolePose>();
+			} else {
+				go = new GameObject("left" + i);
+			}
+			go.transform.parent = stand;
+			go.transform.localRotation = Quaternion.Euler(0f, ANGLES[i], 0f);
+			go.transform.localPosition = go.transform.localRotation * new Vector3(0f, 0f, -2f);
+			mHeros[i] = go;
+			heros.Add(go.transform);
+		}
+		UIMainCity ui = UIManager.GetUI(GetUIPath()) as UIMainCity;
+		if (ui != null) {
+			ui.ShowLevel(heros);
+		}
+		IClientEventManager.ClientDispatcher.DispatchEvent("Event_MainCityRoleLoadOver", null);
 	}
 
 	public void UnLoad()
 	{
-		throw new System.NotImplementedException();
+		foreach (GameObject go in mHeros.Values) {
+			if (go != null) {
+				GameObjectTool.Destroy(go);
+			}
+		}
+		mHeros.Clear();
 	}
 }

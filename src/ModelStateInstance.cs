@@ -14,6 +14,16 @@ public class ModelStateInstance : IMonoBase
         if (!mModels.Contains(model))
         {
             mModels.Add(model);
+            model.CreateHpBar();
+        }
+    }
+
+    public override void Update()
+    {
+        mModels.RemoveAll(m => m.GetModel() == null);
+        foreach (IFightModel model in mModels)
+        {
+            model.OnUpdate();
         }
     }
 }

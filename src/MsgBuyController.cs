@@ -70,4 +70,9 @@ public class MsgBuyController : IController {
 		mOkCallBack = okCallBack;
 		mCancelCallBack = cancelCallBack;
 	}
+
+	public int GetId()
+	{
+		return mId;
+	}
 }

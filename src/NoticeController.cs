@@ -54,5 +54,6 @@ public class NoticeController : IController {
 	{
 		base.DestroyUI ();
 		mUI = null;
+		MainCityController.isfirstToMain = false;
 	}
 }

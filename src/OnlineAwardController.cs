@@ -62,13 +62,36 @@ public class OnlineAwardController : IController {
 		mTimerCallBack = callBack;
 	}
 
+	// Seconds of game time until the next online award; counts down from the first look.
+	private const int ONLINE_TIME = 300;
+	private float mEndTime = -1f;
+	private bool mTicking;
+
 	public int GetTime()
 	{
-		throw new System.NotImplementedException();
+		if (mEndTime < 0f) {
+			ResetTime();
+		}
+		return Mathf.Max(0, (int)System.Math.Ceiling(mEndTime - Time.time));
 	}
 
 	public void ResetTime()
 	{
-		throw new System.NotImplementedException();
+		mEndTime = Time.time + ONLINE_TIME;
+		if (!mTicking) {
+			mTicking = true;
+			CSharpEnumerator.Instance.YieldReturn(1f, Tick);
+		}
+	}
+
+	private void Tick()
+	{
+		mTicking = GetTime() > 0;
+		if (mTicking) {
+			CSharpEnumerator.Instance.YieldReturn(1f, Tick);
+		}
+		if (mTimerCallBack != null) {
+			mTimerCallBack();
+		}
 	}
 }

@@ -13,6 +13,18 @@ public class PartnerCardItem : UIDragItem {
 
 	public override void Init()
 	{
-		throw new System.NotImplementedException();
+		base.Init();
+		OccData occ = ConfigManager.Instance.OccConfigClass.GetOccData(data);
+		eg.FindChild("name").GetComponent<UILabel>().text = occ.name;
+		eg.FindChild("kuang").GetComponent<UISprite>().spriteName = LHelp.GetFrameSpriteNameByQuality(occ.quality);
+		eg.FindChild("pic").GetComponent<AsynTexture>().SetData(occ.icon, Vector3.one);
+		UIEventListener.Get(root).onClick = OnClickCard;
+	}
+
+	private void OnClickCard(GameObject go)
+	{
+		PropDetailController.getInstance().SetType(4);
+		PropDetailController.getInstance().SetData(data);
+		PropDetailController.getInstance().InitUi();
 	}
 }

@@ -42,6 +42,10 @@ public class RoleManager
 
     public void SetEnemeyStop()
     {
-        throw new System.NotImplementedException();
+        mEnemyRoles.RemoveAll(r => r == null);
+        foreach (RoleController role in mEnemyRoles)
+        {
+            role.SetCommandPause();
+        }
     }
 }

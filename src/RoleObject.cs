@@ -200,6 +200,16 @@ public class RoleObject
         Set("guide", step);
     }
 
+    public int GetGuideIndex()
+    {
+        return Get("guideindex");
+    }
+
+    public void SetGuideIndex(int index)
+    {
+        Set("guideindex", index);
+    }
+
     // heroes
     public void SaveNpc(NpcObject npc)
     {

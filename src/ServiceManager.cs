@@ -74,4 +74,29 @@ public static class ServiceManager
     {
         ServiceScene.GetMainRole().AddTaskNum(type == 0 ? TaskConfigClass.TASK_MISSION : TaskConfigClass.TASK_ELITE);
     }
+
+    // Grants a reward string "type,id,num;..." (1 diamond, 2 coin, 3 item, 4 hero); returns what it gave, for the hint.
+    public static string AddReward(string rewards)
+    {
+        List<string> names = new List<string>();
+        foreach (string s in rewards.Split(';')) {
+            string[] r = s.Split(',');
+            int id = int.Parse(r[1]);
+            int num = int.Parse(r[2]);
+            if (r[0] == "1") {
+                AddGold(num);
+                names.Add(string.Format(TextItemManager.getInstance().GetText("gold_formation"), num));
+            } else if (r[0] == "2") {
+                AddCoin(num);
+                names.Add(string.Format(TextItemManager.getInstance().GetText("coin_formation"), num));
+            } else if (r[0] == "3") {
+                AddItem(id, num);
+                names.Add(ConfigManager.Instance.ItemsConfigClass.GetItemData(id).name + "×" + num);
+            } else {
+                AddNPC(id);
+                names.Add(ConfigManager.Instance.HeroConfigClass.GetHeroData(id).name);
+            }
+        }
+        return string.Join(" ", names.ToArray());
+    }
 }

@@ -59,6 +59,11 @@ public class SettleLabelController : IController
         mFightData = data;
     }
 
+    public SettleLabelData GetFightData()
+    {
+        return mFightData;
+    }
+
     public override void DestroyUI()
     {
         mUI = null;

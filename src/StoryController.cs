@@ -61,6 +61,22 @@ public class StoryController : IController
         mStoryCallBack = callback;
     }
 
+    public int GetStoryId()
+    {
+        return mStoryId;
+    }
+
+    public void StoryEnd()
+    {
+        VoidDelegate callback = mStoryCallBack;
+        mStoryCallBack = null;
+        UIManager.CloseUI(GetUIPath());
+        if (callback != null)
+        {
+            callback();
+        }
+    }
+
     public override void DestroyUI()
     {
         mUI = null;

@@ -55,6 +55,7 @@ public class SuitgiftbagController : IController {
 	{
 		base.DestroyUI ();
 		mUI = null;
+		mIsXJFchange = false;
 	}
 
 	public bool IsXJFchange {

@@ -65,6 +65,16 @@ public class TryUseController : IController
         mId = id;
     }
 
+    public int GetType()
+    {
+        return mType;
+    }
+
+    public int GetId()
+    {
+        return mId;
+    }
+
     public override void DestroyUI()
     {
         mUI = null;

@@ -1063,7 +1063,8 @@ public class UICompose : UITop
     {
         if (mNameLabel != null)
         {
-            ShowModel(mPreItem.data.id);
+            if (mPreItem.type >= 0)
+                ShowModel(mPreItem.data.id);
 
             mNameLabel.gameObject.SetActive(true);
             // The name label slides in from 240 units below its place.

@@ -1,8 +1,14 @@
 using UnityEngine;
 
-public class UIEndNovicePackage : UIBase {
-	public override void OnInit()
+public class UIEndNovicePackage : UISuitgiftbag {
+	protected override int GetChargeId()
 	{
-		throw new System.NotImplementedException();
+		return 1010;
+	}
+
+	protected override void OnClickClose(GameObject go)
+	{
+		base.OnClickClose(go);
+		CSharpRoot.Instance.SdkExit();
 	}
 }

@@ -2,6 +2,10 @@ using UnityEngine;
 
 public class UIEquitmentDetail : UIBase {
 	private GameObject mClose;
+	private GameObject mChange;
+	private GameObject mUnload;
+	private ItemObject mItem;
+	private int mSubtype;
 
 	public override void OnInit()
 	{
@@ -15,6 +19,14 @@ public class UIEquitmentDetail : UIBase {
 		object data = EquitmentDetailController.getInstance().GetData();
 		int id = (data is ItemObject) ? ((ItemObject)data).itemid : (int)data;
 		EquitmentData equip = (EquitmentData)ConfigManager.Instance.ItemsConfigClass.GetItemData(id);
+		mItem = data as ItemObject;
+		mSubtype = equip.subtype;
+		mChange = transform.FindChild("content/CC/btnchange").gameObject;
+		mUnload = transform.FindChild("content/CC/btnunload").gameObject;
+		mChange.SetActive(EquitmentDetailController.getInstance().GetType() == 1);
+		mUnload.SetActive(EquitmentDetailController.getInstance().GetType() == 1);
+		UIEventListener.Get(mChange).onClick = OnClickChange;
+		UIEventListener.Get(mUnload).onClick = OnClickUnload;
 		transform.FindChild("content/CC/icon").GetComponent<AsynTexture>().SetData(equip.icon, Vector3.one);
 		transform.FindChild("content/CC/kuang").GetComponent<UISprite>().spriteName = LHelp.GetFrameSpriteNameByQuality(equip.quality);
 		transform.FindChild("content/CC/kuangbg").GetComponent<UISprite>().spriteName = LHelp.GetFrameBackSpriteNameByQuality(equip.quality);
@@ -31,10 +43,28 @@ public class UIEquitmentDetail : UIBase {
 		UIManager.CloseUI("force/ui/detailui/equipmentdetailui");
 	}
 
+	private void OnClickChange(GameObject go)
+	{
+		UIManager.CloseUI("force/ui/detailui/equipmentdetailui");
+		IClientEventManager.ClientDispatcher.DispatchEvent("Event_SetHeroEquipChange", mSubtype);
+	}
+
+	private void OnClickUnload(GameObject go)
+	{
+		mItem.equipheroid = 0;
+		ServiceManager.UpdateItemInfo(mItem.itemid, mItem.num);
+		UIManager.CloseUI("force/ui/detailui/equipmentdetailui");
+		IClientEventManager.ClientDispatcher.DispatchEvent("Event_PowerChange", null);
+		IClientEventManager.ClientDispatcher.DispatchEvent("Event_SetHeroEquipUnLoad", mSubtype);
+	}
+
 	public override void Destroy()
 	{
 		base.Destroy();
 		UIEventListener.Get(mClose).onClick = null;
+		UIEventListener.Get(mChange).onClick = null;
+		UIEventListener.Get(mUnload).onClick = null;
 		mClose = null;
+		mItem = null;
 	}
 }

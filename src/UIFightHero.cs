@@ -361,7 +361,7 @@ public class UIFightHero : UIBase
 
 	public void ShowKO()
 	{
-		if (this.mShowKOed && this.mKO == null)
+		if (this.mShowKOed || this.mKO == null)
 		{
 			return;
 		}
@@ -1305,10 +1305,11 @@ public class UIFightHero : UIBase
 	{
 		if (this.isCdAll)
 		{
-			this.cdAll -= 1f / Time.deltaTime;
+			this.cdAll -= Time.deltaTime;
 			if ((double)this.cdAll <= 0.01)
 			{
 				this.isCdAll = false;
+				this.cdAll = 1f;
 			}
 		}
 	}

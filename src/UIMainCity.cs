@@ -132,7 +132,7 @@ public class UIMainCity : UIBase {
         mHeroHint = transform.FindChild("content/CC/content/hint").gameObject;
         mClickPs = transform.FindChild("content/CB/content/items02/Effect/dian ji/shandian").GetComponent<ParticleSystem>();
         //红点显示
-        mFormationRed = transform.FindChild("content/RB/content/items02/red").gameObject;
+        mFormationRed = transform.FindChild("content/RB/content/items02_1/red").gameObject;
         mLotterRed = transform.FindChild("content/RB/content/items02/red").gameObject;
 
         MainCityController.getInstance().SetRedGame(mLotterRed);

@@ -52,6 +52,14 @@ public class UIManager {
 		return true;
 	}
 
+	// A level load takes the old scene's screens with it.
+	public static void CloseAllUI()
+	{
+		foreach (string path in new List<string>(mUIs.Keys)) {
+			CloseUI(path);
+		}
+	}
+
 	public static void ShowUI(string path)
 	{
 		UIBase view = GetUI(path);

@@ -944,7 +944,7 @@ public class UISettle : UITop
     private void SuitBtn(GameObject go)
     {
         // The gift-pack screen opens only if at least one charge feature is enabled. Otherwise the
-        // button's parent is hidden on the first click.
+        // button is hidden on the first click.
         if (GameConfig.GetChargeNewUser() == 1 || GameConfig.GetChargeLucky() == 1 || GameConfig.GetChargeSuperSkill() == 1 || GameConfig.GetChargeSuit() == 1)
         {
             List<int> listID = ConfigManager.Instance.ChargeShopConfigClass.GetAllGiftShopId();
@@ -969,7 +969,7 @@ public class UISettle : UITop
         }
         else
         {
-            mBtnSuit.transform.parent.gameObject.SetActive(false);
+            mBtnSuit.SetActive(false);
         }
     }
 

@@ -83,6 +83,10 @@ public class UISignin : UIBase {
 
         mYetget = transform.FindChild("content/CC/content/final/kuang1");
         mPs = transform.FindChild("content/CC/Effect").GetComponent<ParticleSystem>();
+        mSignMono = new SignMono();
+        mSignMono.ClassName = "SignMono";
+        SceneScriptManager.Reg(mSignMono);
+        mSignMono.Init(mPs);
 
         // [NGUI 增加
         signfinalPic = transform.FindChild("content/CC/content/bg/bg/Sprite4").GetComponent<UISprite>();
@@ -318,8 +322,7 @@ public class UISignin : UIBase {
 
 
 
-                     msign = i + "-" + j;
-                     SignData Sign = ConfigManager.Instance.SignConfigClass.GetSignData(msign);
+                     SignData Sign = ConfigManager.Instance.SignConfigClass.GetSignData(i + "-" + j);
                      string name = string.Empty;
                      int num;
                      // Item ids pick the reward path. An id of 1 or 2 is an amount of currency.
@@ -406,8 +409,7 @@ public class UISignin : UIBase {
 
 
 
-            msign = m_signinday + "-" + 0;
-            SignData Sign = ConfigManager.Instance.SignConfigClass.GetSignData(msign);
+            SignData Sign = ConfigManager.Instance.SignConfigClass.GetSignData(m_signinday + "-" + 0);
             string name = string.Empty;
             int num;
             if (Sign.item == 1)
@@ -446,10 +448,7 @@ public class UISignin : UIBase {
                 name = itemdata.name;
                 num = Sign.num;
             }
-            string s2 = TextItemManager.getInstance().GetText("lottery_hint_get_hint");
-            s2 = string.Format(s2, name + "*" + num);
-
-            MsgHintController.getInstance().Hint(s2);
+            ShowEffect(mSigninlis[m_signinday - 1].GetIcon(), name + "*" + num);
         }
         ServiceManager.UpdateUserSign();
         // Calls SignItem a second time. This marks the claimed card and clears the list, as
@@ -471,7 +470,7 @@ public class UISignin : UIBase {
     {
         UIEventListener.Get(mCloseBtn).onClick = null;
         UIEventListener.Get(kuang).onClick = null;
-        IClientEventManager.ClientDispatcher.AddEventListener("Event_RepariSignin", RepariSignin);
+        IClientEventManager.ClientDispatcher.RemoveEventListener("Event_RepariSignin", RepariSignin);
     }
     private void Title(GameObject go)
     {
@@ -530,6 +529,7 @@ public class UISignin : UIBase {
     public override void Destroy()
     {
         base.Destroy();
+        RemoveListener();
         if (mSignMono != null)
         {
             SceneScriptManager.UnReg(mSignMono);
@@ -796,6 +796,11 @@ public class signin : UIDragItem
         m_Day = ServiceManager.ServiceScene.GetMainRole().GetContinueSign();
         RisEvemtListener();
 
+    }
+
+    public AsynTexture GetIcon()
+    {
+        return mIcon;
     }
 
     public void SetOneSigninOff(int _vip)

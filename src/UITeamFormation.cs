@@ -983,9 +983,8 @@ public class UITeamFormation:UITop
 	void GoShopGem()
 	{
 		List<int> currentSection=ServiceManager.ServiceScene.GetMainRole().GetMissionChapterSection(0);
-		// The integral shop needs chapter 2 or later and section 3 or later, both checked on their
-		// own. Chapter 3, section 1 fails this test.
-		if(currentSection[0]>=2&&currentSection[1]>=3)
+		// The integral shop needs chapter 2 section 3 or later.
+		if(currentSection[0]>2||currentSection[0]==2&&currentSection[1]>=3)
 		{
 			IntegralShopController.getInstance().InitUI();
 		}else
@@ -1655,9 +1654,7 @@ void ShowEquipCard(object go)
 		{
 			mIndex=0;
 		}
-        // Anchors the "btm" marker of the partner list, not the weapon list, so the weapon list's
-        // own "btm" child keeps its old position.
-        mPartnerTrans.FindChild("btm").localPosition = new Vector3(mIndex * 320, 0, 0);
+        mWeaponTrans.FindChild("btm").localPosition = new Vector3(mIndex * 320, 0, 0);
 
 	}
 
@@ -1702,9 +1699,7 @@ void ShowEquipCard(object go)
 		{
 			mIndex=0;
 		}
-        // Anchors the "btm" marker of the partner list, not the equipment list, so the equipment
-        // list's own "btm" child is not moved here.
-        mPartnerTrans.FindChild("btm").localPosition = new Vector3(mIndex * 320, 0, 0);
+        mEquitmentTrans.FindChild("btm").localPosition = new Vector3(mIndex * 320, 0, 0);
 
 	}
 	/// <summary>

@@ -134,7 +134,7 @@ public class UIUpStar : UIBase {
         HeroData temp2 = ConfigManager.Instance.HeroConfigClass.GetHeroData(temp1.evolutionId);
 
         mLIcon.SetData(temp1.icon, Vector3.one);
-        mRIcon.SetData(temp1.icon, Vector3.one);
+        mRIcon.SetData(temp2.icon, Vector3.one);
 
         transform.FindChild("content/CC/content/L/kuang").GetComponent<UISprite>().spriteName = LHelp.GetFrameSpriteNameByQuality(temp1.quality);
         transform.FindChild("content/CC/content/R/kuang").GetComponent<UISprite>().spriteName = LHelp.GetFrameSpriteNameByQuality(temp2.quality);
@@ -191,7 +191,7 @@ public class UIUpStar : UIBase {
         EquitmentData temp2 = ConfigManager.Instance.ItemsConfigClass.GetEquitmentData(temp1.evolutionId);
 
         mLIcon.SetData(temp1.icon, Vector3.one);
-        mRIcon.SetData(temp1.icon, Vector3.one);
+        mRIcon.SetData(temp2.icon, Vector3.one);
         GiftCostData nCode = null;
         if (temp1.quality == 3)
         {
@@ -269,9 +269,9 @@ public class UIUpStar : UIBase {
             UpStarController.getInstance().mOnClick.Invoke();
         }
         if (Type == 1 && IAPPropID.IDContrains("Upstar_Evo", payId)
-            || Type != 1 && IAPPropID.IDContrains("Upstar_Evo", payId)
+            || Type != 1 && IAPPropID.IDContrains("Equip_Evo4", payId)
              || Type == 1 && IAPPropID.IDContrains("Upstar_Evo", payId)
-            || Type != 1 && IAPPropID.IDContrains("Upstar_Evo", payId))
+            || Type != 1 && IAPPropID.IDContrains("Equip_Evo5", payId))
          {
             UIManager.CloseUI("force/ui/growupui/upstar");
         }

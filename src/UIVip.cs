@@ -111,6 +111,10 @@ public class UIVip : UITop {
 			mXpos = -1200 * pos;
 			iTween.MoveTo(mVipItem.gameObject, iTween.Hash("x", mXpos, "time", 0, "islocal", true));
 		}
+		if (mLbtn.activeSelf || mRbtn.activeSelf) {
+			mLbtn.SetActive(mXpos < 0);
+			mRbtn.SetActive(mXpos > -3600);
+		}
 	}
 	private void RisEventListener() {
 		UIEventListener.Get(mLbtn).onClick =LeftBtn;
@@ -265,12 +269,12 @@ public class UIVip : UITop {
 							VipData v1 = ConfigManager.Instance.VipConfigClass.GetVipData(idstr);
 							
 						 if(v1.item1 == 1){
-								ServiceManager.ServiceScene.GetMainRole().AddCoin(v1.num);
-								string aaaa = TextItemManager.getInstance().GetText("gold");
+								ServiceManager.ServiceScene.GetMainRole().AddGold(v1.num);
+								string aaaa = TextItemManager.getInstance().GetText("diamond");
 									VipController.getInstance().ShowVipEffect(v,aaaa);
 							}else if(v1.item1 == 2){
 								ServiceManager.ServiceScene.GetMainRole().AddCoin(v1.num);
-								string aaaa = TextItemManager.getInstance().GetText("diamond");
+								string aaaa = TextItemManager.getInstance().GetText("gold");
 								VipController.getInstance().ShowVipEffect(v,aaaa);
 							}else if(v1.item1 == 4000007){
 								OccData occcc= ConfigManager.Instance.OccConfigClass.GetOccData(v1.item1);
@@ -513,11 +517,10 @@ public class UIVip : UITop {
 			SceneScriptManager.UnReg(mVipMono);
 			mVipMono = null;
 		}
-		// Only entry 1 is destroyed here, since every build branch creates at least that key.
-		for (int i = 1; i < 2; i++) {
-			mShopVips[i].Destory();
-			mShopVips[i] = null;
-		}	
+		foreach (DetailShopVip page in mShopVips.Values) {
+			page.Destory();
+		}
+		mShopVips.Clear();
 		RemoveListener();
 
         mScrollView = null;

@@ -60,6 +60,14 @@ public class UpStarController : IController {
 		mUI = null;
 	}
 
+	public void SetUpStar(int _type, NpcObject npc, ItemObject item, VoidDelegate onClick)
+	{
+		type = _type;
+		mNpcdata = npc;
+		mItemObject = item;
+		mOnClick = onClick;
+	}
+
 	public int GetType()
 	{
 		return type;

@@ -53,38 +53,99 @@ public class UserGuideController : IController {
 		base.DestroyUI ();
 	}
 
+	// The guide's steps in order: 0 and 1 are the two guided first fights, each later step waits
+	// for the screen it names to be opened (index 1) and closed again.
+	private static readonly int[] STEPS = { 0, 1, 2, 8, 9, 10, 11 };
+	private static readonly string[] PATHS = { "", "", "force/ui/teamfrmation/teamfomationui", "force/ui/lotteryui/lotteryui", "force/ui/chargeui/onlineawardui", "force/ui/gamelevelui/gamelevelsui" };
+	public const int STEP_OVER = 11;
+	private bool mInFight;
+
 	public int GetStep()
 	{
-		throw new System.NotImplementedException();
+		return ServiceManager.ServiceScene.GetMainRole().GetGuideStep();
 	}
 
 	public int GetCurIndex()
 	{
-		throw new System.NotImplementedException();
+		return ServiceManager.ServiceScene.GetMainRole().GetGuideIndex();
 	}
 
 	public bool CheckOver()
 	{
-		throw new System.NotImplementedException();
+		return GetStep() >= STEP_OVER;
 	}
 
+	public string GetStepPath()
+	{
+		return PATHS[System.Array.IndexOf(STEPS, GetStep())];
+	}
+
+	public void SetIndex(int index)
+	{
+		ServiceManager.ServiceScene.GetMainRole().SetGuideIndex(index);
+	}
+
+	public void NextStep()
+	{
+		ServiceManager.ServiceScene.GetMainRole().SetGuideStep(STEPS[System.Array.IndexOf(STEPS, GetStep()) + 1]);
+		SetIndex(0);
+	}
+
+	// At the start, after a fight and on entering the main city: a guided fight that ended moves
+	// the guide on, and the guide's screen shows while the guide is not over.
 	public void StartCheck()
 	{
-		throw new System.NotImplementedException();
+		if (mInFight && GetStep() < 2) {
+			NextStep();
+		}
+		Show();
+	}
+
+	private void Show()
+	{
+		if (CheckOver()) {
+			UIManager.CloseUI(GetUIPath());
+		} else if (GetUIInited) {
+			UIManager.GetUI(GetUIPath()).UIFresh(null);
+		} else {
+			InitUI();
+		}
 	}
 
 	public bool StartCheckFirstFight()
 	{
-		throw new System.NotImplementedException();
+		return mInFight;
 	}
 
 	public void FirstFightStart()
 	{
-		throw new System.NotImplementedException();
+		mInFight = true;
+		Show();
 	}
 
 	public void SecondFightStart()
 	{
-		throw new System.NotImplementedException();
+		mInFight = true;
+		Show();
+	}
+
+	// The guide's button: the next guided fight, or the main city once they are done.
+	public void Go()
+	{
+		mInFight = false;
+		if (GetStep() < 2) {
+			FightManager.GetInstance().SetCarbon(0, 1, GetStep() + 1);
+			SwitchLevel.LoadLevel(ConfigManager.Instance.MissionConfigClass.GetSubMissionData(1, GetStep() + 1).map);
+		} else {
+			SwitchLevel.LoadLevel("Main");
+		}
+	}
+
+	public void Skip()
+	{
+		while (GetStep() < 2) {
+			NextStep();
+		}
+		Go();
 	}
 }

@@ -121,7 +121,8 @@ public class diamondshop : UIDragItem {
 
     public override void OnDestroy()
     {
-        RemoveListener();
+        if (isSpawn)
+            RemoveListener();
         base.OnDestroy();
     }
 

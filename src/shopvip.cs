@@ -299,7 +299,7 @@ public class DetailShopVip
 			{
 				OccData occData = ConfigManager.Instance.OccConfigClass.GetOccData(vipdata.item1);
 				mRewardicon.SetData(occData.icon,Vector3.one);
-				int heroquility2 = itemdata.quality;
+				int heroquility2 = occData.quality;
                 mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(heroquility2);
                 mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(heroquility2);
 			}
@@ -561,29 +561,21 @@ public class DetailShopVip
         DXIGame.Pay(rewardinfodata.payid);
         if (rewardinfodata.payid == "VIP_1")
         { 
-            ServiceManager.ServiceScene.GetMainRole().SetAstrictshop("3001");
-			
 			DCEvent.onEvent("buyVIP1");
 			CSharpRoot.Instance.SendEventNew(UmEventDefine.buyVIP1);
         }
         if (rewardinfodata.payid == "VIP_2")
         {
-            ServiceManager.ServiceScene.GetMainRole().SetAstrictshop("3002");
-			
 			DCEvent.onEvent("buyVIP2");
 			CSharpRoot.Instance.SendEventNew(UmEventDefine.buyVIP2);
         }
         if (rewardinfodata.payid == "VIP_3")
         {
-            ServiceManager.ServiceScene.GetMainRole().SetAstrictshop("3003");
-			
 			DCEvent.onEvent("buyVIP3");
 			CSharpRoot.Instance.SendEventNew(UmEventDefine.buyVIP3);
         }
         if (rewardinfodata.payid == "VIP_4")
         {
-            ServiceManager.ServiceScene.GetMainRole().SetAstrictshop("3004");
-			
 			DCEvent.onEvent("buyVIP4");
 			CSharpRoot.Instance.SendEventNew(UmEventDefine.buyVIP4);
         }
@@ -595,6 +587,7 @@ public class DetailShopVip
 	private void Confirm()
 	{
 		ServiceManager.ServiceScene.GetMainRole().SetVip(data);
+		ServiceManager.ServiceScene.GetMainRole().SetAstrictshop((3000 + data) + "");
 		//领取 奖励
 		int vip = ServiceManager.ServiceScene.GetMainRole().GetVip();
 		

@@ -4,6 +4,7 @@ public class ComposeStuff
 {
     public int id;
     public int num;
+    public int gettype;
 }
 
 public class ComposeData

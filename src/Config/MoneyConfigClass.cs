@@ -3,6 +3,7 @@ using System.Collections.Generic;
 public class MoneyData
 {
     public int id;
+    public int type;
     public int num;
     public string icon;
     public int rmb;
@@ -18,8 +19,8 @@ public class MoneyConfigClass : BaseConfigClass<MoneyData>
         return Rows().Find(r => r.id == id);
     }
 
-    public List<int> GetAllMoneyId()
+    public List<int> GetAllMoneyId(int type)
     {
-        return Rows().ConvertAll(r => r.id);
+        return Rows().FindAll(r => r.type == type).ConvertAll(r => r.id);
     }
 }

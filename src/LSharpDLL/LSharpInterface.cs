@@ -1,4 +1,6 @@
 using System;
+using UnityEngine;
+using Force;
 
 namespace LSharpDLL
 {
@@ -9,12 +11,40 @@ namespace LSharpDLL
             SwitchLevel.LoadLevel("Login");
         }
 
+        private static string mLevel = string.Empty;
+        // The fight scene's root: gone when a level loads, so a fight reloaded by name starts again.
+        private static GameObject mScene;
+
         public static void Update()
         {
+            if (mLevel != Application.loadedLevelName || mScene == null && mLevel.Contains("Fight")) {
+                mLevel = Application.loadedLevelName;
+                StartLevel(mLevel);
+            }
             CThreadManager.GetInstance().Update();
             IResManager.Instance.Update();
             SceneScriptManager.Update();
             UIManager.Update();
+        }
+
+        // The scene's own start, once its level has loaded: the loading bar goes with the old scene.
+        private static void StartLevel(string name)
+        {
+            Transform bar = GameObjectTool.Find("UI Root").transform.FindChild("progressbarui");
+            if (bar != null) {
+                GameObjectTool.Destroy(bar.gameObject);
+            }
+            UIManager.CloseAllUI();
+            if (name == "Login") {
+                LoginController.getInstance().InitUI();
+            } else if (name == "Main") {
+                MainCityController.getInstance().InitUI();
+                MainCityController.getInstance().ShowModel();
+                UserGuideController.getInstance().StartCheck();
+            } else if (name.Contains("Fight")) {
+                mScene = GameObjectTool.Find("scene");
+                LoadingFight.StartFight();
+            }
         }
 
         public static void LateUpdate()
@@ -51,7 +81,7 @@ namespace LSharpDLL
 
         public static void ExchangeCallBack(string id)
         {
-            throw new System.NotImplementedException();
+            IClientEventManager.ClientDispatcher.DispatchEvent("Event_ExchangeCallBack", id);
         }
 
         public static void NetErrorCallBack()

@@ -32,6 +32,7 @@ public static class Application {
     public static string persistentDataPath { get; internal set; }
     public static string version { get { return "4.3"; } }
     public static int targetFrameRate { get; set; }
+    public static string loadedLevelName { get; internal set; }
     public static AsyncOperation LoadLevelAsync(string name) {
         Engine.sLevel = name;
         return Engine.sLevelOp = new AsyncOperation();

@@ -28,6 +28,7 @@ public static class Engine {
         Random.sRandom = new System.Random(1);
         Resources.sCache.Clear();
         Application.targetFrameRate = -1;
+        Application.loadedLevelName = "";
         Application.persistentDataPath = persistentDataPath;
         System.IO.Directory.CreateDirectory(persistentDataPath);
         PlayerPrefs.Load();
@@ -67,6 +68,7 @@ public static class Engine {
         if (sLevel != null) {
             foreach (GameObject go in RootObjects()) if (!go.mKeep) DoDestroy(go);
             sLevelOp.isDone = true;
+            Application.loadedLevelName = sLevel;
             sLevel = null;
         }
     }

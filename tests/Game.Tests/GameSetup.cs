@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,8 +18,38 @@ public abstract class GameTest : IDisposable
 		mDataPath = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(mDataPath);
 		Engine.Reset(mDataPath);
+		ResetGameStatics();
 		CDataBaseManager.CloseAll();
 		GameConfig.DBUserInfoLocalPath = Path.Combine(mDataPath, "UserInfo_Format.db");
+	}
+
+	static List<KeyValuePair<FieldInfo, object>> sStatics;
+
+	// The game keeps its state in statics (open screens, singletons, listeners, switches): each test
+	// starts from the values they had before the first test, with fresh empty collections and objects.
+	static void ResetGameStatics()
+	{
+		if (sStatics == null) {
+			sStatics = new List<KeyValuePair<FieldInfo, object>>();
+			foreach (Type t in typeof(CSharpRoot).Assembly.GetTypes()) {
+				if (t.ContainsGenericParameters) {
+					continue;
+				}
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (!f.IsLiteral && !f.IsInitOnly) {
+						sStatics.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+					}
+				}
+			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> s in sStatics) {
+			object v = s.Value;
+			if (v != null && (v is ICollection && ((ICollection)v).Count == 0 || v.GetType().Assembly == typeof(CSharpRoot).Assembly && !(v is Delegate))
+				&& v.GetType().GetConstructor(Type.EmptyTypes) != null) {
+				v = Activator.CreateInstance(v.GetType());
+			}
+			s.Key.SetValue(null, v);
+		}
 	}
 
 	// Runs frames for that much game time, as the host's `wait` does.

@@ -1,0 +1,213 @@
+using System.Xml;
+using UnityEngine;
+using Xunit;
+
+public class BootTests : GameTest
+{
+	const string LOGIN = "force/ui/loginui/loginui";
+	const string MAIN = "force/ui/maincity/uimaincity";
+	const string GUIDE = "force/ui/userguide/userguideui";
+	static readonly string[] UIS = { LOGIN, "force/ui/randomnameui/randomnameui", MAIN, GUIDE, "force/ui/teamfrmation/teamfomationui" };
+
+	// What the host does at the start: the boot scene's UI Root and CSharpRoot.
+	static void Boot()
+	{
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.AddComponent<UIRoot>();
+		Object.DontDestroyOnLoad(uiRoot);
+		new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
+	}
+
+	static GameObject Find(string path)
+	{
+		return GameObject.Find("UI Root/" + path);
+	}
+
+	static void Click(string path)
+	{
+		GameObject go = Find(path);
+		UIEventListener.Get(go).onClick(go);
+		Engine.Frame();
+	}
+
+	static string Label(string path)
+	{
+		return Find(path).GetComponent<UILabel>().text;
+	}
+
+	static void CloseAll()
+	{
+		foreach (string path in UIS) {
+			UIManager.CloseUI(path);
+		}
+	}
+
+	public override void Dispose()
+	{
+		CloseAll();
+		base.Dispose();
+	}
+
+	[Fact]
+	public void ANewPlayerReachesTheMainCityAndComesBackToItAfterARestart()
+	{
+		ServiceManager.AddCoin(12345);
+		Boot();
+		Wait(8);
+		Click("loginui/content/CC/content/btnstart");
+		Click("randomnameui/content/CC/content/randombtn/bg");
+		string name = Label("randomnameui/content/CC/content/Name");
+		Click("randomnameui/content/CC/content/btn");
+		Assert.Null(UIManager.GetUI(LOGIN));
+		Assert.Equal("跳过", Label("userguideui/content/CC/content/btnskip/Label"));
+		Click("userguideui/content/CC/content/btnskip");
+		Wait(6);
+		Assert.Equal(name, Label("uimaincity/content/LT/content/hero/heroname/label"));
+		Assert.Equal("12,345", Label("uimaincity/content/CT/content/golditems/txt"));
+		Assert.Equal("Lv.1", Label("uimaincity/content/CC/content/Level1"));
+		Assert.Equal(TextItemManager.getInstance().GetText("guide_2_0"), Label("userguideui/content/CC/content/Label"));
+		string power = Label("uimaincity/content/LT/content/hero/herofighting/label");
+
+		CloseAll();
+		Engine.Reset(mDataPath);
+		CDataBaseManager.CloseAll();
+		Boot();
+		Wait(8);
+		Click("loginui/content/CC/content/btnstart");
+		Wait(6);
+		Assert.Null(UIManager.GetUI("force/ui/randomnameui/randomnameui"));
+		Assert.Equal(name, Label("uimaincity/content/LT/content/hero/heroname/label"));
+		Assert.Equal("12,345", Label("uimaincity/content/CT/content/golditems/txt"));
+		Assert.Equal(power, Label("uimaincity/content/LT/content/hero/herofighting/label"));
+		Assert.Single(ServiceManager.ServiceScene.GetMainRole().GetNpcs());
+	}
+
+	[Fact]
+	public void MainCityLabelsFollowAChangeOfMoney()
+	{
+		ServiceManager.ServiceScene.GetMainRole().SetGuideStep(2);
+		ServiceManager.ServiceScene.GetMainRole().SetName("tester");
+		Boot();
+		Wait(8);
+		Click("loginui/content/CC/content/btnstart");
+		Wait(6);
+		ServiceManager.AddCoin(1500);
+		ServiceManager.AddGold(30);
+		Assert.Equal("1,500", Label("uimaincity/content/CT/content/golditems/txt"));
+		Assert.Equal("30", Label("uimaincity/content/CT/content/diamondsitems/txt"));
+		MainCityController.getInstance().VoidDelegateFormationRed();
+		Assert.True(MainCityController.getInstance().GetTeamformationRed().activeSelf);
+		Assert.Equal("items02_1", MainCityController.getInstance().GetTeamformationRed().transform.parent.name);
+	}
+
+	[Fact]
+	public void TheGuideMovesOnOnceTheScreenItNamesIsOpenedAndClosed()
+	{
+		ServiceManager.ServiceScene.GetMainRole().SetGuideStep(2);
+		UserGuideController.getInstance().StartCheck();
+		string formation = UserGuideController.getInstance().GetStepPath();
+		UIManager.OpenUI(formation, new UIBase(), false, Vector3.zero, 0);
+		UIManager.Update();
+		Assert.Equal(1, UserGuideController.getInstance().GetCurIndex());
+		UIManager.CloseUI(formation);
+		UIManager.Update();
+		Assert.Equal(8, UserGuideController.getInstance().GetStep());
+		Assert.Equal(0, UserGuideController.getInstance().GetCurIndex());
+		Assert.Equal(TextItemManager.getInstance().GetText("guide_8_0"), Label("userguideui/content/CC/content/Label"));
+	}
+
+	static XmlDocument ServerConfig(bool channels)
+	{
+		string xml = "<root>";
+		foreach (string node in new string[] { "ChargeCoinType", "ChargeDiamondType", "ChargeNewUser", "ChargeUpdateHero", "ChargeUpdateEquip",
+			"ChargeUpdateSettle", "ChargeMaxHero", "ChargeMaxEquip", "ChargeMaxSettle", "ChargeMaxGuide", "ChargeWin", "ChargeWinGuide",
+			"ChargeSuper", "ChargeRelive", "ChargeCoinOnline", "ChargeSuit", "ChargeLucky", "ChargeSuperSkill", "White" }) {
+			xml += "<" + node + " id=\"0\"/>";
+		}
+		xml += "<ChargeBtn id=\"1,0,1,1;1,1,1,1;1;1\"/><Notice id=\"1\" title=\"T\" content=\"C\" copyright=\"R\"/>";
+		if (channels) {
+			xml += "<PayChannel id=\"2\"/><ExitChannel id=\"1\"/>";
+		}
+		XmlDocument doc = new XmlDocument();
+		doc.LoadXml(xml + "</root>");
+		return doc;
+	}
+
+	[Fact]
+	public void AServerConfigIsAppliedAndTheBootGoesOn()
+	{
+		Boot();
+		CSharpRoot.Instance.SetXMLInfo(ServerConfig(true));
+		Assert.Equal(0, GameConfig.GetChargeCoinType());
+		Assert.False(GameConfig.GetChargeBtn(0, 1));
+		Assert.Equal("T", GameConfig.GetNoticeTitle());
+		Assert.Equal(2, GameConfig.GetPayChannel());
+		Assert.Equal(1, GameConfig.GetExitChannel());
+		Wait(8);
+		Assert.NotNull(UIManager.GetUI(LOGIN));
+		GameConfig.SetChargeCoinType(1);
+		GameConfig.SetChargeBtn("1,1,1,1;1,1,1,1;1;1");
+		GameConfig.SetPayChannel(1);
+		GameConfig.SetExitChannel(0);
+	}
+
+	[Fact]
+	public void AServerConfigWithoutTheOptionalChannelsKeepsThem()
+	{
+		GameConfig.SetPayChannel(1);
+		GameConfig.SetExitChannel(0);
+		Boot();
+		CSharpRoot.Instance.SetXMLInfo(ServerConfig(false));
+		Assert.Equal(1, GameConfig.GetPayChannel());
+		Assert.Equal(0, GameConfig.GetExitChannel());
+		Assert.Equal(1, GameConfig.GetNoticeOn());
+		Wait(8);
+		Assert.NotNull(UIManager.GetUI(LOGIN));
+		GameConfig.SetChargeCoinType(1);
+		GameConfig.SetChargeBtn("1,1,1,1;1,1,1,1;1;1");
+	}
+
+	[Fact]
+	public void TheLocalConfigIsRead()
+	{
+		Boot();
+		GameConfig.SetLoadingWindow("1");
+		GameConfig.SetWinBouns("3");
+		CSharpRoot.Instance.ReadLocalXML();
+		Assert.Equal("0", GameConfig.GetLoadingWindow());
+		Assert.Equal("-1", GameConfig.GetWinBouns());
+		Assert.Equal("0-1-2-3-4-5-6", GameConfig.GetWindowPlace());
+	}
+
+	[Fact]
+	public void TheBackKeyReachesTheSdkExit()
+	{
+		Boot();
+		Engine.Frame();
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Frame();
+		Assert.True(Engine.QuitRequested);
+	}
+
+	[Fact]
+	public void ARefusedAndAPaidAnswerReachAListener()
+	{
+		Boot();
+		Engine.Frame();
+		string answer = null;
+		ObjectDelegate listener = o => answer = (string)o;
+		IClientEventManager.ClientDispatcher.AddEventListener("Event_PayCallBack", listener);
+		Time.timeScale = 0f;
+		DXIGame.Pay("Gold_500");
+		Engine.Frame();
+		Assert.Equal("-1", answer);
+		Assert.Equal(1f, Time.timeScale);
+		DXIGame.SetNextPayAnswer(IAPPropID.GetId("Gold_500"));
+		DXIGame.Pay("Gold_500");
+		Engine.Frame();
+		Assert.True(IAPPropID.IDContrains("Gold_500", answer));
+		CSharpRoot.Instance.EditorPayCallBack("Coin_70000");
+		Assert.True(IAPPropID.IDContrains("Coin_70000", answer));
+		IClientEventManager.ClientDispatcher.RemoveEventListener("Event_PayCallBack", listener);
+	}
+}

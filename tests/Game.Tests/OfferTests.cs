@@ -1,0 +1,214 @@
+using UnityEngine;
+using Xunit;
+
+public class OfferTests : GameTest
+{
+	const string MAIN = "force/ui/maincity/uimaincity";
+	const string GIFT = "force/ui/giftpopup/giftpopup";
+	const string VIP = "force/ui/vipui/vipui";
+	const string ONLINE = "force/ui/chargeui/onlineawardui";
+	const string SHOP = "force/ui/integralshopping/integralshopping";
+	const string SUIT = "force/ui/suitgiftbagui/suitgiftbagui";
+	static readonly string[] UIS = { "force/ui/loginui/loginui", MAIN, "force/ui/userguide/userguideui", GIFT, VIP, ONLINE, SHOP, SUIT,
+		"force/ui/msgboxui/buyui", "force/ui/integralrank/integralrank", "force/ui/gamelevelui/gamelabelui", "force/ui/diamondshopui/notdiamondshopui" };
+
+	RoleObject Role {
+		get { return ServiceManager.ServiceScene.GetMainRole(); }
+	}
+
+	// The host's boot scene; after 8 s the login screen is up and the CSharpRoot answers payments.
+	static void Boot()
+	{
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.AddComponent<UIRoot>();
+		Object.DontDestroyOnLoad(uiRoot);
+		new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
+		Wait(8);
+	}
+
+	void EnterMainCity(int step)
+	{
+		Role.SetGuideStep(step);
+		Role.SetName("tester");
+		Boot();
+		Click("loginui/content/CC/content/btnstart");
+		Wait(6);
+	}
+
+	static GameObject Find(string path)
+	{
+		return GameObject.Find("UI Root/" + path);
+	}
+
+	static void Click(string path)
+	{
+		GameObject go = Find(path);
+		UIEventListener.Get(go).onClick(go);
+		Engine.Frame();
+	}
+
+	static string Label(string path)
+	{
+		return Find(path).GetComponent<UILabel>().text;
+	}
+
+	public override void Dispose()
+	{
+		foreach (string path in UIS) {
+			UIManager.CloseUI(path);
+		}
+		GameConfig.SetWindowPlace("0-1-2-3-4-5-6");
+		GameConfig.SetWindowPack("0-0-0-0-0-0-0");
+		GameConfig.InitPopupGiftDic();
+		VipController.getInstance().SetVipPos(0);
+		base.Dispose();
+	}
+
+	[Fact]
+	public void TheMainCityOffersItsGiftUntilItIsBought()
+	{
+		Role.SetGuideStep(10);
+		Role.SetName("tester");
+		Boot();
+		GameConfig.SetWindowPlace("0");
+		GameConfig.SetWindowPack("6");
+		GameConfig.InitPopupGiftDic();
+		Click("loginui/content/CC/content/btnstart");
+		Wait(6);
+		Assert.Equal("大降价礼包", Label("giftpopup/content/CC/content/current/giftname"));
+		Click("giftpopup/content/CC/content/current/buybtn");
+		Engine.Frame();
+		Assert.Null(UIManager.GetUI(GIFT));
+		Assert.DoesNotContain("1025", Role.GetAstrictshops());
+
+		UIManager.CloseUI(MAIN);
+		MainCityController.getInstance().InitUI();
+		DXIGame.SetNextPayAnswer(IAPPropID.GetId("Suit_Charge"));
+		Click("giftpopup/content/CC/content/current/buybtn");
+		Engine.Frame();
+		Assert.Contains("1025", Role.GetAstrictshops());
+		Assert.Contains(Role.GetNpcs(), n => n.npcId == 3000007);
+
+		UIManager.CloseUI(MAIN);
+		MainCityController.getInstance().InitUI();
+		Assert.NotNull(UIManager.GetUI(MAIN));
+		Assert.Null(UIManager.GetUI(GIFT));
+	}
+
+	[Fact]
+	public void AVipTierIsGrantedOnlyWhenPaidAndOnlyOnceAfterAReopen()
+	{
+		Boot();
+		Role.MarkSign("1-0");
+		VipController.getInstance().InitUI();
+		string page = "vipui/content/CC/content/scrollview/uigrid/";
+		Click(page + "1/tcom/btn/btn");
+		Engine.Frame();
+		Assert.Equal(0, Role.GetVip());
+		Assert.Empty(Role.GetAstrictshops());
+
+		DXIGame.SetNextPayAnswer(IAPPropID.GetId("VIP_1"));
+		Click(page + "1/tcom/btn/btn");
+		Engine.Frame();
+		Assert.Equal(1, Role.GetVip());
+		Assert.NotNull(Find("vipui/content/CC/content/getcomposepanel"));
+		Wait(4);
+		Assert.Null(Find("vipui/content/CC/content/getcomposepanel"));
+		Assert.Equal(20, Role.GetGold());
+		Assert.Equal(0, Role.GetCoin());
+
+		UIManager.CloseUI(VIP);
+		Engine.Frame();
+		VipController.getInstance().InitUI();
+		DXIGame.SetNextPayAnswer(IAPPropID.GetId("VIP_2"));
+		Click(page + "2/tcom/btn/btn");
+		Engine.Frame();
+		Assert.Equal(2, Role.GetVip());
+		Assert.Equal(new[] { "3001", "3002" }, Role.GetAstrictshops().ToArray());
+	}
+
+	[Fact]
+	public void TheVipScreenOpenedAtAStoredPageCanPageBack()
+	{
+		VipController.getInstance().SetVipPos(3);
+		VipController.getInstance().InitUI();
+		Assert.Null(Find("vipui/content/CC/content/btn/Rbtn"));
+		Click("vipui/content/CC/content/btn/Lbtn");
+		Wait(1.5f);
+		Assert.Equal(-2400f, Find("vipui/content/CC/content/scrollview/uigrid").transform.localPosition.x, 1);
+		Assert.NotNull(Find("vipui/content/CC/content/btn/Rbtn"));
+	}
+
+	[Fact]
+	public void TheOnlineAwardIsClaimedAtZeroAndRestarts()
+	{
+		EnterMainCity(2);
+		OnlineAwardController.getInstance().ResetTime();
+		Click("uimaincity/content/RC/content/items04/pic");
+		Assert.Null(UIManager.GetUI(ONLINE));
+		Wait(301);
+		Assert.Equal("00:00", Label("uimaincity/content/RC/content/items04/Label"));
+		Click("uimaincity/content/RC/content/items04/pic");
+		Assert.Equal("2000", Label("onlineawardui/content/CC/Label 1"));
+		Click("onlineawardui/content/CC/btnok");
+		Assert.Null(UIManager.GetUI(ONLINE));
+		Assert.Equal(2000, Role.GetCoin());
+		Assert.Equal(300, OnlineAwardController.getInstance().GetTime());
+		Wait(2);
+		Assert.Equal("04:58", Label("uimaincity/content/RC/content/items04/Label"));
+	}
+
+	[Fact]
+	public void AnIntegralItemIsBoughtWithLabelPoints()
+	{
+		Role.AddLabPoint(100);
+		Role.SetLabRank(5, 125);
+		Force.IntegralShopController.getInstance().InitUI();
+		Assert.Equal("100", Label("integralshopping/content/CC/point"));
+		Click("integralshopping/content/CC/list/grid/1/btnbuy");
+		Click("buyui/content/CC/add");
+		Assert.Equal("40", Label("buyui/content/CC/price"));
+		Click("buyui/content/CC/btnok");
+		Assert.Null(UIManager.GetUI("force/ui/msgboxui/buyui"));
+		Assert.Equal(60, Role.GetLabPoint());
+		Assert.Equal("60", Label("integralshopping/content/CC/point"));
+		Assert.Equal(10, Role.GetItemNum(4001));
+
+		Click("integralshopping/content/CC/btnrank");
+		Assert.Equal("5", Label("integralrank/content/CC/passnum"));
+		Assert.Equal("00:02:05", Label("integralrank/content/CC/time"));
+	}
+
+	[Fact]
+	public void ShortOfPointsTheGemGiftIsOfferedAndItsCloseLeadsToTheLabelMode()
+	{
+		Role.SetGuideStep(11);
+		Boot();
+		Force.IntegralShopController.getInstance().InitUI();
+		Click("integralshopping/content/CC/list/grid/5/btnbuy");
+		Assert.Null(UIManager.GetUI("force/ui/msgboxui/buyui"));
+		Assert.Equal("宝石礼包", Label("giftpopup/content/CC/content/current/giftname"));
+		Click("giftpopup/content/CC/content/current/closebtn");
+		Assert.Null(UIManager.GetUI(SHOP));
+		Assert.NotNull(UIManager.GetUI("force/ui/gamelevelui/gamelabelui"));
+		Assert.Equal(0, Role.GetLabPoint());
+	}
+
+	[Fact]
+	public void TheSuitPackInXjfModeSellsTheSecondSuitAndGoesBackToTheFirst()
+	{
+		Boot();
+		SuitgiftbagController.getInstance().IsXJFchange = true;
+		SuitgiftbagController.getInstance().InitUI();
+		Assert.Equal("讽火套装", Label("suitgiftbagui/content/CC/name"));
+		Assert.Equal("仅需20元", Label("suitgiftbagui/content/CC/price"));
+		DXIGame.SetNextPayAnswer(IAPPropID.GetId("Suit_Charge1"));
+		Click("suitgiftbagui/content/CC/btnbuy");
+		Engine.Frame();
+		Assert.Null(UIManager.GetUI(SUIT));
+		Assert.Equal(new[] { "1029" }, Role.GetAstrictshops().ToArray());
+		Assert.Equal(1, Role.GetItemNum(2016));
+		SuitgiftbagController.getInstance().InitUI();
+		Assert.Equal("大降价礼包", Label("suitgiftbagui/content/CC/name"));
+	}
+}

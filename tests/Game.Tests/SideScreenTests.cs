@@ -1,0 +1,185 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The main city's side screens, opened through their controllers as the main-city buttons do.
+public class SideScreenTests : GameTest
+{
+	static readonly string[] PATHS = { "force/ui/msghintui/msghintui", "force/ui/signinui/signinuinew", "force/ui/adjustmentsui/adjustmentsui",
+		"force/ui/msgboxui/guanyuui", "force/ui/noticeui/noticeui", "force/ui/giftshopping/giftshopping", "force/ui/exchangeui/exchangeui", "force/ui/tasksui/tasksui" };
+
+	// The controllers and UIManager are statics that outlive a test's objects: close what these tests open.
+	public SideScreenTests()
+	{
+		UIManager.CloseUI(PATHS[0]);
+	}
+
+	public override void Dispose()
+	{
+		foreach (string path in PATHS) {
+			UIManager.CloseUI(path);
+		}
+		base.Dispose();
+	}
+
+	protected static Transform Root()
+	{
+		if (CSharpRoot.Instance == null) {
+			GameObject uiRoot = new GameObject("UI Root");
+			uiRoot.AddComponent<UIRoot>();
+			UnityEngine.Object.DontDestroyOnLoad(uiRoot);
+			new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
+			Engine.Frame();
+		}
+		return GameObject.Find("UI Root").transform;
+	}
+
+	protected static Transform Panel(string name)
+	{
+		return Root().FindChild(name);
+	}
+
+	protected static void Click(Transform panel, string path)
+	{
+		GameObject go = panel.FindChild(path).gameObject;
+		UIEventListener.Get(go).onClick(go);
+		Engine.Frame();
+	}
+
+	protected static string Hints()
+	{
+		Transform hint = Root().FindChild("msghintui");
+		string text = string.Empty;
+		foreach (UILabel label in hint == null ? new UILabel[0] : hint.GetComponentsInChildren<UILabel>()) {
+			text += label.text + "|";
+		}
+		return text;
+	}
+
+	[Fact]
+	public void SigninGrantsTodaysRewardOnceADay()
+	{
+		Root();
+		RoleObject role = ServiceManager.ServiceScene.GetMainRole();
+		int coin = role.GetCoin();
+		SigninController.getInstance().InitUI();
+		Transform ui = Panel("signinuinew");
+		Click(ui, "content/CC/content/btn/btn");
+		Assert.False(ui.FindChild("content/CC/content/btn/btn").GetComponent<BoxCollider>().enabled);
+		Wait(0.6f);
+		Assert.Equal(coin + 5000, role.GetCoin());
+		Assert.Equal(1, role.GetContinueSign());
+		Assert.Equal(DateTime.Now.Year + "-" + DateTime.Now.Month + "-" + DateTime.Now.Day, role.GetLastSign());
+		Assert.Contains("获得金币×*5000", Hints());
+		Click(ui, "content/CC/content/bg/bg/close");
+		IClientEventManager.ClientDispatcher.DispatchEvent("Event_RepariSignin", null);
+		Assert.Equal(coin + 5000, role.GetCoin());
+
+		CDataBaseManager.CloseAll();
+		SigninController.getInstance().InitUI();
+		ui = Panel("signinuinew");
+		Assert.False(ui.FindChild("content/CC/content/btn/btn").GetComponent<BoxCollider>().enabled);
+		Assert.Equal("1", ui.FindChild("content/CC/content/bg/bg/Sprite5/num").GetComponent<UILabel>().text);
+		Assert.Equal(coin + 5000, ServiceManager.ServiceScene.GetMainRole().GetCoin());
+	}
+
+	[Fact]
+	public void ADayAfterASignInTheNextDaysRewardIsGiven()
+	{
+		Root();
+		RoleObject role = ServiceManager.ServiceScene.GetMainRole();
+		role.MarkSign("1-0");
+		role.SetContinueSign(1);
+		DateTime y = DateTime.Now.AddDays(-1);
+		role.DB.Execute("UPDATE role SET v = @p0 WHERE k = 'lastsign'", y.Year + "-" + y.Month + "-" + y.Day);
+		CDataBaseManager.CloseAll();
+		role = ServiceManager.ServiceScene.GetMainRole();
+		SigninController.getInstance().InitUI();
+		Click(Panel("signinuinew"), "content/CC/content/btn/btn");
+		Assert.Equal(2, role.GetContinueSign());
+		Assert.Equal(5, role.GetItemNum(ConfigManager.Instance.SignConfigClass.GetSignData("2-0").item));
+	}
+
+	[Fact]
+	public void ASettingIsKeptAfterARestart()
+	{
+		Root();
+		AdjustmentsController.getInstance().InitUi();
+		Transform ui = Panel("adjustmentsui");
+		Assert.True(ui.FindChild("content/CC/game_music/on").gameObject.activeSelf);
+		Click(ui, "content/CC/game_music");
+		Assert.Equal(0, IHelp.GetMusic());
+		Click(ui, "content/CC/btnabout");
+		Assert.NotNull(Panel("guanyuui"));
+		Click(ui, "content/CC/btnclose");
+
+		Engine.Reset(mDataPath);
+		Root();
+		IHelp.SetSettings();
+		Assert.Equal(0, IHelp.GetMusic());
+		Assert.Equal(1, IHelp.GetSound());
+		AdjustmentsController.getInstance().InitUi();
+		ui = Panel("adjustmentsui");
+		Assert.True(ui.FindChild("content/CC/game_music/off").gameObject.activeSelf);
+		Assert.True(ui.FindChild("content/CC/game_sound/on").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheNoticesOkOpensTheGiftShopOnTheSuit()
+	{
+		Root();
+		NoticeController.getInstance().InitUI();
+		Transform ui = Panel("noticeui");
+		Assert.Equal(GameConfig.GetNoticeContent(), ui.FindChild("content/CC/GameObject/LabelContent").GetComponent<UILabel>().text);
+		Click(ui, "content/CC/btnok");
+		Assert.Null(Panel("noticeui"));
+		Assert.False(MainCityController.isfirstToMain);
+		Assert.Equal(1025, GiftShoppingController.getInstance().GetGiftShopTab());
+		Assert.NotNull(Panel("giftshopping"));
+	}
+
+	[Fact]
+	public void AnEmptyCodeIsAskedForAndARefusedCodeIsSaid()
+	{
+		Root();
+		int gold = ServiceManager.ServiceScene.GetMainRole().GetGold();
+		ExchangeController.getInstance().InitUI();
+		Transform ui = Panel("exchangeui");
+		ui.FindChild("content/CC/content/Name").GetComponent<UILabel>().text = string.Empty;
+		Click(ui, "content/CC/content/btnok");
+		Assert.Contains("请输入兑换码", Hints());
+		ui.FindChild("content/CC/content/Name").GetComponent<UILabel>().text = " ABC123 ";
+		Click(ui, "content/CC/content/btnok");
+		Engine.Frame();
+		Assert.Contains("兑换码无效或已使用", Hints());
+		Assert.NotNull(Panel("exchangeui"));
+
+		CSharpRoot.Instance.ExchangeCallBack("1,1,50");
+		Assert.Equal(gold + 50, ServiceManager.ServiceScene.GetMainRole().GetGold());
+	}
+
+	[Fact]
+	public void ATaskIsCountedThenClaimedOnce()
+	{
+		Root();
+		RoleObject role = ServiceManager.ServiceScene.GetMainRole();
+		int coin = role.GetCoin();
+		TasksController.getInstance().InitUi();
+		Transform task = Panel("tasksui").FindChild("content/CC/list/grid/0");
+		Assert.Equal("0/3", task.FindChild("num").GetComponent<UILabel>().text);
+		Assert.False(task.FindChild("btnget").gameObject.activeSelf);
+		Click(Panel("tasksui"), "content/CC/btnclose");
+
+		for (int i = 0; i < 4; i++) {
+			ServiceManager.CheckMissionTask(0, 1, i + 1);
+		}
+		TasksController.getInstance().InitUi();
+		task = Panel("tasksui").FindChild("content/CC/list/grid/0");
+		Assert.Equal("3/3", task.FindChild("num").GetComponent<UILabel>().text);
+		Click(task, "btnget");
+		Assert.Equal(coin + 3000, role.GetCoin());
+		Assert.False(task.FindChild("btnget").gameObject.activeSelf);
+		Assert.True(task.FindChild("got").gameObject.activeSelf);
+		Assert.Contains("获得金币×3000", Hints());
+	}
+}
