@@ -24,7 +24,7 @@ public class EnemyAIAgent : MonoBehaviour
             return;
         }
         IFightModel target = FightManager.GetInstance().GetModelById(mTarget.GetId());
-        if (target == null || target.IsDie() || !target.GetModel().activeSelf)
+        if (target == null || target.IsDie() || target.GetModel() == null || !target.GetModel().activeSelf)
         {
             self.SetCommandNone();
             return;

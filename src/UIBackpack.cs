@@ -19,6 +19,7 @@ public class UIBackpack : UIBase {
 		mTemplate.SetActive(false);
 		for (int i = 0; i < KINDS.Length; i++) {
 			GameObject tab = transform.FindChild("content/CC/tabs/tab" + i).gameObject;
+			tab.transform.FindChild("label").GetComponent<UILabel>().text = TextItemManager.getInstance().GetText("backpack_tab" + i);
 			UIEventListener.Get(tab).onClick = OnClickTab;
 			mTabs.Add(tab);
 		}

@@ -1063,7 +1063,7 @@ public class UICompose : UITop
     {
         if (mNameLabel != null)
         {
-            if (mPreItem.type >= 0)
+            if (mPreItem.type == 0)
                 ShowModel(mPreItem.data.id);
 
             mNameLabel.gameObject.SetActive(true);

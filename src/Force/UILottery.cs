@@ -3,17 +3,16 @@ using System.Collections.Generic;
 
 namespace Force{
 	public class UILottery : UIBase {
-		// Normal draws (items) are paid in coin, super draws (heroes) in gold; the main city's red
-		// dot reads the same prices (coin ten draw, gold single draw).
-		private const int NORMAL_ONE = 1000;
-		private const int NORMAL_TEN = 10000;
-		private const int SUPER_ONE = 30;
-		private const int SUPER_TEN = 270;
+		// Normal draws (items) are paid in coin, super draws (heroes) in gold, each as a single or a ten
+		// draw; the main city's red dot reads the same prices (coin ten draw, gold single draw).
+		private static readonly string[] DRAWS = { "normal/btnone", "normal/btnten", "super/btnone", "super/btnten" };
+		private static readonly int[] PRICES = { 1000, 10000, 30, 270 };
 
 		private LotteryGetCardMono mMono;
 		private Transform mCards;
 		private UILabel mCoin;
 		private UILabel mGold;
+		private List<GameObject> mDraws = new List<GameObject>();
 		private List<GameObject> mBtns = new List<GameObject>();
 
 		public override void OnInit()
@@ -23,95 +22,96 @@ namespace Force{
 			mCards.gameObject.SetActive(false);
 			mCoin = transform.FindChild("content/CT/coin").GetComponent<UILabel>();
 			mGold = transform.FindChild("content/CT/gold").GetComponent<UILabel>();
-			mMono = new LotteryGetCardMono();
-			mMono.ClassName = "LotteryGetCardMono";
-			mMono.SetDelegate(ShowMoney);
-			mMono.SetIsShowmNormalLeftBtnRed(Red("normal/btnone", true, NORMAL_ONE));
-			mMono.SetIsShowmNormalRightBtnRed(Red("normal/btnten", true, NORMAL_TEN));
-			mMono.SetIsShowmSuperLeftBtnRed(Red("super/btnone", false, SUPER_ONE));
-			mMono.SetIsShowmSuperRightBtnRed(Red("super/btnten", false, SUPER_TEN));
-			SceneScriptManager.Reg(mMono);
+			for (int i = 0; i < DRAWS.Length; i++) {
+				mDraws.Add(Bind("content/CC/" + DRAWS[i], OnClickDraw));
+			}
 			Bind("content/CC/btnclose", OnClickClose);
-			Bind("content/CC/normal/btnone", OnClickNormalOne);
-			Bind("content/CC/normal/btnten", OnClickNormalTen);
-			Bind("content/CC/super/btnone", OnClickSuperOne);
-			Bind("content/CC/super/btnten", OnClickSuperTen);
 			Bind("content/CC/normal/btnpreview", OnClickPreview);
 			Bind("content/CC/super/btnpreview", OnClickPreview);
 			Bind("content/CC/cards/btnok", OnClickCardsOk);
-			transform.FindChild("content/CC/normal/btnone/price").GetComponent<UILabel>().text = NORMAL_ONE + string.Empty;
-			transform.FindChild("content/CC/normal/btnten/price").GetComponent<UILabel>().text = NORMAL_TEN + string.Empty;
-			transform.FindChild("content/CC/super/btnone/price").GetComponent<UILabel>().text = SUPER_ONE + string.Empty;
-			transform.FindChild("content/CC/super/btnten/price").GetComponent<UILabel>().text = SUPER_TEN + string.Empty;
+			mMono = new LotteryGetCardMono();
+			mMono.ClassName = "LotteryGetCardMono";
+			mMono.SetDelegate(ShowMoney);
+			mMono.SetIsShowmNormalLeftBtnRed(Red(0));
+			mMono.SetIsShowmNormalRightBtnRed(Red(1));
+			mMono.SetIsShowmSuperLeftBtnRed(Red(2));
+			mMono.SetIsShowmSuperRightBtnRed(Red(3));
+			SceneScriptManager.Reg(mMono);
 			LotteryController.getInstance().AddEventListener(LotteryController.EventDrawSingleCard, ShowCards);
 			LotteryController.getInstance().AddEventListener(LotteryController.EventDrawTenCard, ShowCards);
 			ShowMoney();
 		}
 
-		private void Bind(string path, UIEventListener.VoidDelegate click)
+		private GameObject Bind(string path, UIEventListener.VoidDelegate click)
 		{
 			GameObject go = transform.FindChild(path).gameObject;
 			UIEventListener.Get(go).onClick = click;
 			mBtns.Add(go);
+			return go;
 		}
 
-		private VoidDelegate Red(string btn, bool coin, int price)
+		// The guide's first draw (step 8, drawn from the guide's pool) is free.
+		private int Price(int draw)
 		{
-			GameObject red = transform.FindChild("content/CC/" + btn + "/red").gameObject;
+			if (draw == 0 && UserGuideController.getInstance().GetStep() == 8 && ServiceManager.ServiceScene.GetMainRole().GetLotteryCount() == 0) {
+				return 0;
+			}
+			return PRICES[draw];
+		}
+
+		private int Money(int draw)
+		{
+			RoleObject role = ServiceManager.ServiceScene.GetMainRole();
+			return draw < 2 ? role.GetCoin() : role.GetGold();
+		}
+
+		private VoidDelegate Red(int draw)
+		{
+			GameObject red = mDraws[draw].transform.FindChild("red").gameObject;
 			return delegate {
-				RoleObject role = ServiceManager.ServiceScene.GetMainRole();
-				red.SetActive((coin ? role.GetCoin() : role.GetGold()) >= price);
+				red.SetActive(Money(draw) >= Price(draw));
 			};
 		}
 
 		private void ShowMoney()
 		{
-			mCoin.text = ServiceManager.ServiceScene.GetMainRole().GetCoin() + string.Empty;
-			mGold.text = ServiceManager.ServiceScene.GetMainRole().GetGold() + string.Empty;
-		}
-
-		private void OnClickNormalOne(GameObject go)
-		{
-			Draw(LotteryType.PropLottery, 1, NORMAL_ONE, 0);
-		}
-
-		private void OnClickNormalTen(GameObject go)
-		{
-			Draw(LotteryType.PropLottery, 10, NORMAL_TEN, 0);
-			CSharpRoot.Instance.SendEvent(UmEventDefine.ClickNormaolLotteryTenBtn);
-		}
-
-		private void OnClickSuperOne(GameObject go)
-		{
-			Draw(LotteryType.HeroLottery, 1, 0, SUPER_ONE);
-		}
-
-		private void OnClickSuperTen(GameObject go)
-		{
-			Draw(LotteryType.HeroLottery, 10, 0, SUPER_TEN);
-			CSharpRoot.Instance.SendEvent(UmEventDefine.ClickSupterLotteryTenBtn);
+			mCoin.text = Money(0) + string.Empty;
+			mGold.text = Money(2) + string.Empty;
+			for (int i = 0; i < DRAWS.Length; i++) {
+				mDraws[i].transform.FindChild("price").GetComponent<UILabel>().text = Price(i) + string.Empty;
+			}
 		}
 
 		// Each lottery type draws from the pool of the same id.
-		private void Draw(int type, int count, int coin, int gold)
+		private void OnClickDraw(GameObject go)
 		{
+			int draw = mDraws.IndexOf(go);
+			int price = Price(draw);
+			if (Money(draw) < price) {
+				if (draw < 2) {
+					MsgHintController.getInstance().Hint(TextItemManager.getInstance().GetText("notenoughgold"));
+				} else {
+					NotDiamondshopController.getInstance().SetType(1);
+					NotDiamondshopController.getInstance().InitUI();
+				}
+				return;
+			}
 			RoleObject role = ServiceManager.ServiceScene.GetMainRole();
-			if (role.GetCoin() < coin) {
-				MsgHintController.getInstance().Hint(TextItemManager.getInstance().GetText("notenoughgold"));
-				return;
+			int type = draw < 2 ? LotteryType.PropLottery : LotteryType.HeroLottery;
+			int count = draw % 2 == 0 ? 1 : 10;
+			if (draw < 2) {
+				role.AddCoin(-price);
+			} else {
+				role.AddGold(-price);
 			}
-			if (role.GetGold() < gold) {
-				NotDiamondshopController.getInstance().SetType(1);
-				NotDiamondshopController.getInstance().InitUI();
-				return;
-			}
-			role.AddCoin(-coin);
-			role.AddGold(-gold);
 			List<LotteryItem> list = LotteryController.getInstance().LotteryReward(type, type, count);
 			foreach (LotteryItem item in list) {
 				LotteryController.getInstance().AddItemInBack(item);
 			}
 			LotteryController.getInstance().SetDrawCardList(list);
+			if (count == 10) {
+				CSharpRoot.Instance.SendEvent(draw < 2 ? UmEventDefine.ClickNormaolLotteryTenBtn : UmEventDefine.ClickSupterLotteryTenBtn);
+			}
 		}
 
 		private void ShowCards(object args)

@@ -19,6 +19,12 @@ namespace SDK.Lib
             mFight = transform.FindChild("content/CC/btnfight").gameObject;
             UIEventListener.Get(mClose).onClick = OnClickClose;
             UIEventListener.Get(mFight).onClick = OnClickFight;
+            UIEventListener.Get(transform.FindChild("content/CC/btnlab").gameObject).onClick = OnClickLab;
+        }
+
+        private void OnClickLab(GameObject go)
+        {
+            Force.GuardLabController.getInstance().InitUI();
         }
 
         private void OnClickClose(GameObject go)
@@ -37,6 +43,7 @@ namespace SDK.Lib
             base.Destroy();
             UIEventListener.Get(mClose).onClick = null;
             UIEventListener.Get(mFight).onClick = null;
+            UIEventListener.Get(transform.FindChild("content/CC/btnlab").gameObject).onClick = null;
         }
     }
 }

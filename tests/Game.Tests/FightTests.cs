@@ -1,0 +1,239 @@
+using LSharpDLL;
+using UnityEngine;
+using Xunit;
+
+public class FightTests : GameTest
+{
+	const string Hud = "force/ui/fightherosui/fightui";
+	const string Settle = "force/ui/settlementui/settlementui";
+	RoleObject mRole;
+	NpcObject mHero;
+
+	public FightTests()
+	{
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.AddComponent<UIRoot>();
+		Object.DontDestroyOnLoad(uiRoot);
+		GameObject root = new GameObject("CSharpRoot");
+		root.SetActive(false);
+		CSharpRoot.Instance = root.AddComponent<CSharpRoot>();
+		mRole = ServiceManager.ServiceScene.GetMainRole();
+		mRole.SetGuideStep(UserGuideController.STEP_OVER);
+		mHero = ServiceManager.AddNPC(3000015);
+		mRole.SetHeroFormationOn(mHero, 1);
+	}
+
+	// Runs frames with the game's script ticks, as CSharpRoot does after the boot.
+	static void Run(float seconds)
+	{
+		float until = Time.realtimeSinceStartup + seconds;
+		while (Time.realtimeSinceStartup < until) {
+			Engine.Frame();
+			LSharpInterface.Update();
+			LSharpInterface.LateUpdate();
+		}
+	}
+
+	static Transform UI(string path, string child)
+	{
+		return UIManager.GetUI(path).transform.FindChild(child);
+	}
+
+	static void Click(Transform t)
+	{
+		UIEventListener.Get(t.gameObject).onClick(t.gameObject);
+	}
+
+	// Enters a section as the mission details do, through the loading of its fight level.
+	static void Enter(int chapter, int section)
+	{
+		FightManager.GetInstance().SetCarbon(0, chapter, section);
+		SwitchLevel.LoadLevel(ConfigManager.Instance.MissionConfigClass.GetSubMissionData(chapter, section).map);
+		Run(5f);
+	}
+
+	// Presses attack every 0.2 s until the fight is over.
+	static void AttackUntilOver(float seconds)
+	{
+		Transform attack = UI(Hud, "content/RB/content/skillitem/skill0/Btn/Btn0");
+		for (float t = 0f; t < seconds && !IHelp.GetFightOver(); t += 0.2f) {
+			Click(attack);
+			Run(0.2f);
+		}
+	}
+
+	[Fact]
+	public void SectionWonByAttackingUntilTheLastWaveSavesItsStars()
+	{
+		mRole.AddCoin(-mRole.GetCoin());
+		Enter(1, 1);
+		Assert.Equal("Fight03", Application.loadedLevelName);
+		Assert.Equal(1, EnemyWaveManager.GetInstance().GetCurrentWave());
+		Assert.Equal(2, FightManager.GetInstance().GetEnemyModels().Count);
+		AttackUntilOver(90f);
+		IFightModel hero = FightManager.GetInstance().GetMainRole();
+		Assert.True(hero.currentHp < hero.maxHp);
+		Run(3f);
+		Assert.Equal(2, EnemyWaveManager.GetInstance().GetCurrentWave());
+		Assert.Empty(FightManager.GetInstance().GetEnemyModels());
+		Assert.Equal(1, SettleFightController.getInstance().GetFightData().isWin);
+		Assert.True(UI(Settle, "content/CC/win").gameObject.activeSelf);
+		int star = SettleFightController.getInstance().GetFightData().Star;
+		Assert.True(star >= 2);
+		Assert.Equal(120, mRole.GetCoin());
+		Engine.Reset(mDataPath);
+		CDataBaseManager.CloseAll();
+		Assert.Equal(star, ServiceManager.ServiceScene.GetMainRole().GetMissionStar(0, 1, 1));
+	}
+
+	// Runs without attacking until the heroes fall, or the given time passes.
+	static void RunUntilHeroesFall(float seconds)
+	{
+		for (float t = 0f; t < seconds && !IHelp.GetFightOver(); t += 0.5f) {
+			Run(0.5f);
+		}
+	}
+
+	[Fact]
+	public void FightLostWhenTheHeroFallsAndTheReliveIsRefused()
+	{
+		Enter(1, 1);
+		RunUntilHeroesFall(90f);
+		Assert.True(FightManager.GetInstance().GetMainRole().IsDie());
+		Click(UI("force/ui/fightherosui/reliveui", "content/CC/btnclose"));
+		Run(1f);
+		Assert.Equal(0, SettleFightController.getInstance().GetFightData().isWin);
+		Assert.True(UI(Settle, "content/CC/lose").gameObject.activeSelf);
+		Assert.Equal(0, mRole.GetMissionStar(0, 1, 1));
+	}
+
+	[Fact]
+	public void ReliveItemBringsTheHeroBackWithFullHp()
+	{
+		ServiceManager.AddItem(4005, 1);
+		Enter(1, 1);
+		RunUntilHeroesFall(90f);
+		Click(UI(MsgBoxController.getInstance().GetUIPath(), "content/CC/btncontinue"));
+		IFightModel hero = FightManager.GetInstance().GetMainRole();
+		Assert.False(hero.IsDie());
+		Assert.Equal(hero.maxHp, hero.currentHp);
+		Assert.True(hero.GetModel().activeSelf);
+		Assert.False(IHelp.GetFightOver());
+		Assert.Equal(0, mRole.GetItemNum(4005));
+		Run(1f);
+		Assert.Null(UIManager.GetUI(Settle));
+	}
+
+	[Fact]
+	public void TouchingAnotherHerosPortraitSwitchesTheFightToHim()
+	{
+		NpcObject second = ServiceManager.AddNPC(3000004);
+		mRole.SetHeroFormationOn(second, 2);
+		Enter(1, 1);
+		IFightModel first = FightManager.GetInstance().GetMainRole();
+		Assert.Equal(mHero.id, first.id);
+		Assert.False(FightManager.GetInstance().GetModelById(second.id).GetModel().activeSelf);
+		Run(3f);
+		Vector3 spot = first.GetPosition();
+		Click(UI(Hud, "content/CB/hero1"));
+		IFightModel now = FightManager.GetInstance().GetMainRole();
+		Assert.Equal(second.id, now.id);
+		Assert.False(first.GetModel().activeSelf);
+		Assert.True(now.GetModel().activeSelf);
+		Assert.Equal(spot, now.GetPosition());
+		Assert.Same(now.GetController(), CommandManager.GetInstance().GetMainRoleController());
+		IFightModel enemy = FightManager.GetInstance().GetEnemyModels()[0];
+		int hp = enemy.currentHp;
+		AttackUntilOver(2f);
+		Assert.True(enemy.currentHp < hp);
+	}
+
+	[Fact]
+	public void HpPotionUsedInTheFightHealsTheHeroAndIsSpent()
+	{
+		ServiceManager.AddItem(4001, 2);
+		Enter(1, 1);
+		IFightModel hero = FightManager.GetInstance().GetMainRole();
+		while (hero.currentHp > hero.maxHp - 300) {
+			Run(0.5f);
+		}
+		int hp = hero.currentHp;
+		Click(UI(Hud, "content/RB/content/skillitem/item0/Btn/Btn3"));
+		Assert.Equal(System.Math.Min(hero.maxHp, hp + hero.maxHp / 5 + 1000), hero.currentHp);
+		Assert.Equal(1, mRole.GetItemNum(4001));
+		Assert.Equal("1", UI(Hud, "content/RB/content/skillitem/item0/Btn/Label").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void LabelRoundClearedBringsTheNextRound()
+	{
+		FightManager.GetInstance().SetLabelFightInfotmation(1);
+		SwitchLevel.LoadLevel(ConfigManager.Instance.MissionLabelConfigClass.GetData(1).map);
+		Run(5f);
+		Assert.Equal(1, EnemyWaveManager.GetInstance().GetCurrentWave());
+		Transform attack = UI(Hud, "content/RB/content/skillitem/skill0/Btn/Btn0");
+		for (float t = 0f; t < 60f && FightManager.GetInstance().GetEnemyModels().Count > 0; t += 0.2f) {
+			Click(attack);
+			Run(0.2f);
+		}
+		Assert.Empty(FightManager.GetInstance().GetEnemyModels());
+		Assert.Equal(1, EnemyWaveManager.GetInstance().GetCurrentWave());
+		Run(2.5f);
+		Assert.Equal(2, EnemyWaveManager.GetInstance().GetCurrentWave());
+		Assert.Equal(2, FightManager.GetInstance().GetEnemyModels().Count);
+		Assert.Equal("第2轮", UI(Hud, "content/CC/round/label").GetComponent<UILabel>().text);
+		Assert.False(IHelp.GetFightOver());
+	}
+
+	[Fact]
+	public void SectionTrialFieldsItsTrialHeroAndSettlesAfterItsOffer()
+	{
+		Enter(2, 5);
+		Assert.True(IHelp.GetGamePause());
+		Click(UI("force/ui/tryuse/tryuseui", "content/CC/btnok"));
+		IFightModel hero = FightManager.GetInstance().GetMainRole();
+		Assert.Equal(3000009, hero.heroId);
+		Assert.Null(mRole.GetNpc(3000009));
+		Assert.False(IHelp.GetGamePause());
+		Transform attack = UI(Hud, "content/RB/content/skillitem/skill0/Btn/Btn0");
+		for (float t = 0f; t < 90f && !IHelp.GetPlayWinAction(); t += 0.2f) {
+			Click(attack);
+			Run(0.2f);
+		}
+		Run(1.2f);
+		while (UIManager.GetUI("force/ui/storyui/storyui") != null) {
+			Click(UI("force/ui/storyui/storyui", "content/CB/btnnext"));
+		}
+		Assert.NotNull(UIManager.GetUI("force/ui/giftshopping/giftshopping"));
+		Assert.Null(UIManager.GetUI(Settle));
+		Click(UI("force/ui/giftshopping/giftshopping", "content/CC/btnclose"));
+		Assert.Equal(1, SettleFightController.getInstance().GetFightData().isWin);
+	}
+
+	[Fact]
+	public void BossWaveComesAfterItsStoryAndItsDeathWinsTheSection()
+	{
+		mHero.level = 30;
+		ServiceManager.UpdateNpcInfo(mHero);
+		Enter(1, 6);
+		Transform attack = UI(Hud, "content/RB/content/skillitem/skill0/Btn/Btn0");
+		for (float t = 0f; t < 90f && UIManager.GetUI("force/ui/storyui/storyui") == null; t += 0.2f) {
+			Click(attack);
+			Run(0.2f);
+		}
+		Assert.Equal(2, EnemyWaveManager.GetInstance().GetCurrentWave());
+		Assert.True(IHelp.GetGamePause());
+		while (UIManager.GetUI("force/ui/storyui/storyui") != null) {
+			Click(UI("force/ui/storyui/storyui", "content/CB/btnnext"));
+		}
+		Assert.Equal(3, EnemyWaveManager.GetInstance().GetCurrentWave());
+		IFightModel boss = FightManager.GetInstance().GetMainBoss();
+		Assert.Equal(7101, boss.heroId);
+		Assert.True(UI(Hud, "content/RT/boss").gameObject.activeSelf);
+		AttackUntilOver(90f);
+		Run(3f);
+		Assert.True(boss.IsDie());
+		Assert.True(FightManager.GetInstance().GetBossDie());
+		Assert.Equal(1, SettleFightController.getInstance().GetFightData().isWin);
+	}
+}
