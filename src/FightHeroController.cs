@@ -69,6 +69,11 @@ public class FightHeroController : IController
         mUI.InitFirstFightUi();
     }
 
+    public void FirstAttackShow()
+    {
+        mUI.FirstAttackShow();
+    }
+
     public void InitSecondUI()
     {
         InitUI();
@@ -99,7 +104,8 @@ public class FightHeroController : IController
         mUI.OnUpdate();
         FightSkillController.getInstance().OnUpdate();
         FightBossController.getInstance().OnUpdate();
-        if (!FightManager.GetInstance().GetFightStart() || IHelp.GetGamePause() || IHelp.GetFightOver() || IHelp.GetPlayWinAction())
+        // The guided fights have no clock.
+        if (!FightManager.GetInstance().GetFightStart() || IHelp.GetGamePause() || IHelp.GetFightOver() || IHelp.GetPlayWinAction() || UserGuideController.getInstance().StartCheckFirstFight())
         {
             return;
         }

@@ -117,23 +117,32 @@ public class UserGuideController : IController {
 		return mInFight;
 	}
 
+	// The guided fights bring the section's waves; the first one opens with the attack button only.
 	public void FirstFightStart()
 	{
 		mInFight = true;
+		FightHeroController.getInstance().FirstAttackShow();
+		FightManager.GetInstance().TakeNextWave();
 		Show();
 	}
 
 	public void SecondFightStart()
 	{
 		mInFight = true;
+		FightManager.GetInstance().TakeNextWave();
 		Show();
 	}
 
-	// The guide's button: the next guided fight, or the main city once they are done.
+	// The guide's button: the next guided fight, fought by the default hero of a new player, or the
+	// main city once they are done.
 	public void Go()
 	{
 		mInFight = false;
 		if (GetStep() < 2) {
+			RoleObject role = ServiceManager.ServiceScene.GetMainRole();
+			if (role.GetMainHeroNpc() == null) {
+				role.SetHeroFormationOn(ServiceManager.AddNPC(3000015), 1);
+			}
 			FightManager.GetInstance().SetCarbon(0, 1, GetStep() + 1);
 			SwitchLevel.LoadLevel(ConfigManager.Instance.MissionConfigClass.GetSubMissionData(1, GetStep() + 1).map);
 		} else {

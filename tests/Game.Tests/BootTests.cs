@@ -9,32 +9,6 @@ public class BootTests : GameTest
 	const string GUIDE = "force/ui/userguide/userguideui";
 	static readonly string[] UIS = { LOGIN, "force/ui/randomnameui/randomnameui", MAIN, GUIDE, "force/ui/teamfrmation/teamfomationui" };
 
-	// What the host does at the start: the boot scene's UI Root and CSharpRoot.
-	static void Boot()
-	{
-		GameObject uiRoot = new GameObject("UI Root");
-		uiRoot.AddComponent<UIRoot>();
-		Object.DontDestroyOnLoad(uiRoot);
-		new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
-	}
-
-	static GameObject Find(string path)
-	{
-		return GameObject.Find("UI Root/" + path);
-	}
-
-	static void Click(string path)
-	{
-		GameObject go = Find(path);
-		UIEventListener.Get(go).onClick(go);
-		Engine.Frame();
-	}
-
-	static string Label(string path)
-	{
-		return Find(path).GetComponent<UILabel>().text;
-	}
-
 	static void CloseAll()
 	{
 		foreach (string path in UIS) {
@@ -80,6 +54,33 @@ public class BootTests : GameTest
 		Assert.Equal("12,345", Label("uimaincity/content/CT/content/golditems/txt"));
 		Assert.Equal(power, Label("uimaincity/content/LT/content/hero/herofighting/label"));
 		Assert.Single(ServiceManager.ServiceScene.GetMainRole().GetNpcs());
+	}
+
+	[Fact]
+	public void ANewPlayerWinsTheGuidesFirstFightByAttackingAndTheGuideOffersTheSecond()
+	{
+		Boot();
+		Wait(8);
+		Click("loginui/content/CC/content/btnstart");
+		Click("randomnameui/content/CC/content/btn");
+		Click("userguideui/content/CC/content/btnok");
+		Wait(6);
+		Assert.Equal("Fight03", Application.loadedLevelName);
+		Assert.Equal(3000015, FightManager.GetInstance().GetMainRole().heroId);
+		Assert.Equal(2, FightManager.GetInstance().GetEnemyModels().Count);
+		for (float t = 0f; t < 90f && !IHelp.GetPlayWinAction(); t += 0.2f) {
+			Click("fightui/content/RB/content/skillitem/skill0/Btn/Btn0");
+			Wait(0.2f);
+		}
+		Wait(5);
+		Assert.Equal(2, EnemyWaveManager.GetInstance().GetCurrentWave());
+		Assert.Null(UIManager.GetUI("force/ui/settlementui/settlementui"));
+		Assert.Equal(1, UserGuideController.getInstance().GetStep());
+		Assert.Equal(TextItemManager.getInstance().GetText("guide_1_0"), Label("userguideui/content/CC/content/Label"));
+		Click("userguideui/content/CC/content/btnok");
+		Wait(6);
+		Assert.Equal("Fight01", Application.loadedLevelName);
+		Assert.Equal(2, FightManager.GetInstance().GetEnemyModels().Count);
 	}
 
 	[Fact]

@@ -52,6 +52,33 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	// What the host does at the start: the boot scene's UI Root and CSharpRoot.
+	protected static void Boot()
+	{
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.AddComponent<UIRoot>();
+		UnityEngine.Object.DontDestroyOnLoad(uiRoot);
+		new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
+	}
+
+	protected static GameObject Find(string path)
+	{
+		return GameObject.Find("UI Root/" + path);
+	}
+
+	// A touch on the object at that path under UI Root, then a frame, as the host's `click`.
+	protected static void Click(string path)
+	{
+		GameObject go = Find(path);
+		UIEventListener.Get(go).onClick(go);
+		Engine.Frame();
+	}
+
+	protected static string Label(string path)
+	{
+		return Find(path).GetComponent<UILabel>().text;
+	}
+
 	// Runs frames for that much game time, as the host's `wait` does.
 	protected static void Wait(float seconds)
 	{

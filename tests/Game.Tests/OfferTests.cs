@@ -16,40 +16,14 @@ public class OfferTests : GameTest
 		get { return ServiceManager.ServiceScene.GetMainRole(); }
 	}
 
-	// The host's boot scene; after 8 s the login screen is up and the CSharpRoot answers payments.
-	static void Boot()
-	{
-		GameObject uiRoot = new GameObject("UI Root");
-		uiRoot.AddComponent<UIRoot>();
-		Object.DontDestroyOnLoad(uiRoot);
-		new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
-		Wait(8);
-	}
-
 	void EnterMainCity(int step)
 	{
 		Role.SetGuideStep(step);
 		Role.SetName("tester");
 		Boot();
+		Wait(8);
 		Click("loginui/content/CC/content/btnstart");
 		Wait(6);
-	}
-
-	static GameObject Find(string path)
-	{
-		return GameObject.Find("UI Root/" + path);
-	}
-
-	static void Click(string path)
-	{
-		GameObject go = Find(path);
-		UIEventListener.Get(go).onClick(go);
-		Engine.Frame();
-	}
-
-	static string Label(string path)
-	{
-		return Find(path).GetComponent<UILabel>().text;
 	}
 
 	public override void Dispose()
@@ -70,6 +44,7 @@ public class OfferTests : GameTest
 		Role.SetGuideStep(10);
 		Role.SetName("tester");
 		Boot();
+		Wait(8);
 		GameConfig.SetWindowPlace("0");
 		GameConfig.SetWindowPack("6");
 		GameConfig.InitPopupGiftDic();
@@ -99,6 +74,7 @@ public class OfferTests : GameTest
 	public void AVipTierIsGrantedOnlyWhenPaidAndOnlyOnceAfterAReopen()
 	{
 		Boot();
+		Wait(8);
 		Role.MarkSign("1-0");
 		VipController.getInstance().InitUI();
 		string page = "vipui/content/CC/content/scrollview/uigrid/";
@@ -184,6 +160,7 @@ public class OfferTests : GameTest
 	{
 		Role.SetGuideStep(11);
 		Boot();
+		Wait(8);
 		Force.IntegralShopController.getInstance().InitUI();
 		Click("integralshopping/content/CC/list/grid/5/btnbuy");
 		Assert.Null(UIManager.GetUI("force/ui/msgboxui/buyui"));
@@ -198,6 +175,7 @@ public class OfferTests : GameTest
 	public void TheSuitPackInXjfModeSellsTheSecondSuitAndGoesBackToTheFirst()
 	{
 		Boot();
+		Wait(8);
 		SuitgiftbagController.getInstance().IsXJFchange = true;
 		SuitgiftbagController.getInstance().InitUI();
 		Assert.Equal("讽火套装", Label("suitgiftbagui/content/CC/name"));
