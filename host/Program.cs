@@ -15,7 +15,6 @@ public static class Program
 				data = args[i + 1];
 			}
 		}
-		Directory.CreateDirectory(data);
 		Console.OutputEncoding = Encoding.UTF8;
 		Engine.Reset(Path.GetFullPath(data));
 		GameObject uiRoot = new GameObject("UI Root");
@@ -97,7 +96,7 @@ public static class Program
 			Console.WriteLine("not touchable " + path);
 			return;
 		}
-		UIEventListener listener = Listener(go);
+		UIEventListener listener = Get<UIEventListener>(go);
 		if (listener == null) {
 			Console.WriteLine("nothing listens on " + path);
 			return;
@@ -121,19 +120,10 @@ public static class Program
 		label.text = arg.Substring(space + 1);
 	}
 
-	static UIEventListener Listener(GameObject go)
-	{
-		return Get<UIEventListener>(go);
-	}
-
 	static T Get<T>(GameObject go) where T : Component
 	{
-		foreach (Component c in go.GetComponents<Component>()) {
-			if (c is T) {
-				return (T)c;
-			}
-		}
-		return null;
+		T[] found = go.GetComponents<T>();
+		return found.Length > 0 ? found[0] : null;
 	}
 
 	// A path is the names from a root object down, joined by '/'; the root's own name may hold spaces.

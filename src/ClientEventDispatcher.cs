@@ -3,10 +3,6 @@ using System.Collections.Generic;
 public class ClientEventDispatcher {
 	private Dictionary<string, List<ObjectDelegate>> mListeners = new Dictionary<string, List<ObjectDelegate>>();
 
-	public ClientEventDispatcher()
-	{
-	}
-
 	public void AddEventListener(string type, ObjectDelegate listener)
 	{
 		List<ObjectDelegate> list;

@@ -12,12 +12,10 @@ public class CommandManager
         return _self;
     }
 
-    private GameObject mRole;
     private RoleController mController;
 
     public void SetRole(GameObject role)
     {
-        mRole = role;
         mController = role.GetComponent<RoleController>();
     }
 
@@ -42,7 +40,6 @@ public class CommandManager
 
     public void UnLoad()
     {
-        mRole = null;
         mController = null;
     }
 }

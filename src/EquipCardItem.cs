@@ -22,7 +22,7 @@ public class EquipCardItem : UIDragItem {
 		UIEventListener.Get(root).onClick = OnClickCard;
 	}
 
-	private void OnClickCard(GameObject go)
+	protected virtual void OnClickCard(GameObject go)
 	{
 		NpcObject npc = (NpcObject)TeamFormationController.getInstance().GetPreItem().data;
 		ServiceManager.ServiceScene.GetMainRole().SetHeroEquitment(npc, data);

@@ -16,7 +16,6 @@ public class EquipmentInfoController : IController {
 
 	private UIEquipmentInfo mUI;
 	private ItemObject mEquipment;
-	private int mType;
 
 	public override int GetAnchor ()
 	{
@@ -61,7 +60,6 @@ public class EquipmentInfoController : IController {
 	public void SetEquipment(ItemObject equipment, int type)
 	{
 		mEquipment = equipment;
-		mType = type;
 	}
 
 	public ItemObject GetEquipment()

@@ -118,18 +118,15 @@ public class FightHeroController : IController
         }
     }
 
-    public void SetFightTime(int time, Dictionary<int, int> starTime)
+    public void SetFightTime(int time, Dictionary<int, int> starTime = null)
     {
         mFightTime = time;
         mLeftTime = time;
-        mStarTime = starTime;
-        mUI.InitTimeStars();
-    }
-
-    public void SetFightTime(int time)
-    {
-        mFightTime = time;
-        mLeftTime = time;
+        if (starTime != null)
+        {
+            mStarTime = starTime;
+            mUI.InitTimeStars();
+        }
     }
 
     public int GetFightTime()

@@ -16,7 +16,6 @@ public class MsgBuyController : IController {
 
 	private UIMsgBuy mUI;
 	private int mId;
-	private int mType;
 	private IntIntDelegate mOkCallBack;
 	private VoidDelegate mCancelCallBack;
 
@@ -66,7 +65,6 @@ public class MsgBuyController : IController {
 	public void SetContent(int id, int type, IntIntDelegate okCallBack, VoidDelegate cancelCallBack)
 	{
 		mId = id;
-		mType = type;
 		mOkCallBack = okCallBack;
 		mCancelCallBack = cancelCallBack;
 	}

@@ -156,12 +156,6 @@ public class RoleObject
         return Get("occ");
     }
 
-    public void SetOcc(int occ)
-    {
-        Set("occ", occ);
-        Dispatch("Event_OccChange");
-    }
-
     public List<int> GetOccs()
     {
         return mOccs;
@@ -618,8 +612,6 @@ public class RoleObject
 
     public void SaveSign()
     {
-        Set("sign", GetContinueSign());
-        Set("lastsign", GetLastSign());
         DB.Execute("DELETE FROM list WHERE kind = 'sign'");
         foreach (string key in mSigns) {
             DB.Execute("INSERT INTO list(kind, v) VALUES('sign', @p0)", key);

@@ -6,10 +6,6 @@ public class UIBase {
 	private int mSortOrder;
 	private bool mInited;
 
-	public UIBase()
-	{
-	}
-
 	public GameObject gameObject {
 		get { return mRoot; }
 	}

@@ -36,11 +36,11 @@ public class UIManager {
 		IController.Remove(path);
 	}
 
-	private static bool Release(string path)
+	private static void Release(string path)
 	{
 		UIBase view;
 		if (!mUIs.TryGetValue(path, out view)) {
-			return false;
+			return;
 		}
 		mUIs.Remove(path);
 		mHidden.Remove(view);
@@ -49,7 +49,6 @@ public class UIManager {
 		view.Inited = false;
 		view.Bind(path, null, 0);
 		GameObjectTool.Destroy(go);
-		return true;
 	}
 
 	// A level load takes the old scene's screens with it.

@@ -8,7 +8,7 @@ public class UIMsgBuy : UIBase {
 	private UILabel mNum;
 	private UILabel mPrice;
 	private ShopsData mShop;
-	private int mId;
+	protected int mId;
 	private int mCount = 1;
 
 	public override void OnInit()
@@ -20,12 +20,7 @@ public class UIMsgBuy : UIBase {
 		mSub = transform.FindChild("content/CC/sub").gameObject;
 		mNum = transform.FindChild("content/CC/num").GetComponent<UILabel>();
 		mPrice = transform.FindChild("content/CC/price").GetComponent<UILabel>();
-		mId = MsgBuyController.getInstance().GetId();
-		mShop = ConfigManager.Instance.ShopConfigClass.getShopsData(mId);
-		ItemsData item = ConfigManager.Instance.ItemsConfigClass.GetItemData(mId);
-		transform.FindChild("content/CC/name").GetComponent<UILabel>().text = item.name;
-		transform.FindChild("content/CC/icon").GetComponent<AsynTexture>().SetData(item.icon, Vector3.one);
-		transform.FindChild("content/CC/pricepic").GetComponent<UISprite>().spriteName = mShop.coin == 0 ? "diamond" : "gold";
+		ShowItem();
 		UIEventListener.Get(mClose).onClick = OnClickClose;
 		UIEventListener.Get(mOk).onClick = OnClickOk;
 		UIEventListener.Get(mAdd).onClick = OnClickAdd;
@@ -42,10 +37,25 @@ public class UIMsgBuy : UIBase {
 		mCloseCallBack = closeCallBack;
 	}
 
+	protected virtual void ShowItem()
+	{
+		mId = MsgBuyController.getInstance().GetId();
+		mShop = ConfigManager.Instance.ShopConfigClass.getShopsData(mId);
+		ItemsData item = ConfigManager.Instance.ItemsConfigClass.GetItemData(mId);
+		transform.FindChild("content/CC/name").GetComponent<UILabel>().text = item.name;
+		transform.FindChild("content/CC/icon").GetComponent<AsynTexture>().SetData(item.icon, Vector3.one);
+		transform.FindChild("content/CC/pricepic").GetComponent<UISprite>().spriteName = mShop.coin == 0 ? "diamond" : "gold";
+	}
+
+	protected virtual int GetPrice()
+	{
+		return mShop.coin == 0 ? mShop.gold : mShop.coin;
+	}
+
 	private void ShowCount()
 	{
 		mNum.text = mCount + string.Empty;
-		mPrice.text = (mShop.coin == 0 ? mShop.gold : mShop.coin) * mCount + string.Empty;
+		mPrice.text = GetPrice() * mCount + string.Empty;
 	}
 
 	private void OnClickAdd(GameObject go)

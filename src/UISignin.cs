@@ -448,7 +448,7 @@ public class UISignin : UIBase {
                 name = itemdata.name;
                 num = Sign.num;
             }
-            ShowEffect(mSigninlis[m_signinday - 1].GetIcon(), name + "*" + num);
+            ShowEffect(mSigninlis[m_signinday - 1].root.transform.FindChild("content/0/on/icon").GetComponent<AsynTexture>(), name + "*" + num);
         }
         ServiceManager.UpdateUserSign();
         // Calls SignItem a second time. This marks the claimed card and clears the list, as
@@ -796,11 +796,6 @@ public class signin : UIDragItem
         m_Day = ServiceManager.ServiceScene.GetMainRole().GetContinueSign();
         RisEvemtListener();
 
-    }
-
-    public AsynTexture GetIcon()
-    {
-        return mIcon;
     }
 
     public void SetOneSigninOff(int _vip)

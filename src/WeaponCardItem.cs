@@ -1,9 +1,7 @@
 using UnityEngine;
 
-public class WeaponCardItem : UIDragItem {
-	public ItemObject data;
-
-	public static WeaponCardItem CreatItem(ItemObject _data, DragItemData parameter)
+public class WeaponCardItem : EquipCardItem {
+	public static new WeaponCardItem CreatItem(ItemObject _data, DragItemData parameter)
 	{
 		WeaponCardItem item = new WeaponCardItem();
 		item.data = _data;
@@ -11,18 +9,7 @@ public class WeaponCardItem : UIDragItem {
 		return item;
 	}
 
-	public override void Init()
-	{
-		base.Init();
-		ItemsData item = ConfigManager.Instance.ItemsConfigClass.GetItemData(data.itemid);
-		eg.FindChild("name").GetComponent<UILabel>().text = item.name;
-		eg.FindChild("level/num").GetComponent<UILabel>().text = string.Empty + (data.addlevel + 1);
-		eg.FindChild("kuang").GetComponent<UISprite>().spriteName = LHelp.GetFrameSpriteNameByQuality(item.quality);
-		eg.FindChild("pic").GetComponent<AsynTexture>().SetData(item.icon, Vector3.one);
-		UIEventListener.Get(root).onClick = OnClickCard;
-	}
-
-	private void OnClickCard(GameObject go)
+	protected override void OnClickCard(GameObject go)
 	{
 		NpcObject npc = (NpcObject)TeamFormationController.getInstance().GetPreItem().data;
 		ServiceManager.ServiceScene.GetMainRole().SetHeroWeapon(npc, data);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 public class ComposeStuff
 {
     public int id;
-    public int num;
     public int gettype;
 }
 

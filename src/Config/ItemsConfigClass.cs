@@ -36,8 +36,8 @@ public class ItemsConfigClass : BaseConfigClass<ItemsData>
 
     protected override List<ItemsData> LoadRows()
     {
-        List<ItemsData> rows = Load<EquitmentData>(Table).ConvertAll(r => (ItemsData)r);
-        rows.AddRange(Load<PropData>("props").ToArray());
+        List<ItemsData> rows = new List<ItemsData>(Load<EquitmentData>(Table));
+        rows.AddRange(Load<PropData>("props"));
         return rows;
     }
 

@@ -16,11 +16,6 @@ public class TaskConfigClass : BaseConfigClass<TaskData>
 
     protected override string Table { get { return "task"; } }
 
-    public TaskData GetTaskData(int id)
-    {
-        return Rows().Find(r => r.id == id);
-    }
-
     public List<TaskData> GetAllTask()
     {
         return new List<TaskData>(Rows());

@@ -2,7 +2,6 @@ using UnityEngine;
 
 namespace Force{
 public class UILogin : UIBase {
-	private const string RANDOMNAME_PATH = "force/ui/randomnameui/randomnameui";
 	private GameObject mBtnStart;
 
 	public override void OnInit()
@@ -17,7 +16,7 @@ public class UILogin : UIBase {
 	{
 		if (ServiceManager.ServiceScene.GetMainRole().GetName() == string.Empty) {
 			IClientEventManager.ClientDispatcher.AddEventListener("Event_ChangeName", OnChangeName);
-			UIManager.OpenUI(RANDOMNAME_PATH, new UIRandomName(), true, Vector3.zero, 0);
+			UIManager.OpenUI(UIDefine.UI_RandomName, new UIRandomName(), true, Vector3.zero, 0);
 			return;
 		}
 		Enter();

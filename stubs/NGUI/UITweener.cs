@@ -9,32 +9,20 @@ public class UITweener : MonoBehaviour
     protected void Update()
     {
         mFactor += duration > 0f ? Time.unscaledDeltaTime / duration : 1f;
-        if (duration == 0f || mFactor > 1f)
+        if (mFactor >= 1f)
         {
-            mFactor = 1f;
             enabled = false;
         }
-        OnUpdate(mFactor, !enabled);
     }
 
     public void ResetToBeginning()
     {
         mFactor = 0f;
-        OnUpdate(0f, false);
     }
-
-    protected virtual void OnUpdate(float factor, bool isFinished) { }
 }
 
 public class TweenPosition : UITweener
 {
-    public Vector3 from;
-    public Vector3 to;
-
-    protected override void OnUpdate(float factor, bool isFinished)
-    {
-        transform.localPosition = from * (1f - factor) + to * factor;
-    }
 }
 
 public class AnimatedAlpha : MonoBehaviour

@@ -36,13 +36,11 @@ namespace CLRSharp
 
     public class CLRSharp_Environment
     {
-        public ICLRSharp_Logger logger;
         private List<Assembly> mAssemblies = new List<Assembly>();
         private List<ModuleDefinition> mModules = new List<ModuleDefinition>();
 
         public CLRSharp_Environment(ICLRSharp_Logger logger)
         {
-            this.logger = logger;
             Console.Error.WriteLine("[CLRSharp] new CLRSharp_Environment");
         }
 
@@ -80,11 +78,8 @@ namespace CLRSharp
 
     public class ThreadContext
     {
-        public CLRSharp_Environment environment;
-
         public ThreadContext(CLRSharp_Environment env)
         {
-            environment = env;
             Console.Error.WriteLine("[CLRSharp] new ThreadContext");
         }
     }
@@ -107,12 +102,9 @@ namespace CLRSharp
 
     public static class Delegate_Binder
     {
-        private static Dictionary<Type, IDelegate_BindTool> mBinds = new Dictionary<Type, IDelegate_BindTool>();
-
         public static void RegBind(Type deleType, IDelegate_BindTool bindTool)
         {
             Console.Error.WriteLine("[CLRSharp] RegBind " + deleType.Name);
-            mBinds[deleType] = bindTool;
         }
     }
 }

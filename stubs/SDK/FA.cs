@@ -14,12 +14,12 @@ public class FA
     public void Exchange(string code)
     {
         Console.Error.WriteLine("[FA] Exchange " + code + " -> -1");
-        CSharpRoot.Instance.StartCoroutine(ExchangeAnswer("-1"));
+        CSharpRoot.Instance.StartCoroutine(ExchangeAnswer());
     }
 
-    private IEnumerator ExchangeAnswer(string id)
+    private IEnumerator ExchangeAnswer()
     {
         yield return null;
-        CSharpRoot.Instance.ExchangeCallBack(id);
+        CSharpRoot.Instance.ExchangeCallBack("-1");
     }
 }

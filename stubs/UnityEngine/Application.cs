@@ -11,10 +11,9 @@ public static class Time {
     public static int frameCount { get; private set; }
     public static float timeScale { get; set; }
     public static float fixedDeltaTime { get; set; }
-    internal static float sFixedTime;
     static Time() { Reset(); }
     internal static void Reset() {
-        deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = sFixedTime = 0f;
+        deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
         frameCount = 0;
         timeScale = 1f;
         fixedDeltaTime = 0.02f;

@@ -12,12 +12,11 @@ public class Component : Object {
         get { return mGameObject != null ? mGameObject.name : mName; }
         set { if (mGameObject != null) mGameObject.name = value; else mName = value; }
     }
-    public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
     internal override bool Alive() { return !mDestroyed && (mGameObject == null || !mGameObject.mDestroyed); }
     internal virtual void OnCloned() { }
     public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
     public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
+    public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(); }
     public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
 }
 
@@ -25,11 +24,7 @@ public class Behaviour : Component {
     internal bool mEnabled = true, mAwoken, mStarted;
     public bool enabled {
         get { return mEnabled; }
-        set {
-            if (mEnabled == value) return;
-            mEnabled = value;
-            if (mAwoken && mGameObject != null && mGameObject.activeInHierarchy) Engine.Send(this, value ? "OnEnable" : "OnDisable");
-        }
+        set { mEnabled = value; }
     }
     internal bool Runs() { return mStarted && mEnabled && Alive() && mGameObject.activeInHierarchy; }
     internal override void OnCloned() { mAwoken = false; mStarted = false; }

@@ -10,7 +10,6 @@ public sealed class GameObject : Object {
     public string tag { get; set; }
     public int layer { get; set; }
 
-    public GameObject() : this("New Game Object") { }
     public GameObject(string name) : this(name, false) { }
     internal GameObject(string name, bool asset) {
         mName = name;
@@ -52,15 +51,15 @@ public sealed class GameObject : Object {
         foreach (Component c in mComps) if (c is T) list.Add((T)(object)c);
         return list.ToArray();
     }
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
+    public T[] GetComponentsInChildren<T>() {
         var list = new List<T>();
-        Collect(this, list, includeInactive);
+        Collect(this, list);
         return list.ToArray();
     }
-    static void Collect<T>(GameObject go, List<T> list, bool inactive) {
-        if (!inactive && !go.activeInHierarchy) return;
+    static void Collect<T>(GameObject go, List<T> list) {
+        if (!go.activeInHierarchy) return;
         foreach (Component c in go.mComps) if (c is T) list.Add((T)(object)c);
-        foreach (Transform t in go.mTransform.mChildren) Collect(t.gameObject, list, inactive);
+        foreach (Transform t in go.mTransform.mChildren) Collect(t.gameObject, list);
     }
     public T GetComponentInParent<T>() {
         for (Transform t = mTransform; t != null; t = t.mParent) {

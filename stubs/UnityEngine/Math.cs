@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine API: vectors, Quaternion, Color, Mathf, Rect and Random.
+// Stand-in for Unity's engine API: vectors, Quaternion, Color, Mathf and Random.
 using System;
 using System.Globalization;
 
@@ -68,7 +68,6 @@ public struct Quaternion {
             }
             return new Vector3(Mathf.Repeat(ex * Mathf.Rad2Deg, 360f), Mathf.Repeat(ey * Mathf.Rad2Deg, 360f), Mathf.Repeat(ez * Mathf.Rad2Deg, 360f));
         }
-        set { this = Euler(value); }
     }
     public static Quaternion LookRotation(Vector3 forward) {
         Vector3 f = forward.normalized, r = Vector3.Cross(Vector3.up, f).normalized;
@@ -98,28 +97,12 @@ public struct Color {
     public Color(float r, float g, float b) : this(r, g, b, 1f) { }
     public static Color white { get { return new Color(1, 1, 1, 1); } }
     public static Color black { get { return new Color(0, 0, 0, 1); } }
-    public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
-    public static bool operator !=(Color a, Color b) { return !(a == b); }
-    public override bool Equals(object o) { return o is Color && this == (Color)o; }
-    public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() << 2 ^ b.GetHashCode() >> 2 ^ a.GetHashCode() >> 1; }
     public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-    public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 }
 
 public struct Color32 {
     public byte r, g, b, a;
     public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-}
-
-public struct Bounds {
-    public Vector3 center, size;
-    public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-    public Vector3 min { get { return center - size * 0.5f; } }
-    public Vector3 max { get { return center + size * 0.5f; } }
-    public bool Intersects(Bounds o) {
-        Vector3 a = min, b = max, c = o.min, d = o.max;
-        return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
-    }
 }
 
 public static class Mathf {

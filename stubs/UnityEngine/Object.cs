@@ -15,33 +15,22 @@ public class Object {
     internal virtual bool Alive() { return !mDestroyed; }
     static bool IsAlive(Object o) { return (object)o != null && o.Alive(); }
     public static bool operator ==(Object a, Object b) {
-        bool la = IsAlive(a), lb = IsAlive(b);
-        return la && lb ? ReferenceEquals(a, b) : la == lb;
+        return (object)a == null || (object)b == null ? !IsAlive(a) && !IsAlive(b) : ReferenceEquals(a, b);
     }
     public static bool operator !=(Object a, Object b) { return !(a == b); }
     public static implicit operator bool(Object o) { return IsAlive(o); }
     public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && !Alive()); }
     public override int GetHashCode() { return mId; }
 
-    public static Object Instantiate(Object original) { return Clone(original); }
     public static void Destroy(Object obj) {
         if ((object)obj != null) Engine.sDestroys.Add(obj);
     }
     public static void DontDestroyOnLoad(Object target) {
-        GameObject go = target as GameObject ?? (target as Component).gameObject;
-        go.mKeep = true;
+        ((GameObject)target).mKeep = true;
     }
 
-    static Object Clone(Object original) {
-        GameObject src = original as GameObject;
-        Component comp = original as Component;
-        if (comp != null) src = comp.gameObject;
-        if (src == null) {
-            Object copy = (Object)original.MemberwiseClone();
-            copy.mId = ++sNextId;
-            copy.name = original.name + "(Clone)";
-            return copy;
-        }
+    public static Object Instantiate(Object original) {
+        GameObject src = (GameObject)original;
         var map = new Dictionary<Object, Object>();
         GameObject root = CloneTree(src, null, map);
         root.name = src.name + "(Clone)";
@@ -50,7 +39,7 @@ public class Object {
             if (c != null && !(c is Transform)) Repoint(c, map);
         }
         if (root.activeInHierarchy) Engine.Activate(root, true);
-        return comp != null ? map[comp] : root;
+        return root;
     }
 
     static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map) {

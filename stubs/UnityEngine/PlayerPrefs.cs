@@ -16,14 +16,13 @@ public static class PlayerPrefs {
             string[] p = line.Split('\t');
             if (p.Length != 3) continue;
             string v = Unescape(p[2]);
-            sValues[Unescape(p[1])] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture)
-                : p[0] == "f" ? (object)float.Parse(v, CultureInfo.InvariantCulture) : v;
+            sValues[Unescape(p[1])] = p[0] == "i" ? (object)int.Parse(v, CultureInfo.InvariantCulture) : v;
         }
     }
     static void Save() {
         var sb = new StringBuilder();
         foreach (var kv in sValues) {
-            string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+            string t = kv.Value is int ? "i" : "s";
             sb.Append(t).Append('\t').Append(Escape(kv.Key)).Append('\t')
               .Append(Escape(System.Convert.ToString(kv.Value, CultureInfo.InvariantCulture))).Append('\n');
         }

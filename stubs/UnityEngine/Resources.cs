@@ -30,10 +30,10 @@ public static class Resources {
             }
             if (type == typeof(TextAsset)) return null;
         }
-        if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) {
+        if (type == typeof(Object)) {
             GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true);
             go.mBlank = true;
-            return type == typeof(Object) || type == typeof(GameObject) ? (Object)go : go.GetComponent(type);
+            return go;
         }
         Object asset = (Object)Activator.CreateInstance(type, true);
         asset.name = path;

@@ -57,7 +57,6 @@ public class Transform : Component {
         mLocalScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
         if (was != gameObject.activeInHierarchy) Engine.Activate(gameObject, !was);
     }
-    public Transform root { get { return mParent == null ? this : mParent.root; } }
     public int childCount { get { return mChildren.Count; } }
     public Transform GetChild(int index) { return mChildren[index]; }
     public Transform Find(string name) { return FindPath(name, false); }
