@@ -22,6 +22,7 @@ public class RoleManager
 
     public void AddMainRole(RoleController role)
     {
+        mMainRoles.RemoveAll(r => r == null);
         mMainRoles.Add(role);
     }
 

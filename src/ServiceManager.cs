@@ -81,22 +81,36 @@ public static class ServiceManager
         List<string> names = new List<string>();
         foreach (string s in rewards.Split(';')) {
             string[] r = s.Split(',');
-            int id = int.Parse(r[1]);
-            int num = int.Parse(r[2]);
-            if (r[0] == "1") {
-                AddGold(num);
-                names.Add(string.Format(TextItemManager.getInstance().GetText("gold_formation"), num));
-            } else if (r[0] == "2") {
-                AddCoin(num);
-                names.Add(string.Format(TextItemManager.getInstance().GetText("coin_formation"), num));
-            } else if (r[0] == "3") {
-                AddItem(id, num);
-                names.Add(ConfigManager.Instance.ItemsConfigClass.GetItemData(id).name + "×" + num);
-            } else {
-                AddNPC(id);
-                names.Add(ConfigManager.Instance.HeroConfigClass.GetHeroData(id).name);
-            }
+            names.Add(AddReward(int.Parse(r[0]), int.Parse(r[1]), int.Parse(r[2])));
         }
         return string.Join(" ", names.ToArray());
+    }
+
+    public static string AddReward(int type, int id, int num)
+    {
+        if (type == 1) {
+            AddGold(num);
+        } else if (type == 2) {
+            AddCoin(num);
+        } else if (type == 3) {
+            AddItem(id, num);
+        } else {
+            for (int i = 0; i < num; i++) {
+                AddNPC(id);
+            }
+        }
+        return GetRewardName(type, id, num);
+    }
+
+    public static string GetRewardName(int type, int id, int num)
+    {
+        if (type == 1) {
+            return string.Format(TextItemManager.getInstance().GetText("gold_formation"), num);
+        } else if (type == 2) {
+            return string.Format(TextItemManager.getInstance().GetText("coin_formation"), num);
+        } else if (type == 3) {
+            return ConfigManager.Instance.ItemsConfigClass.GetItemData(id).name + "×" + num;
+        }
+        return ConfigManager.Instance.HeroConfigClass.GetHeroData(id).name + "×" + num;
     }
 }

@@ -35,35 +35,7 @@ public class UISuitgiftbag : UIBase {
 	{
 		string icon = type == 1 ? "force/icons/item/gold" : type == 2 ? "force/icons/item/coin" : type == 3 ? ConfigManager.Instance.ItemsConfigClass.GetItemData(id).icon : ConfigManager.Instance.HeroConfigClass.GetHeroData(id).icon;
 		item.FindChild("icon").GetComponent<AsynTexture>().SetData(icon, Vector3.one);
-		item.FindChild("name").GetComponent<UILabel>().text = GetRewardName(type, id, num);
-	}
-
-	private static string GetRewardName(int type, int id, int num)
-	{
-		if (type == 1) {
-			return string.Format(TextItemManager.getInstance().GetText("gold_formation"), num);
-		} else if (type == 2) {
-			return string.Format(TextItemManager.getInstance().GetText("coin_formation"), num);
-		} else if (type == 3) {
-			return ConfigManager.Instance.ItemsConfigClass.GetItemData(id).name + "×" + num;
-		}
-		return ConfigManager.Instance.HeroConfigClass.GetHeroData(id).name + "×" + num;
-	}
-
-	public static string GetReward(int type, int id, int num)
-	{
-		if (type == 1) {
-			ServiceManager.AddGold(num);
-		} else if (type == 2) {
-			ServiceManager.AddCoin(num);
-		} else if (type == 3) {
-			ServiceManager.AddItem(id, num);
-		} else {
-			for (int i = 0; i < num; i++) {
-				ServiceManager.AddNPC(id);
-			}
-		}
-		return GetRewardName(type, id, num);
+		item.FindChild("name").GetComponent<UILabel>().text = ServiceManager.GetRewardName(type, id, num);
 	}
 
 	private void OnClickBuy(GameObject go)
@@ -79,7 +51,7 @@ public class UISuitgiftbag : UIBase {
 		ServiceManager.ServiceScene.GetMainRole().SetAstrictshop(mChargeData.id + "");
 		for (int i = 0; i < mItems.Length; i++) {
 			string[] arr = mItems[i].Split(',');
-			string name = GetReward(int.Parse(arr[0]), int.Parse(arr[1]), int.Parse(arr[2]));
+			string name = ServiceManager.AddReward(int.Parse(arr[0]), int.Parse(arr[1]), int.Parse(arr[2]));
 			MsgHintController.getInstance().DelayHint(string.Format(TextItemManager.getInstance().GetText("lottery_hint_get_hint"), name), 0.4f * i);
 		}
 		IClientEventManager.ClientDispatcher.DispatchEvent("Event_UserUserBuyGift", null);

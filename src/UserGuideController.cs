@@ -123,14 +123,12 @@ public class UserGuideController : IController {
 		mInFight = true;
 		FightHeroController.getInstance().FirstAttackShow();
 		FightManager.GetInstance().TakeNextWave();
-		Show();
 	}
 
 	public void SecondFightStart()
 	{
 		mInFight = true;
 		FightManager.GetInstance().TakeNextWave();
-		Show();
 	}
 
 	// The guide's button: the next guided fight, fought by the default hero of a new player, or the

@@ -63,7 +63,7 @@ public class UIIntegralShopping : UIBase {
 			return;
 		}
 		role.AddLabPoint(-data.point * count);
-		UISuitgiftbag.GetReward(data.type, data.itemid, data.num * count);
+		ServiceManager.AddReward(data.type, data.itemid, data.num * count);
 		MsgHintController.getInstance().ShopHint(TextItemManager.getInstance().GetText("Shoppingwin"));
 		IntegralShopController.getInstance().PlayBuySuccessedSound();
 		IClientEventManager.ClientDispatcher.DispatchEvent(CarbonLabelController.Event_GetLabPoint, null);
