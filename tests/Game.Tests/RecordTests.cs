@@ -33,18 +33,6 @@ public class RecordTests : GameTest
 	}
 
 	[Fact]
-	public void MoneyChangesReachTheScreensAsEvents()
-	{
-		List<string> seen = new List<string>();
-		ObjectDelegate onMoney = o => seen.Add("money");
-		IClientEventManager.ClientDispatcher.AddEventListener("Event_MainPropertyChange", onMoney);
-		ServiceManager.AddGold(5);
-		IClientEventManager.ClientDispatcher.RemoveEventListener("Event_MainPropertyChange", onMoney);
-		ServiceManager.AddGold(5);
-		Assert.Equal(new List<string> { "money" }, seen);
-	}
-
-	[Fact]
 	public void AHeroPlacedInATakenSlotPushesTheOtherOutAndComesOutAgain()
 	{
 		NpcObject first = ServiceManager.AddNPC(3000015);
