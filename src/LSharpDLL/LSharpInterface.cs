@@ -21,6 +21,9 @@ namespace LSharpDLL
                 mLevel = Application.loadedLevelName;
                 StartLevel(mLevel);
             }
+            if (Input.GetKeyUp(KeyCode.Escape)) {
+                IClientEventManager.ClientDispatcher.DispatchEvent("Event_QuitGame", null);
+            }
             CThreadManager.GetInstance().Update();
             IResManager.Instance.Update();
             SceneScriptManager.Update();

@@ -1,4 +1,5 @@
-// Stand-in for the RENBENEXGame channel SDK: plain ids, Exit quits the application (a stand-in).
+// Stand-in for the RENBENEXGame channel SDK: plain ids; Exit, having no exit dialog of its own,
+// hands the exit to the game's exit screen, whose exit button quits through DXIGame.Exit (a stand-in).
 using System;
 using UnityEngine;
 
@@ -38,6 +39,6 @@ public static class RENBENEXGame
     public static void Exit()
     {
         Console.Error.WriteLine("[RENBENEXGame] Exit");
-        Application.Quit();
+        ExitController.getInstance().InitUI();
     }
 }

@@ -7,7 +7,7 @@ public class BootTests : GameTest
 	const string LOGIN = "force/ui/loginui/loginui";
 	const string MAIN = "force/ui/maincity/uimaincity";
 	const string GUIDE = "force/ui/userguide/userguideui";
-	static readonly string[] UIS = { LOGIN, "force/ui/randomnameui/randomnameui", MAIN, GUIDE, "force/ui/teamfrmation/teamfomationui" };
+	static readonly string[] UIS = { LOGIN, "force/ui/randomnameui/randomnameui", MAIN, GUIDE, "force/ui/teamfrmation/teamfomationui", UIDefine.UI_Exit };
 
 	static void CloseAll()
 	{
@@ -181,12 +181,23 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void TheBackKeyReachesTheSdkExit()
+	public void TheBackKeyInTheMainCityOpensTheExitScreenWhoseExitQuits()
 	{
+		ServiceManager.ServiceScene.GetMainRole().SetGuideStep(2);
+		ServiceManager.ServiceScene.GetMainRole().SetName("tester");
 		Boot();
-		Engine.Frame();
+		Wait(8);
+		Click("loginui/content/CC/content/btnstart");
+		Wait(6);
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Frame();
+		Assert.False(Engine.QuitRequested);
+		Click("exitui/content/CC/content/bg 1/backbtn");
+		Assert.Null(UIManager.GetUI(UIDefine.UI_Exit));
+		Assert.NotNull(UIManager.GetUI(MAIN));
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Frame();
+		Click("exitui/content/CC/content/bg 1/exitbtn");
 		Assert.True(Engine.QuitRequested);
 	}
 

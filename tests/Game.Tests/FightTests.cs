@@ -86,6 +86,16 @@ public class FightTests : GameTest
 		Assert.Equal(star, ServiceManager.ServiceScene.GetMainRole().GetMissionStar(0, 1, 1));
 	}
 
+	[Fact]
+	public void TheBackKeyPausesTheFightUnderTheExitScreen()
+	{
+		Enter(1, 1);
+		Engine.PressKey(KeyCode.Escape);
+		Run(0.1f);
+		Assert.True(IHelp.GetGamePause());
+		Assert.NotNull(UIManager.GetUI(UIDefine.UI_Exit));
+	}
+
 	// Runs without attacking until the heroes fall, or the given time passes.
 	static void RunUntilHeroesFall(float seconds)
 	{
