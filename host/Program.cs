@@ -182,8 +182,6 @@ public static class Program
 				sb.Append("  texture=").Append(tex == null ? "none" : tex.name);
 			} else if (c is UISlider) {
 				sb.Append("  value=").Append(((UISlider)c).value.ToString("0.##"));
-			} else if (c is UIScrollBar) {
-				sb.Append("  value=").Append(((UIScrollBar)c).value.ToString("0.##"));
 			} else if (c is UIEventListener) {
 				sb.Append("  [touch]");
 			}

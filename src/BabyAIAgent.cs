@@ -2,14 +2,13 @@ using UnityEngine;
 
 public class BabyAIAgent : MonoBehaviour
 {
-    private int[] mAIData;
     private RoleController mLeader;
     private float mTimeForAttack;
     private float mAttackDistance;
 
+    // The agent fights with the distance and attack time it is given; these tuning values go unused.
     public void SetAIData(int a, int b, int c, int d, int e, int f, int g, int h)
     {
-        mAIData = new int[] { a, b, c, d, e, f, g, h };
     }
 
     public void SetLeader(RoleController leader)

@@ -15,7 +15,6 @@ public class EquipmentInfoController : IController {
 	}
 
 	private UIEquipmentInfo mUI;
-	private ItemObject mEquipment;
 
 	public override int GetAnchor ()
 	{
@@ -59,11 +58,6 @@ public class EquipmentInfoController : IController {
 
 	public void SetEquipment(ItemObject equipment, int type)
 	{
-		mEquipment = equipment;
-	}
-
-	public ItemObject GetEquipment()
-	{
-		return mEquipment;
+		SetData(equipment);
 	}
 }

@@ -82,16 +82,17 @@ public class FightHeroController : IController
 
     public override void DestroyUI()
     {
+        if (UIManager.GetUI(GetUIPath()) != null)
+        {
+            UIManager.CloseUI(GetUIPath());
+            return;
+        }
         if (mFightMono != null)
         {
             SceneScriptManager.UnReg(mFightMono);
             mFightMono = null;
         }
-        if (mUI != null)
-        {
-            mUI = null;
-            UIManager.CloseUI(GetUIPath());
-        }
+        mUI = null;
         base.DestroyUI();
     }
 

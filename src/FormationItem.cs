@@ -33,7 +33,6 @@ public class FormationItem {
 
 	public virtual void Fresh()
 	{
-		SetData(data);
 	}
 
 	public virtual void OnDestroy()

@@ -8,7 +8,6 @@ public class IMonoBase {
 
 	public virtual void Start()
 	{
-		Started = true;
 	}
 
 	public virtual void Update()

@@ -18,9 +18,7 @@ public class MainCityController : IController {
 	public static bool isfirstToMain = true;
 	public VoidDelegate VoidDelegateLotterRed;
 	public VoidDelegate VoidDelegateFormationRed;
-	private GameObject mLotterRed;
 	private GameObject mFormationRed;
-	private int mIndex;
 
 	public override int GetAnchor ()
 	{
@@ -61,9 +59,9 @@ public class MainCityController : IController {
 		base.DestroyUI ();
 	}
 
+	// The lottery dot is kept by the main city itself, through VoidDelegateLotterRed.
 	public void SetRedGame(GameObject go)
 	{
-		mLotterRed = go;
 	}
 
 	public void SetTeamformationRedGame(GameObject go)
@@ -76,9 +74,9 @@ public class MainCityController : IController {
 		return mFormationRed;
 	}
 
+	// The front hero needs no keeping here: the main city turns its stand itself.
 	public void SetIndex(int index)
 	{
-		mIndex = index;
 	}
 
 	private Dictionary<int, GameObject> mHeros = new Dictionary<int, GameObject>();
@@ -95,7 +93,6 @@ public class MainCityController : IController {
 	public void ShowModel()
 	{
 		UnLoad();
-		mIndex = 0;
 		Transform stand = GameObjectTool.Find("Scene/center/center").transform;
 		List<NpcObject> npcs = ServiceManager.ServiceScene.GetMainRole().GetFormationNpc();
 		npcs.Sort((a, b) => a.isFormation - b.isFormation);

@@ -16,14 +16,12 @@ public class RoleManager
         }
     }
 
-    private List<RoleController> mMainRoles = new List<RoleController>();
     private List<RoleController> mEnemyRoles = new List<RoleController>();
     private RoleController mMainRole;
 
+    // Nothing here reads the heroes as a list: the fight follows the one set by SetMainRole.
     public void AddMainRole(RoleController role)
     {
-        mMainRoles.RemoveAll(r => r == null);
-        mMainRoles.Add(role);
     }
 
     public void SetMainRole(RoleController role)

@@ -220,6 +220,9 @@ public class RoleObject
     {
         mNpcs.RemoveAll(n => n.id == id);
         DB.Execute("DELETE FROM npc WHERE id = @p0", id);
+        // What the hero wore is free again, in the record as on screen.
+        DB.Execute("UPDATE item SET equipheroid = 0 WHERE equipheroid = @p0", id);
+        mItems.ForEach(i => { if (i.equipheroid == id) i.equipheroid = 0; });
         Dispatch("Event_PowerChange");
     }
 
@@ -461,7 +464,7 @@ public class RoleObject
 
     public List<int> GetMissionChapterSection(int type)
     {
-        MissionConfigClass table = type == 0 ? ConfigManager.Instance.MissionConfigClass : ConfigManager.Instance.SMissionConfigClass;
+        MissionConfigClass table = ConfigManager.Instance.GetMissionTable(type);
         int max = table.GetMaxChapter();
         for (int c = 1; c <= max; c++) {
             int count = table.GetMissionData(c).subs.Count;

@@ -61,4 +61,14 @@ public class UIBase {
 	{
 		mInited = false;
 	}
+
+	// The shops' buy sound, on the screen's content when sound is on.
+	public void PlayBuySuccessedSound()
+	{
+		AudioSource source = transform.FindChild("content/CC").GetComponent<AudioSource>();
+		if (source != null && IHelp.GetSound() == 1)
+		{
+			source.PlayDelayed(0.2f);
+		}
+	}
 }

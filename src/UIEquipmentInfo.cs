@@ -16,7 +16,7 @@ public class UIEquipmentInfo : UIBase {
 		mFree = transform.FindChild("content/CC/free");
 		mFreeItem = transform.FindChild("content/CC/freeitem").gameObject;
 		mFreeItem.SetActive(false);
-		mEquipment = EquipmentInfoController.getInstance().GetEquipment();
+		mEquipment = (ItemObject)EquipmentInfoController.getInstance().GetData();
 		mData = (EquitmentData)ConfigManager.Instance.ItemsConfigClass.GetItemData(mEquipment.itemid);
 		transform.FindChild("content/CC/icon").GetComponent<AsynTexture>().SetData(mData.icon, Vector3.one);
 		transform.FindChild("content/CC/kuang").GetComponent<UISprite>().spriteName = LHelp.GetFrameSpriteNameByQuality(mData.quality);

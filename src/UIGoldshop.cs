@@ -60,13 +60,4 @@ public class UIGoldshop : UIBase {
 		mClose = null;
 		mPacks.Clear();
 	}
-
-	public void PlayBuySuccessedSound()
-	{
-		AudioSource source = transform.FindChild("content/CC").GetComponent<AudioSource>();
-		if (source != null && IHelp.GetSound() == 1)
-		{
-			source.PlayDelayed(0.2f);
-		}
-	}
 }

@@ -68,13 +68,4 @@ public class UIShopping : UIBase {
 		UIEventListener.Get(mClose).onClick = null;
 		mClose = null;
 	}
-
-	public void PlayBuySuccessedSound()
-	{
-		AudioSource source = transform.FindChild("content/CC").GetComponent<AudioSource>();
-		if (source != null && IHelp.GetSound() == 1)
-		{
-			source.PlayDelayed(0.2f);
-		}
-	}
 }

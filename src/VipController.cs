@@ -59,6 +59,8 @@ public class VipController : IController {
 	{
 		base.DestroyUI ();
 		mUI = null;
+		mVipPos = 0;
+		mTryBaby = false;
 	}
 
 	public void SetSortOeder(int order)

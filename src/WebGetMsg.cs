@@ -5,22 +5,21 @@ public class WebGetMsg {
 	private static HttpClient mClient = new HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
 
 	public string absolutePath;
-	private string mUrl;
 	private XmlDocument mXml;
 
 	public void SetUrl(string url)
 	{
-		mUrl = url;
+		absolutePath = url;
 	}
 
 	public void Run()
 	{
 		try {
 			XmlDocument xml = new XmlDocument();
-			xml.LoadXml(mClient.GetStringAsync(mUrl).Result);
+			xml.LoadXml(mClient.GetStringAsync(absolutePath).Result);
 			mXml = xml;
 		} catch (System.Exception e) {
-			UnityEngine.Debug.LogWarning("WebGet " + mUrl + " failed: " + e.GetBaseException().Message);
+			UnityEngine.Debug.LogWarning("WebGet " + absolutePath + " failed: " + e.GetBaseException().Message);
 		}
 	}
 

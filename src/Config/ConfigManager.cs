@@ -25,4 +25,10 @@ public class ConfigManager
     public TeamGiftConfigClass TeamGiftConfigClass = new TeamGiftConfigClass();
     public BabyShopConfigClass BabyShopConfigClass = new BabyShopConfigClass();
     public IntegralShopClass IntegralShopClass = new IntegralShopClass();
+
+    // The stage map's tables: 0 the normal chapters, otherwise the elite ones.
+    public MissionConfigClass GetMissionTable(int type)
+    {
+        return type == 0 ? MissionConfigClass : SMissionConfigClass;
+    }
 }

@@ -36,14 +36,5 @@ namespace Force{
 			UIEventListener.Get(mClose).onClick = null;
 			mClose = null;
 		}
-
-		public void PlayBuySuccessedSound()
-		{
-			AudioSource m_AudioSource = transform.FindChild("content/CC").GetComponent<AudioSource>();
-			if (m_AudioSource != null && IHelp.GetSound() == 1)
-			{
-				m_AudioSource.PlayDelayed(0.2f);
-			}
-		}
 	}
 }

@@ -65,7 +65,7 @@ public class UIIntegralShopping : UIBase {
 		role.AddLabPoint(-data.point * count);
 		ServiceManager.AddReward(data.type, data.itemid, data.num * count);
 		MsgHintController.getInstance().ShopHint(TextItemManager.getInstance().GetText("Shoppingwin"));
-		IntegralShopController.getInstance().PlayBuySuccessedSound();
+		PlayBuySuccessedSound();
 		IClientEventManager.ClientDispatcher.DispatchEvent(CarbonLabelController.Event_GetLabPoint, null);
 	}
 
@@ -102,15 +102,6 @@ public class UIIntegralShopping : UIBase {
 		UIEventListener.Get(mRank).onClick = null;
 		IClientEventManager.ClientDispatcher.RemoveEventListener(CarbonLabelController.Event_GetLabPoint, ShowPoint);
 		IntegralShopRecommend.isXYshop = false;
-	}
-
-	public void PlayBuySuccessedSound()
-	{
-		AudioSource source = transform.FindChild("content/CC").GetComponent<AudioSource>();
-		if (source != null && IHelp.GetSound() == 1)
-		{
-			source.PlayDelayed(0.2f);
-		}
 	}
 }
 }

@@ -141,6 +141,10 @@ namespace Force{
 		private void OnClickClose(GameObject go)
 		{
 			UIManager.CloseUI("force/ui/lotteryui/lotteryui");
+			// The main city's lottery dot follows the money left after the draws.
+			if (MainCityController.getInstance().VoidDelegateLotterRed != null) {
+				MainCityController.getInstance().VoidDelegateLotterRed();
+			}
 		}
 
 		public override void Destroy()

@@ -13,7 +13,7 @@ namespace SDK.Common
         {
             base.OnInit();
             CarbonMissionController controller = CarbonMissionController.getInstance();
-            MissionConfigClass table = controller.GetChpaterType() == 0 ? ConfigManager.Instance.MissionConfigClass : ConfigManager.Instance.SMissionConfigClass;
+            MissionConfigClass table = ConfigManager.Instance.GetMissionTable(controller.GetChpaterType());
             SubMissionData data = table.GetSubMissionData(controller.GetClickedChapter(), controller.GetClickedSection());
             transform.FindChild("content/CC/LabelName").GetComponent<UILabel>().text = data.name;
             transform.FindChild("content/CC/LabelCoin").GetComponent<UILabel>().text = data.drop_gold.ToString();

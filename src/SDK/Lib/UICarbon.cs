@@ -42,11 +42,6 @@ namespace SDK.Lib
             ShowType(0);
         }
 
-        private MissionConfigClass Table(int type)
-        {
-            return type == 0 ? ConfigManager.Instance.MissionConfigClass : ConfigManager.Instance.SMissionConfigClass;
-        }
-
         private void InitChapters(int type)
         {
             RoleObject role = ServiceManager.ServiceScene.GetMainRole();
@@ -55,7 +50,7 @@ namespace SDK.Lib
             mChapter[type] = open[0];
             mChapters[type] = transform.FindChild("content/CC/chapters" + type);
             mChapters[type].localPosition = new Vector3(-ChapterWidth * (open[0] - 1), 0f, 0f);
-            for (int c = 1; c <= Table(type).GetMaxChapter(); c++)
+            for (int c = 1; c <= ConfigManager.Instance.GetMissionTable(type).GetMaxChapter(); c++)
             {
                 string path = ChapterPaths[type][c - 1];
                 GameObject chapter = GameObjectTool.Instantiate(IResManager.Instance.GetRes(path, ComTool.GetABNameByPath(path)));
@@ -63,7 +58,7 @@ namespace SDK.Lib
                 chapter.transform.parent = mChapters[type];
                 chapter.transform.localPosition = new Vector3(ChapterWidth * (c - 1), 0f, 0f);
                 chapter.transform.localScale = Vector3.one;
-                foreach (SubMissionData sub in Table(type).GetMissionData(c).subs)
+                foreach (SubMissionData sub in ConfigManager.Instance.GetMissionTable(type).GetMissionData(c).subs)
                 {
                     Transform t = chapter.transform.FindChild("section" + sub.section);
                     bool locked = c > open[0] || (c == open[0] && sub.section > open[1]);
@@ -94,7 +89,7 @@ namespace SDK.Lib
         private void ShowChapter(int chapter)
         {
             mChapter[mType] = chapter;
-            mName.text = Table(mType).GetMissionData(chapter).name;
+            mName.text = ConfigManager.Instance.GetMissionTable(mType).GetMissionData(chapter).name;
             mLeft.SetActive(chapter > 1);
             mRight.SetActive(chapter < mOpenChapter[mType]);
         }
