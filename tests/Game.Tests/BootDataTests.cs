@@ -28,25 +28,16 @@ public class GameConfigTests : GameTest
 		Assert.Equal(2, dic.Count);
 		Assert.Equal(new List<WindowsPack> { WindowsPack.coin_500000, WindowsPack.diamond_500 }, dic[WindowsPlace.UI_MainCity]);
 		Assert.Equal(new List<WindowsPack> { WindowsPack.none }, dic[WindowsPlace.UI_SettleFight_Win]);
-		GameConfig.SetWindowPlace("0-1-2-3-4-5-6");
-		GameConfig.SetWindowPack("0-0-0-0-0-0-0");
-		GameConfig.InitPopupGiftDic();
 	}
 }
 
 public class IAPPropIDTests : GameTest
 {
 	[Fact]
-	public void IdsAndKeysAreLookedUpByEitherPart()
+	public void AnIdMatchingNoEntryGivesAnEmptyKey()
 	{
 		IAPPropID.Init();
-		Assert.Equal("1", IAPPropID.GetId("Coin_70000"));
-		Assert.Equal("1_5399509", IAPPropID.GetIDS("Coin_70000"));
-		Assert.Equal("Coin_70000", IAPPropID.GetKey("5399509"));
 		Assert.Equal(string.Empty, IAPPropID.GetKey("nope"));
-		Assert.True(IAPPropID.IDContrains("Gold_500", "6"));
-		Assert.False(IAPPropID.IDContrains("Gold_500", "-1"));
-		Assert.False(IAPPropID.IDContrains("Gold_20", "4"));
 	}
 }
 

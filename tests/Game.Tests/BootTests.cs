@@ -6,21 +6,6 @@ public class BootTests : GameTest
 {
 	const string LOGIN = "force/ui/loginui/loginui";
 	const string MAIN = "force/ui/maincity/uimaincity";
-	const string GUIDE = "force/ui/userguide/userguideui";
-	static readonly string[] UIS = { LOGIN, "force/ui/randomnameui/randomnameui", MAIN, GUIDE, "force/ui/teamfrmation/teamfomationui", UIDefine.UI_Exit };
-
-	static void CloseAll()
-	{
-		foreach (string path in UIS) {
-			UIManager.CloseUI(path);
-		}
-	}
-
-	public override void Dispose()
-	{
-		CloseAll();
-		base.Dispose();
-	}
 
 	[Fact]
 	public void ANewPlayerReachesTheMainCityAndComesBackToItAfterARestart()
@@ -42,7 +27,6 @@ public class BootTests : GameTest
 		Assert.Equal(TextItemManager.getInstance().GetText("guide_2_0"), Label("userguideui/content/CC/content/Label"));
 		string power = Label("uimaincity/content/LT/content/hero/herofighting/label");
 
-		CloseAll();
 		Engine.Reset(mDataPath);
 		CDataBaseManager.CloseAll();
 		Boot();
@@ -146,16 +130,11 @@ public class BootTests : GameTest
 		Assert.Equal(1, GameConfig.GetExitChannel());
 		Wait(8);
 		Assert.NotNull(UIManager.GetUI(LOGIN));
-		GameConfig.SetChargeCoinType(1);
-		GameConfig.SetChargeBtn("1,1,1,1;1,1,1,1;1;1");
-		GameConfig.SetPayChannel(1);
-		GameConfig.SetExitChannel(0);
 	}
 
 	[Fact]
 	public void AServerConfigWithoutTheOptionalChannelsKeepsThem()
 	{
-		GameConfig.SetPayChannel(1);
 		GameConfig.SetExitChannel(0);
 		Boot();
 		CSharpRoot.Instance.SetXMLInfo(ServerConfig(false));
@@ -164,8 +143,6 @@ public class BootTests : GameTest
 		Assert.Equal(1, GameConfig.GetNoticeOn());
 		Wait(8);
 		Assert.NotNull(UIManager.GetUI(LOGIN));
-		GameConfig.SetChargeCoinType(1);
-		GameConfig.SetChargeBtn("1,1,1,1;1,1,1,1;1;1");
 	}
 
 	[Fact]
@@ -207,8 +184,7 @@ public class BootTests : GameTest
 		Boot();
 		Engine.Frame();
 		string answer = null;
-		ObjectDelegate listener = o => answer = (string)o;
-		IClientEventManager.ClientDispatcher.AddEventListener("Event_PayCallBack", listener);
+		IClientEventManager.ClientDispatcher.AddEventListener("Event_PayCallBack", o => answer = (string)o);
 		Time.timeScale = 0f;
 		DXIGame.Pay("Gold_500");
 		Engine.Frame();
@@ -220,6 +196,5 @@ public class BootTests : GameTest
 		Assert.True(IAPPropID.IDContrains("Gold_500", answer));
 		CSharpRoot.Instance.EditorPayCallBack("Coin_70000");
 		Assert.True(IAPPropID.IDContrains("Coin_70000", answer));
-		IClientEventManager.ClientDispatcher.RemoveEventListener("Event_PayCallBack", listener);
 	}
 }

@@ -6,67 +6,20 @@ public class ComposeTests : GameTest
 {
 	const string Compose = "force/ui/composeui/composeui";
 	const string Lottery = "force/ui/lotteryui/lotteryui";
-	static readonly string[] PATHS = { Compose, Lottery, "force/ui/backpackui/backpackui", "force/ui/detailui/herodetailui",
-		"force/ui/diamondshopui/notdiamondshopui", "force/ui/msghintui/msghintui" };
 	RoleObject mRole;
 	NpcObject mMain;
 
 	public ComposeTests()
 	{
-		CloseAll();
-		GameConfig.SetChargeDiamondType(1);
-		GameObject uiRoot = new GameObject("UI Root");
-		uiRoot.AddComponent<UIRoot>();
-		Object.DontDestroyOnLoad(uiRoot);
-		new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
+		Boot();
 		mRole = ServiceManager.ServiceScene.GetMainRole();
 		mMain = ServiceManager.AddNPC(3000015);
 		mRole.SetHeroFormationOn(mMain, 1);
 	}
 
-	public override void Dispose()
-	{
-		CloseAll();
-		base.Dispose();
-	}
-
-	static void CloseAll()
-	{
-		foreach (string path in PATHS) {
-			UIManager.CloseUI(path);
-		}
-	}
-
-	static Transform View(string path)
-	{
-		UIBase view = UIManager.GetUI(path);
-		return view == null ? null : view.transform;
-	}
-
-	static void Click(Transform root, string path)
-	{
-		GameObject go = root.FindChild(path).gameObject;
-		UIEventListener.Get(go).onClick(go);
-		Engine.Frame();
-	}
-
 	static bool Active(Transform root, string path)
 	{
 		return root.FindChild(path).gameObject.activeSelf;
-	}
-
-	static string Text(Transform root, string path)
-	{
-		return root.FindChild(path).GetComponent<UILabel>().text;
-	}
-
-	static string Hints()
-	{
-		string text = string.Empty;
-		foreach (UILabel label in View("force/ui/msghintui/msghintui").GetComponentsInChildren<UILabel>()) {
-			text += label.text + "|";
-		}
-		return text;
 	}
 
 	static Transform OpenCompose()

@@ -1,47 +1,16 @@
-using LSharpDLL;
 using UnityEngine;
 using Xunit;
 
-public class FightTests : GameTest
+public class FightTests : FightTest
 {
 	const string Hud = "force/ui/fightherosui/fightui";
 	const string Settle = "force/ui/settlementui/settlementui";
-	RoleObject mRole;
-	NpcObject mHero;
 
 	public FightTests()
 	{
 		GameObject uiRoot = new GameObject("UI Root");
 		uiRoot.AddComponent<UIRoot>();
 		Object.DontDestroyOnLoad(uiRoot);
-		GameObject root = new GameObject("CSharpRoot");
-		root.SetActive(false);
-		CSharpRoot.Instance = root.AddComponent<CSharpRoot>();
-		mRole = ServiceManager.ServiceScene.GetMainRole();
-		mRole.SetGuideStep(UserGuideController.STEP_OVER);
-		mHero = ServiceManager.AddNPC(3000015);
-		mRole.SetHeroFormationOn(mHero, 1);
-	}
-
-	// Runs frames with the game's script ticks, as CSharpRoot does after the boot.
-	static void Run(float seconds)
-	{
-		float until = Time.realtimeSinceStartup + seconds;
-		while (Time.realtimeSinceStartup < until) {
-			Engine.Frame();
-			LSharpInterface.Update();
-			LSharpInterface.LateUpdate();
-		}
-	}
-
-	static Transform UI(string path, string child)
-	{
-		return UIManager.GetUI(path).transform.FindChild(child);
-	}
-
-	static void Click(Transform t)
-	{
-		UIEventListener.Get(t.gameObject).onClick(t.gameObject);
 	}
 
 	// Enters a section as the mission details do, through the loading of its fight level.

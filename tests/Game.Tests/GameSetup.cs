@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using LSharpDLL;
 using UnityEngine;
 using Xunit;
 
@@ -19,7 +20,6 @@ public abstract class GameTest : IDisposable
 		Directory.CreateDirectory(mDataPath);
 		Engine.Reset(mDataPath);
 		ResetGameStatics();
-		CDataBaseManager.CloseAll();
 		GameConfig.DBUserInfoLocalPath = Path.Combine(mDataPath, "UserInfo_Format.db");
 	}
 
@@ -79,6 +79,43 @@ public abstract class GameTest : IDisposable
 		return Find(path).GetComponent<UILabel>().text;
 	}
 
+	// The open screen at that UI path, or null.
+	protected static Transform View(string path)
+	{
+		UIBase view = UIManager.GetUI(path);
+		return view == null ? null : view.transform;
+	}
+
+	// A touch on the object, without a frame.
+	protected static void Click(Transform t)
+	{
+		UIEventListener.Get(t.gameObject).onClick(t.gameObject);
+	}
+
+	// A touch on the object at that path under root, then a frame.
+	protected static void Click(Transform root, string path)
+	{
+		GameObject go = root.FindChild(path).gameObject;
+		UIEventListener.Get(go).onClick(go);
+		Engine.Frame();
+	}
+
+	protected static string Text(Transform root, string path)
+	{
+		return root.FindChild(path).GetComponent<UILabel>().text;
+	}
+
+	// The lines of the hint screen, each followed by "|"; empty when no hint is shown.
+	protected static string Hints()
+	{
+		GameObject hint = Find("msghintui");
+		string text = string.Empty;
+		foreach (UILabel label in hint == null ? new UILabel[0] : hint.GetComponentsInChildren<UILabel>()) {
+			text += label.text + "|";
+		}
+		return text;
+	}
+
 	// Runs frames for that much game time, as the host's `wait` does.
 	protected static void Wait(float seconds)
 	{
@@ -96,5 +133,39 @@ public abstract class GameTest : IDisposable
 			Directory.Delete(mDataPath, true);
 		} catch (IOException) {
 		}
+	}
+}
+
+// A fight scene's set-up without the boot: an inactive CSharpRoot as Instance, the guide over and hero 3000015 in slot 1.
+public abstract class FightTest : GameTest
+{
+	protected readonly RoleObject mRole;
+	protected readonly NpcObject mHero;
+
+	protected FightTest()
+	{
+		GameObject root = new GameObject("CSharpRoot");
+		root.SetActive(false);
+		CSharpRoot.Instance = root.AddComponent<CSharpRoot>();
+		mRole = ServiceManager.ServiceScene.GetMainRole();
+		mRole.SetGuideStep(UserGuideController.STEP_OVER);
+		mHero = ServiceManager.AddNPC(3000015);
+		mRole.SetHeroFormationOn(mHero, 1);
+	}
+
+	// Runs frames with the game's script ticks, as CSharpRoot does after the boot.
+	protected static void Run(float seconds)
+	{
+		float until = Time.realtimeSinceStartup + seconds;
+		while (Time.realtimeSinceStartup < until) {
+			Engine.Frame();
+			LSharpInterface.Update();
+			LSharpInterface.LateUpdate();
+		}
+	}
+
+	protected static Transform UI(string path, string child)
+	{
+		return UIManager.GetUI(path).transform.FindChild(child);
 	}
 }

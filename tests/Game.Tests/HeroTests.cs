@@ -11,10 +11,7 @@ public class HeroTests : GameTest
 
 	public HeroTests()
 	{
-		GameObject uiRoot = new GameObject("UI Root");
-		uiRoot.AddComponent<UIRoot>();
-		Object.DontDestroyOnLoad(uiRoot);
-		new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
+		Boot();
 		mRole = ServiceManager.ServiceScene.GetMainRole();
 		mMain = ServiceManager.AddNPC(3000015);
 		mRole.SetHeroFormationOn(mMain, 1);
@@ -22,30 +19,11 @@ public class HeroTests : GameTest
 		TeamFormationController.getInstance().SetType(2);
 	}
 
-	public override void Dispose()
-	{
-		foreach (string path in new[] { Formation, "force/ui/growupui/upstar", "force/ui/growupui/upgradereward",
-			"force/ui/detailui/herodetailui", "force/ui/diamondshopui/notdiamondshopui" }) {
-			UIManager.CloseUI(path);
-		}
-		base.Dispose();
-	}
-
-	static Transform View(string path)
-	{
-		UIBase view = UIManager.GetUI(path);
-		return view == null ? null : view.transform;
-	}
-
-	static void Click(Transform root, string path)
+	// A touch without the frame that GameTest's Click(root, path) runs after it.
+	static new void Click(Transform root, string path)
 	{
 		GameObject go = root.FindChild(path).gameObject;
 		UIEventListener.Get(go).onClick(go);
-	}
-
-	static string Text(Transform root, string path)
-	{
-		return root.FindChild(path).GetComponent<UILabel>().text;
 	}
 
 	Transform OpenFormation()

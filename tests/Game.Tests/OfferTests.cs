@@ -9,8 +9,6 @@ public class OfferTests : GameTest
 	const string ONLINE = "force/ui/chargeui/onlineawardui";
 	const string SHOP = "force/ui/integralshopping/integralshopping";
 	const string SUIT = "force/ui/suitgiftbagui/suitgiftbagui";
-	static readonly string[] UIS = { "force/ui/loginui/loginui", MAIN, "force/ui/userguide/userguideui", GIFT, VIP, ONLINE, SHOP, SUIT,
-		"force/ui/msgboxui/buyui", "force/ui/integralrank/integralrank", "force/ui/gamelevelui/gamelabelui", "force/ui/diamondshopui/notdiamondshopui" };
 
 	RoleObject Role {
 		get { return ServiceManager.ServiceScene.GetMainRole(); }
@@ -24,18 +22,6 @@ public class OfferTests : GameTest
 		Wait(8);
 		Click("loginui/content/CC/content/btnstart");
 		Wait(6);
-	}
-
-	public override void Dispose()
-	{
-		foreach (string path in UIS) {
-			UIManager.CloseUI(path);
-		}
-		GameConfig.SetWindowPlace("0-1-2-3-4-5-6");
-		GameConfig.SetWindowPack("0-0-0-0-0-0-0");
-		GameConfig.InitPopupGiftDic();
-		VipController.getInstance().SetVipPos(0);
-		base.Dispose();
 	}
 
 	[Fact]

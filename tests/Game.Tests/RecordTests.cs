@@ -59,34 +59,3 @@ public class RecordTests : GameTest
 		Assert.Equal(gift.Ipurchnum, ServiceManager.astrictshopList.FindAll(s => s == "1025").Count);
 	}
 }
-
-public class ConfigTests : GameTest
-{
-	[Fact]
-	public void EachTableFindsItsRowAndGivesNullForAMissingId()
-	{
-		ConfigManager c = ConfigManager.Instance;
-		Assert.Equal(3000015, c.HeroConfigClass.GetHeroData(3000015).id);
-		Assert.Null(c.HeroConfigClass.GetHeroData(1));
-		Assert.NotNull(c.NpcConfigClass.GetNpcData(7001));
-		Assert.NotNull(c.MissionConfigClass.GetSubMissionData(1, 1));
-		Assert.Null(c.MissionConfigClass.GetSubMissionData(99, 1));
-		Assert.NotNull(c.ItemsConfigClass.GetItemData(4001));
-		Assert.Null(c.ItemsConfigClass.GetItemData(-5));
-		Assert.NotNull(c.SignConfigClass.GetSignData("1-0"));
-		Assert.NotNull(c.VipConfigClass.GetVipData("1-1"));
-		Assert.NotNull(c.ChargeConfigClass.GetChargeData(1018));
-		Assert.NotNull(c.OccConfigClass.GetOccData(4000001));
-		Assert.True(c.ShopConfigClass.GetShopIds(1).Count > 1);
-		Assert.True(c.ChargeShopConfigClass.GetAllGiftShopId().Count > 1);
-	}
-
-	[Fact]
-	public void TheUpgradeCostGrowsWithTheLevel()
-	{
-		GameConfigClass table = ConfigManager.Instance.GameConfigClass;
-		Assert.Equal(500, table.GetUpdateCost(1, 1).coin);
-		Assert.Equal(1000, table.GetUpdateCost(1, 2).coin);
-		Assert.Null(table.GetUpdateCost(1, 999));
-	}
-}

@@ -3,42 +3,17 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-	static readonly string[] PATHS = { "force/ui/shopping/shopping", "force/ui/msgboxui/msgboxui", "force/ui/msgboxui/buyui",
-		"force/ui/diamondshopui/diamondshopui", "force/ui/diamondshopui/notdiamondshopui", "force/ui/giftshopping/giftshopping",
-		"force/ui/msghintui/msghintui", "force/ui/growupui/equipgrowupui", "force/ui/detailui/equipmentdetailui" };
 	readonly RoleObject mRole;
 
 	public ShopTests()
 	{
-		CloseAll();
-		GameConfig.SetChargeCoinType(1);
-		GameConfig.SetChargeDiamondType(1);
-		new GameObject("UI Root").AddComponent<UIRoot>();
-		new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
+		Boot();
 		mRole = ServiceManager.ServiceScene.GetMainRole();
-	}
-
-	public override void Dispose()
-	{
-		CloseAll();
-		base.Dispose();
-	}
-
-	static void CloseAll()
-	{
-		foreach (string path in PATHS) {
-			UIManager.CloseUI(path);
-		}
 	}
 
 	static Transform UI(string path)
 	{
 		return UIManager.GetUI(path).transform;
-	}
-
-	static void Click(Transform t)
-	{
-		UIEventListener.Get(t.gameObject).onClick(t.gameObject);
 	}
 
 	static Transform OpenShop(int tab)
@@ -163,8 +138,7 @@ public class ShopTests : GameTest
 		ItemObject sword = mRole.AddItem(2011, 1);
 		mRole.AddItem(5101, 2);
 		object raised = null;
-		ObjectDelegate listener = o => raised = o;
-		IClientEventManager.ClientDispatcher.AddEventListener("Event_SetHeroEquip", listener);
+		IClientEventManager.ClientDispatcher.AddEventListener("Event_SetHeroEquip", o => raised = o);
 		EquipmentInfoController.getInstance().SetEquipment(sword, 2);
 		EquipmentInfoController.getInstance().InitUI();
 		Transform info = UI("force/ui/growupui/equipgrowupui").FindChild("content/CC");
@@ -174,7 +148,6 @@ public class ShopTests : GameTest
 		Assert.True(info.FindChild("gems/0/icon").gameObject.activeSelf);
 		Click(info.FindChild("gems/0"));
 		Assert.Equal(0, mRole.GetItem(5101).equipitemid);
-		IClientEventManager.ClientDispatcher.RemoveEventListener("Event_SetHeroEquip", listener);
 	}
 
 	[Fact]
@@ -183,8 +156,7 @@ public class ShopTests : GameTest
 		ItemObject sword = mRole.AddItem(2011, 1);
 		sword.equipheroid = 7;
 		object raised = null;
-		ObjectDelegate listener = o => raised = o;
-		IClientEventManager.ClientDispatcher.AddEventListener("Event_SetHeroEquipUnLoad", listener);
+		IClientEventManager.ClientDispatcher.AddEventListener("Event_SetHeroEquipUnLoad", o => raised = o);
 		EquitmentDetailController.getInstance().SetType(1);
 		EquitmentDetailController.getInstance().SetData(sword);
 		EquitmentDetailController.getInstance().InitUi();
@@ -192,6 +164,5 @@ public class ShopTests : GameTest
 		Assert.Equal(1, raised);
 		Assert.Null(mRole.GetWeaponByEquitHeroId(7));
 		Assert.Null(UIManager.GetUI("force/ui/detailui/equipmentdetailui"));
-		IClientEventManager.ClientDispatcher.RemoveEventListener("Event_SetHeroEquipUnLoad", listener);
 	}
 }

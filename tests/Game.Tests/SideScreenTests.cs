@@ -5,30 +5,10 @@ using Xunit;
 // The main city's side screens, opened through their controllers as the main-city buttons do.
 public class SideScreenTests : GameTest
 {
-	static readonly string[] PATHS = { "force/ui/msghintui/msghintui", "force/ui/signinui/signinuinew", "force/ui/adjustmentsui/adjustmentsui",
-		"force/ui/msgboxui/guanyuui", "force/ui/noticeui/noticeui", "force/ui/giftshopping/giftshopping", "force/ui/exchangeui/exchangeui", "force/ui/tasksui/tasksui" };
-
-	// The controllers and UIManager are statics that outlive a test's objects: close what these tests open.
-	public SideScreenTests()
-	{
-		UIManager.CloseUI(PATHS[0]);
-	}
-
-	public override void Dispose()
-	{
-		foreach (string path in PATHS) {
-			UIManager.CloseUI(path);
-		}
-		base.Dispose();
-	}
-
 	protected static Transform Root()
 	{
 		if (CSharpRoot.Instance == null) {
-			GameObject uiRoot = new GameObject("UI Root");
-			uiRoot.AddComponent<UIRoot>();
-			UnityEngine.Object.DontDestroyOnLoad(uiRoot);
-			new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
+			Boot();
 			Engine.Frame();
 		}
 		return GameObject.Find("UI Root").transform;
@@ -37,23 +17,6 @@ public class SideScreenTests : GameTest
 	protected static Transform Panel(string name)
 	{
 		return Root().FindChild(name);
-	}
-
-	protected static void Click(Transform panel, string path)
-	{
-		GameObject go = panel.FindChild(path).gameObject;
-		UIEventListener.Get(go).onClick(go);
-		Engine.Frame();
-	}
-
-	protected static string Hints()
-	{
-		Transform hint = Root().FindChild("msghintui");
-		string text = string.Empty;
-		foreach (UILabel label in hint == null ? new UILabel[0] : hint.GetComponentsInChildren<UILabel>()) {
-			text += label.text + "|";
-		}
-		return text;
 	}
 
 	[Fact]

@@ -1,62 +1,17 @@
-using LSharpDLL;
 using SDK.Lib;
 using UnityEngine;
 using Xunit;
 
-public class StageTests : GameTest
+public class StageTests : FightTest
 {
-	RoleObject mRole;
-
 	public StageTests()
 	{
-		GameObject root = new GameObject("CSharpRoot");
-		root.SetActive(false);
-		CSharpRoot.Instance = root.AddComponent<CSharpRoot>();
-		foreach (System.Type type in new System.Type[] { typeof(FightManager), typeof(CSharpEnumerator) }) {
-			type.GetField("_self", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		}
-		((System.Collections.IList)typeof(SceneScriptManager).GetField("mScripts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
-		IHelp.SetFightOver(false);
-		IHelp.SetGamePause(false);
-		IHelp.SetPlayWinAction(false);
-		mRole = ServiceManager.ServiceScene.GetMainRole();
-		mRole.SetGuideStep(UserGuideController.STEP_OVER);
-		mRole.SetHeroFormationOn(ServiceManager.AddNPC(3000015), 1);
 		Run(0.1f);
-	}
-
-	// Runs frames with the game's script ticks, as CSharpRoot does after the boot.
-	static void Run(float seconds)
-	{
-		float until = Time.realtimeSinceStartup + seconds;
-		while (Time.realtimeSinceStartup < until) {
-			Engine.Frame();
-			LSharpInterface.Update();
-			LSharpInterface.LateUpdate();
-		}
-	}
-
-	static Transform UI(string path, string child)
-	{
-		return UIManager.GetUI(path).transform.FindChild(child);
-	}
-
-	static void Click(Transform t)
-	{
-		UIEventListener.Get(t.gameObject).onClick(t.gameObject);
 	}
 
 	static bool Shown(Transform t)
 	{
 		return t.gameObject.activeSelf;
-	}
-
-	public override void Dispose()
-	{
-		foreach (string path in new string[] { "force/ui/gamelevelui/gamelevelsui", "force/ui/gamelevelui/missiondetailsui", "force/ui/settlementui/settlementui", "force/ui/fightherosui/pauseui", "force/ui/fightherosui/reliveui", "force/ui/fightherosui/fightui", "force/ui/diamondshopui/notdiamondshopui" }) {
-			UIManager.CloseUI(path);
-		}
-		base.Dispose();
 	}
 
 	[Fact]
