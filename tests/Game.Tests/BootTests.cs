@@ -27,6 +27,7 @@ public class BootTests : GameTest
 		Assert.Equal(TextItemManager.getInstance().GetText("guide_2_0"), Label("userguideui/content/CC/content/Label"));
 		string power = Label("uimaincity/content/LT/content/hero/herofighting/label");
 
+		UIManager.CloseAllUI();
 		Engine.Reset(mDataPath);
 		CDataBaseManager.CloseAll();
 		Boot();

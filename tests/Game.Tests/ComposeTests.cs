@@ -32,8 +32,9 @@ public class ComposeTests : GameTest
 	[Fact]
 	public void AHeroComposeUsesUpItsMaterialsAndLeadsWithTheNewHero()
 	{
-		ServiceManager.AddNPC(3000004);
+		NpcObject material = ServiceManager.AddNPC(3000004);
 		ServiceManager.AddNPC(3000005);
+		mRole.SetHeroWeapon(material, mRole.AddItem(2001, 1));
 		Transform ui = OpenCompose();
 		Assert.True(Active(ui, "content/CT/compose/scrollview/heroparent/0/red"));
 		Assert.Equal("赤焰", Text(ui, "content/CC/heropanel/stuffcards/itemcard0/name"));
@@ -51,6 +52,8 @@ public class ComposeTests : GameTest
 		Assert.False(Active(ui, "content/CC/getcomposepanel"));
 		Assert.True(Active(ui, "content/CC/heropanel/stuffcards/graycard0"));
 		Assert.False(Active(ui, "content/CT/compose/scrollview/heroparent/0/red"));
+		CDataBaseManager.CloseAll();
+		Assert.Equal(0, ServiceManager.ServiceScene.GetMainRole().GetItem(2001).equipheroid);
 	}
 
 	[Fact]

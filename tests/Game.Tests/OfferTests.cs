@@ -90,7 +90,7 @@ public class OfferTests : GameTest
 	}
 
 	[Fact]
-	public void TheVipScreenOpenedAtAStoredPageCanPageBack()
+	public void TheVipScreenOpenedAtAStoredPageCanPageBackAndOpensAtTheStartNextTime()
 	{
 		VipController.getInstance().SetVipPos(3);
 		VipController.getInstance().InitUI();
@@ -99,6 +99,11 @@ public class OfferTests : GameTest
 		Wait(1.5f);
 		Assert.Equal(-2400f, Find("vipui/content/CC/content/scrollview/uigrid").transform.localPosition.x, 1);
 		Assert.NotNull(Find("vipui/content/CC/content/btn/Rbtn"));
+
+		UIManager.CloseUI("force/ui/vipui/vipui");
+		VipController.getInstance().InitUI();
+		Wait(0.2f);
+		Assert.Equal(0f, Find("vipui/content/CC/content/scrollview/uigrid").transform.localPosition.x, 1);
 	}
 
 	[Fact]
