@@ -1,6 +1,7 @@
 // The start: does Unity's part for the game. Creates what the boot scene holds, runs frames and
 // reads one command a line from standard input (show, click, press, release, type, key, wait, quit).
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -86,6 +87,14 @@ public static class Program
 
 	static void Touch(string cmd, string path)
 	{
+		// press and release may end with the pointer's screen position X Y, which Input.mousePosition reports.
+		string[] words = path.Split(' ');
+		float x, y;
+		if (cmd != "click" && words.Length > 2 && float.TryParse(words[words.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+			&& float.TryParse(words[words.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out y)) {
+			Engine.MovePointer(x, y);
+			path = string.Join(" ", words, 0, words.Length - 2);
+		}
 		GameObject go = Find(path);
 		if (go == null || !go.activeInHierarchy) {
 			Console.WriteLine("no active object " + path);

@@ -251,7 +251,7 @@ public class CSharpRoot : MonoBehaviour
 	public void SetWebconfig(string configtxt)
 	{
 		Debug.LogError ("SetXMLInfotrue:" + mWebInited);
-
+		webConfig = configtxt;
 	}
     public void SetXMLInfo(XmlDocument xml)
     {

@@ -730,6 +730,7 @@ public class UIFightHero : UIBase
 		}
 		else
 		{
+			ExitController.getInstance().SetCloseCallBack(new VoidDelegate(this.CloseQuitGame));
 			CSharpRoot.Instance.SdkExit();
 		}
 	}

@@ -23,8 +23,6 @@ public class UIRandomName : UIBase
         mRandomNameBtn = transform.FindChild("content/CC/content/randombtn/bg").gameObject;
         mConfirmBtn = transform.FindChild("content/CC/content/btn").gameObject;
 
-        // The label starts with the localized prompt rather than empty text. Confirming without
-        // rolling a name would therefore save the prompt text as the name.
         mLabel.text = TextItemManager.getInstance().GetText("inputname");
 
         RisEventListener();
@@ -49,8 +47,7 @@ public class UIRandomName : UIBase
 
     private void ConfirmOnClick(GameObject go)
     {
-        // Only an empty label is rejected. Whitespace or the prompt text still passes through.
-        if (mLabel.text != string.Empty)
+        if (mLabel.text != string.Empty && mLabel.text != TextItemManager.getInstance().GetText("inputname"))
         {
             ServiceManager.ServiceScene.GetMainRole().SetName(mLabel.text);
             // Each confirm grants one of item 2001. Repeated confirms before the panel closes

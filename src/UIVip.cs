@@ -119,6 +119,7 @@ public class UIVip : UITop {
 	private void RisEventListener() {
 		UIEventListener.Get(mLbtn).onClick =LeftBtn;
 		UIEventListener.Get(mRbtn).onClick = RightBtn;
+		UIEventListener.Get(mScrollView.gameObject).onPress = OnPressCenter;
 
 		IClientEventManager.ClientDispatcher.AddEventListener("Event_ShowGetHeroPanel" , ShowGetHeroPanel);
 		UIEventListener.Get(mHint).onClick = CloseHint;
@@ -127,6 +128,7 @@ public class UIVip : UITop {
 	private void RemoveListener() {
 		UIEventListener.Get(mLbtn).onClick = null;
 		UIEventListener.Get(mRbtn).onClick = null;
+		UIEventListener.Get(mScrollView.gameObject).onPress = null;
 		IClientEventManager.ClientDispatcher.RemoveEventListener("Event_ShowGetHeroPanel" , ShowGetHeroPanel);
 		UIEventListener.Get(mHint).onClick = null;
 	}

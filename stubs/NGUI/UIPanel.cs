@@ -36,7 +36,7 @@ public class UIScrollView : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-    float mValue = 1f;
+    float mValue;
 
     public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
 }

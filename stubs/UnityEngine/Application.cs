@@ -52,7 +52,8 @@ public enum KeyCode { Escape = 27 }
 public static class Input {
     internal static HashSet<KeyCode> sUp = new HashSet<KeyCode>();
     public static bool GetKeyUp(KeyCode key) { return sUp.Contains(key); }
-    public static Vector3 mousePosition { get { return Vector3.zero; } }
+    internal static Vector3 sMouse;
+    public static Vector3 mousePosition { get { return sMouse; } }
 }
 
 public static class Screen {

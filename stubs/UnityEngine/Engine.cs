@@ -22,7 +22,7 @@ public static class Engine {
         sDestroys.Clear(); sPressed.Clear();
         sLevel = null; sLevelOp = null; QuitRequested = false;
         Time.Reset();
-        Input.sUp.Clear();
+        Input.sUp.Clear(); Input.sMouse = Vector3.zero;
         Random.sRandom = new System.Random(1);
         Resources.sCache.Clear();
         Application.targetFrameRate = -1;
@@ -66,6 +66,8 @@ public static class Engine {
     }
 
     public static void PressKey(KeyCode key) { sPressed.Add(key); }
+
+    public static void MovePointer(float x, float y) { Input.sMouse = new Vector3(x, y, 0f); }
 
     public static List<GameObject> RootObjects() {
         return sObjects.FindAll(g => !g.mDestroyed && g.mTransform.mParent == null);

@@ -14,6 +14,8 @@ public class BootTests : GameTest
 		Boot();
 		Wait(8);
 		Click("loginui/content/CC/content/btnstart");
+		Click("randomnameui/content/CC/content/btn");
+		Assert.NotNull(UIManager.GetUI("force/ui/randomnameui/randomnameui"));
 		Click("randomnameui/content/CC/content/randombtn/bg");
 		string name = Label("randomnameui/content/CC/content/Name");
 		Click("randomnameui/content/CC/content/btn");
@@ -47,8 +49,10 @@ public class BootTests : GameTest
 		Boot();
 		Wait(8);
 		Click("loginui/content/CC/content/btnstart");
+		Click("randomnameui/content/CC/content/randombtn/bg");
 		Click("randomnameui/content/CC/content/btn");
 		Click("userguideui/content/CC/content/btnok");
+		Assert.True(Find("progressbarui/content/CC/Panel/Progress Bar").GetComponent<UISlider>().value < 0.5f);
 		Wait(6);
 		Assert.Equal("Fight03", Application.loadedLevelName);
 		Assert.Equal(3000015, FightManager.GetInstance().GetMainRole().heroId);
@@ -84,6 +88,38 @@ public class BootTests : GameTest
 		MainCityController.getInstance().VoidDelegateFormationRed();
 		Assert.True(MainCityController.getInstance().GetTeamformationRed().activeSelf);
 		Assert.Equal("items02_1", MainCityController.getInstance().GetTeamformationRed().transform.parent.name);
+	}
+
+	// A press at one pointer position and a release at another, as the host's `press PATH X Y` and `release PATH X Y`.
+	static void Swipe(string path, float fromX, float toX)
+	{
+		GameObject go = Find(path);
+		Engine.MovePointer(fromX, 300f);
+		UIEventListener.Get(go).onPress(go, true);
+		Engine.Frame();
+		Engine.MovePointer(toX, 300f);
+		UIEventListener.Get(go).onPress(go, false);
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void ASwipeTurnsTheMainCityStandAndFlipsTheVipPage()
+	{
+		ServiceManager.ServiceScene.GetMainRole().SetGuideStep(2);
+		ServiceManager.ServiceScene.GetMainRole().SetName("tester");
+		Boot();
+		Wait(8);
+		Click("loginui/content/CC/content/btnstart");
+		Wait(6);
+		Swipe("uimaincity/content/CC/content/0", 500f, 300f);
+		Wait(2);
+		Assert.NotNull(Find("uimaincity/content/CC/content/hint"));
+		Click("uimaincity/content/RB/content/items01_1/pic");
+		Assert.Null(Find("vipui/content/CC/content/btn/Lbtn"));
+		Swipe("vipui/content/CC/content/scrollview", 600f, 350f);
+		Wait(2);
+		Assert.NotNull(Find("vipui/content/CC/content/btn/Lbtn"));
+		Assert.Equal(-1200f, Find("vipui/content/CC/content/scrollview/uigrid").transform.localPosition.x, 1);
 	}
 
 	[Fact]
@@ -123,7 +159,14 @@ public class BootTests : GameTest
 	public void AServerConfigIsAppliedAndTheBootGoesOn()
 	{
 		Boot();
+		string web = "[{\"p1\":\"0\",\"p2\":\"4.3\"";
+		for (int i = 3; i <= 21; i++) {
+			web += ",\"p" + i + "\":\"" + i + "\"";
+		}
+		CSharpRoot.Instance.SetWebconfig(web + "}]");
 		CSharpRoot.Instance.SetXMLInfo(ServerConfig(true));
+		Assert.Equal("4", GameConfig.GetPayType());
+		Assert.Equal("21", GameConfig.GetZS());
 		Assert.Equal(0, GameConfig.GetChargeCoinType());
 		Assert.False(GameConfig.GetChargeBtn(0, 1));
 		Assert.Equal("T", GameConfig.GetNoticeTitle());

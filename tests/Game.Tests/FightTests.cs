@@ -56,13 +56,15 @@ public class FightTests : FightTest
 	}
 
 	[Fact]
-	public void TheBackKeyPausesTheFightUnderTheExitScreen()
+	public void TheBackKeyPausesTheFightUntilTheExitScreenCloses()
 	{
 		Enter(1, 1);
 		Engine.PressKey(KeyCode.Escape);
 		Run(0.1f);
 		Assert.True(IHelp.GetGamePause());
-		Assert.NotNull(UIManager.GetUI(UIDefine.UI_Exit));
+		Click(UI(UIDefine.UI_Exit, "content/CC/content/bg 1/backbtn"));
+		Assert.Null(UIManager.GetUI(UIDefine.UI_Exit));
+		Assert.False(IHelp.GetGamePause());
 	}
 
 	// Runs without attacking until the heroes fall, or the given time passes.
