@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class PartnerCardItem : UIDragItem {
 	public int data;
@@ -23,8 +24,12 @@ public class PartnerCardItem : UIDragItem {
 
 	private void OnClickCard(GameObject go)
 	{
-		PropDetailController.getInstance().SetType(4);
-		PropDetailController.getInstance().SetData(data);
-		PropDetailController.getInstance().InitUi();
+		FormationItem slot = TeamFormationController.getInstance().GetPreItem();
+		ServiceManager.ServiceScene.GetMainRole().SetOcc(data);
+		slot.SetData(data);
+		ArrayList args = new ArrayList();
+		args.Add(slot.Position);
+		args.Add(data);
+		TeamFormationController.getInstance().DispatchEvent("SetHeroPosition", args);
 	}
 }

@@ -156,6 +156,12 @@ public class RoleObject
         return Get("occ");
     }
 
+    public void SetOcc(int occ)
+    {
+        Set("occ", occ);
+        Dispatch("Event_OccChange");
+    }
+
     public List<int> GetOccs()
     {
         return mOccs;

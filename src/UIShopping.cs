@@ -2,7 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class UIShopping : UIBase {
-	private static readonly int[] TABS = { 1, 2, 4, 5 };
+	private static readonly int[] TABS = { 1, 2, 3, 4, 5 };
+	// The callers' pages: 1 every row, 2 to 5 the rows of card layout (ShopsData.tab) 1, 2, 4, 5.
+	private static readonly int[] LAYOUTS = { 0, 0, 1, 2, 4, 5 };
 	private GameObject mClose;
 	private Transform mGrid;
 	private GameObject mItem;
@@ -36,7 +38,7 @@ public class UIShopping : UIBase {
 			transform.FindChild("content/CC/tabs/" + t + "/on").gameObject.SetActive(t == tab);
 		}
 		mGrid.localPosition = Vector3.zero;
-		List<int> ids = ConfigManager.Instance.ShopConfigClass.GetShopIds(tab);
+		List<int> ids = ConfigManager.Instance.ShopConfigClass.GetShopIds(LAYOUTS[tab]);
 		for (int i = 0; i < ids.Count; i++) {
 			DragItemData data = new DragItemData();
 			data.index = i;

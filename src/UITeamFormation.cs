@@ -406,7 +406,7 @@ public class UITeamFormation:UITop
 
 				}
 			}
-			// An empty slot still gets an item with no data, so mTeamPos always holds keys 1 to 4
+			// An empty slot still gets an item with no data, so mTeamPos always holds keys 1 to 5
 			// after init.
 			if(fitem==null)
 			{
@@ -422,6 +422,9 @@ public class UITeamFormation:UITop
 		BabyFormationItem baby=BabyFormationItem.CreatItem(4,mFormationItemTran.FindChild(4+string.Empty).gameObject);
 		baby.SetData(mBabydata);
 		mTeamPos.Add(4,baby);
+		ParnterFormationItem parnter=ParnterFormationItem.CreatItem(5,mFormationItemTran.FindChild(5+string.Empty).gameObject);
+		parnter.SetData(ServiceManager.ServiceScene.GetMainRole().GetOcc());
+		mTeamPos.Add(5,parnter);
 		position=1;
 		preItem=mTeamPos[1];
 		preItem.IsShow=true;
@@ -443,7 +446,7 @@ public class UITeamFormation:UITop
 
 	/// <summary>
 	/// Called directly and through the "ChangeHeroData" event, so args is boxed and must be an int
-	/// key of mTeamPos (1 to 4). Any other value throws on the dictionary lookup.
+	/// key of mTeamPos (1 to 5). Any other value throws on the dictionary lookup.
 	/// </summary>
 	void ChangeSelcet(object args)
 	{
@@ -512,6 +515,12 @@ public class UITeamFormation:UITop
 	{
 
 		int currentPosition=item.Position;
+		// The partner slot holds an occupation id: selecting it opens the partner list.
+		if(currentPosition==5)
+		{
+			CardChangeClickEvent(null);
+			return;
+		}
 
 		NpcObject  npcdata=item.data as NpcObject;
 

@@ -19,8 +19,9 @@ public class ShopConfigClass : BaseConfigClass<ShopsData>
         return Rows().Find(r => r.id == id);
     }
 
+    // Layout 0 is every row.
     public List<int> GetShopIds(int tab)
     {
-        return Rows().FindAll(r => r.tab == tab).ConvertAll(r => r.id);
+        return Rows().FindAll(r => tab == 0 || r.tab == tab).ConvertAll(r => r.id);
     }
 }

@@ -69,12 +69,13 @@ public class UIIntegralShopping : UIBase {
 		IClientEventManager.ClientDispatcher.DispatchEvent(CarbonLabelController.Event_GetLabPoint, null);
 	}
 
-	// Short of points: the gem gift is offered, and closing it leads to the label mode where points are won.
+	// Short of points: the diamond gift is offered (the gem gift is bought out before this shop opens),
+	// and closing it leads to the label mode where points are won.
 	private void NotEnoughPoint()
 	{
 		MsgHintController.getInstance().Hint(TextItemManager.getInstance().GetText("integral_notenough"));
 		List<ChargeData> list = new List<ChargeData>();
-		list.Add(ConfigManager.Instance.ChargeConfigClass.GetChargeData(1010));
+		list.Add(ConfigManager.Instance.ChargeConfigClass.GetChargeData(1020));
 		GiftPopupController.getInstance().SetShowGiftList(list);
 		GiftPopupController.getInstance().InitUI();
 		IntegralShopRecommend.isXYshop = GiftPopupController.getInstance().GetUIInited;

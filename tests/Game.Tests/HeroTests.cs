@@ -135,4 +135,17 @@ public class HeroTests : GameTest
 		Assert.Equal("180", Text(detail, "content/CC/attack/num"));
 		Assert.False(detail.FindChild("content/CC/new").gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void APartnerChosenFromThePartnerSlotIsKeptAfterARestart()
+	{
+		mRole.AddOcc(4000007);
+		Transform ui = OpenFormation();
+		Click(ui, "content/LC/leftcontent/heros/5");
+		Wait(1);
+		Click(ui, "content/CC/content/scroll/scrollview/parnterlist/0");
+		Assert.Equal("force/icons/occ/4000007", ui.FindChild("content/LC/leftcontent/heros/5/icon").GetComponent<AsynTexture>().mPath);
+		DBVersionManager.CloseLocalDB();
+		Assert.Equal(4000007, ServiceManager.ServiceScene.GetMainRole().GetOcc());
+	}
 }

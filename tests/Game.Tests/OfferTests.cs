@@ -147,15 +147,18 @@ public class OfferTests : GameTest
 	}
 
 	[Fact]
-	public void ShortOfPointsTheGemGiftIsOfferedAndItsCloseLeadsToTheLabelMode()
+	public void ShortOfPointsAGiftLeftBuyableIsOfferedAndItsCloseLeadsToTheLabelMode()
 	{
 		Role.SetGuideStep(11);
+		for (int i = 0; i < 3; i++) {
+			Role.SetAstrictshop("1010");
+		}
 		Boot();
 		Wait(8);
 		Force.IntegralShopController.getInstance().InitUI();
 		Click("integralshopping/content/CC/list/grid/5/btnbuy");
 		Assert.Null(UIManager.GetUI("force/ui/msgboxui/buyui"));
-		Assert.Equal("宝石礼包", Label("giftpopup/content/CC/content/current/giftname"));
+		Assert.Equal("300钻石", Label("giftpopup/content/CC/content/current/giftname"));
 		Click("giftpopup/content/CC/content/current/closebtn");
 		Assert.Null(UIManager.GetUI(SHOP));
 		Assert.NotNull(UIManager.GetUI("force/ui/gamelevelui/gamelabelui"));

@@ -39,6 +39,24 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void TheFormationsWaysToTheShopOpenTheHeroAndTheEquipmentPages()
+	{
+		mRole.SetHeroFormationOn(ServiceManager.AddNPC(3000015), 1);
+		mRole.SetAstrictshop("1025");
+		TeamFormationController.getInstance().InitUI();
+		Engine.Frame();
+		Transform card = UI("force/ui/teamfrmation/teamfomationui").FindChild("content/LC/leftcontent/heroitem");
+		Click(card.FindChild("btn"));
+		Click(UI("force/ui/msgboxui/msgboxui").FindChild("content/CC/btncontinue"));
+		Transform shop = UI("force/ui/shopping/shopping").FindChild("content/CC/list/grid");
+		Assert.Equal("赤焰", shop.FindChild("0/content/kuangbg/name").GetComponent<UILabel>().text);
+		UIManager.CloseUI("force/ui/shopping/shopping");
+		Click(card.FindChild("weapon"));
+		shop = UI("force/ui/shopping/shopping").FindChild("content/CC/list/grid");
+		Assert.Equal("青锋剑", shop.FindChild("0/content/kuangbg/name").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
 	public void AConsumableIsBoughtByTheCountChosenInTheBuyDialog()
 	{
 		mRole.AddGold(100);
