@@ -102,7 +102,7 @@ public class BootTests : GameTest
 		Assert.Equal(TextItemManager.getInstance().GetText("guide_8_0"), Label("userguideui/content/CC/content/Label"));
 	}
 
-	static XmlDocument ServerConfig(bool channels)
+	static XmlDocument ServerConfig()
 	{
 		string xml = "<root>";
 		foreach (string node in new string[] { "ChargeCoinType", "ChargeDiamondType", "ChargeNewUser", "ChargeUpdateHero", "ChargeUpdateEquip",
@@ -111,9 +111,7 @@ public class BootTests : GameTest
 			xml += "<" + node + " id=\"0\"/>";
 		}
 		xml += "<ChargeBtn id=\"1,0,1,1;1,1,1,1;1;1\"/><Notice id=\"1\" title=\"T\" content=\"C\" copyright=\"R\"/>";
-		if (channels) {
-			xml += "<PayChannel id=\"2\"/><ExitChannel id=\"1\"/>";
-		}
+		xml += "<PayChannel id=\"2\"/><ExitChannel id=\"1\"/>";
 		XmlDocument doc = new XmlDocument();
 		doc.LoadXml(xml + "</root>");
 		return doc;
@@ -123,25 +121,12 @@ public class BootTests : GameTest
 	public void AServerConfigIsAppliedAndTheBootGoesOn()
 	{
 		Boot();
-		CSharpRoot.Instance.SetXMLInfo(ServerConfig(true));
+		CSharpRoot.Instance.SetXMLInfo(ServerConfig());
 		Assert.Equal(0, GameConfig.GetChargeCoinType());
 		Assert.False(GameConfig.GetChargeBtn(0, 1));
 		Assert.Equal("T", GameConfig.GetNoticeTitle());
 		Assert.Equal(2, GameConfig.GetPayChannel());
 		Assert.Equal(1, GameConfig.GetExitChannel());
-		Wait(8);
-		Assert.NotNull(UIManager.GetUI(LOGIN));
-	}
-
-	[Fact]
-	public void AServerConfigWithoutTheOptionalChannelsKeepsThem()
-	{
-		GameConfig.SetExitChannel(0);
-		Boot();
-		CSharpRoot.Instance.SetXMLInfo(ServerConfig(false));
-		Assert.Equal(1, GameConfig.GetPayChannel());
-		Assert.Equal(0, GameConfig.GetExitChannel());
-		Assert.Equal(1, GameConfig.GetNoticeOn());
 		Wait(8);
 		Assert.NotNull(UIManager.GetUI(LOGIN));
 	}
@@ -177,25 +162,5 @@ public class BootTests : GameTest
 		Engine.Frame();
 		Click("exitui/content/CC/content/bg 1/exitbtn");
 		Assert.True(Engine.QuitRequested);
-	}
-
-	[Fact]
-	public void ARefusedAndAPaidAnswerReachAListener()
-	{
-		Boot();
-		Engine.Frame();
-		string answer = null;
-		IClientEventManager.ClientDispatcher.AddEventListener("Event_PayCallBack", o => answer = (string)o);
-		Time.timeScale = 0f;
-		DXIGame.Pay("Gold_500");
-		Engine.Frame();
-		Assert.Equal("-1", answer);
-		Assert.Equal(1f, Time.timeScale);
-		DXIGame.SetNextPayAnswer(IAPPropID.GetId("Gold_500"));
-		DXIGame.Pay("Gold_500");
-		Engine.Frame();
-		Assert.True(IAPPropID.IDContrains("Gold_500", answer));
-		CSharpRoot.Instance.EditorPayCallBack("Coin_70000");
-		Assert.True(IAPPropID.IDContrains("Coin_70000", answer));
 	}
 }

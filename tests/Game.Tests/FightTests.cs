@@ -215,4 +215,65 @@ public class FightTests : FightTest
 		Assert.True(FightManager.GetInstance().GetBossDie());
 		Assert.Equal(1, SettleFightController.getInstance().GetFightData().isWin);
 	}
+
+	[Fact]
+	public void ASectionItemTrialLendsTheItemsAttackForTheFight()
+	{
+		Enter(1, 4);
+		Transform trial = UIManager.GetUI("force/ui/tryuse/tryuseui").transform;
+		Assert.Equal("焚天刃", trial.FindChild("content/CC/LabelName").GetComponent<UILabel>().text);
+		IFightModel hero = FightManager.GetInstance().GetMainRole();
+		int attack = hero.attack;
+		Click(trial.FindChild("content/CC/btnok"));
+		Assert.Equal(attack + 140, hero.attack);
+		Assert.False(IHelp.GetGamePause());
+		Assert.Null(mRole.GetItem(2016));
+	}
+
+	[Fact]
+	public void ASectionsTrialCompanionButtonOpensTheVipPageWhosePaidTierBringsTheCompanion()
+	{
+		Enter(1, 3);
+		Transform button = UI(Hud, "content/LT/content/player/trybaby");
+		Assert.True(button.gameObject.activeSelf);
+		Click(button);
+		Run(0.1f);
+		Assert.True(IHelp.GetGamePause());
+		Transform pages = UI("force/ui/vipui/vipui", "content/CC/content/scrollview/uigrid");
+		Assert.Equal(-3600f, pages.localPosition.x, 1);
+		// The level load dropped this set-up's CSharpRoot, whose frames carry the billing answer: it is given here.
+		IAPPropID.Init();
+		CSharpRoot.Instance.PayCallBack(IAPPropID.GetId("VIP_4"));
+		Run(15f);
+		Assert.Null(UIManager.GetUI("force/ui/vipui/vipui"));
+		Assert.False(IHelp.GetGamePause());
+		Assert.Equal(3100004, FightManager.GetInstance().GetBaby().heroId);
+		Assert.False(button.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ABossWithAnIntroStoryTellsItAsItComesIn()
+	{
+		mHero.level = 30;
+		ServiceManager.UpdateNpcInfo(mHero);
+		Enter(2, 6);
+		Transform attack = UI(Hud, "content/RB/content/skillitem/skill0/Btn/Btn0");
+		string story = "force/ui/storyui/storyui";
+		for (float t = 0f; t < 90f && UIManager.GetUI(story) == null; t += 0.2f) {
+			Click(attack);
+			Run(0.2f);
+		}
+		while (UIManager.GetUI(story) != null) {
+			Click(UI(story, "content/CB/btnnext"));
+		}
+		Run(2.1f);
+		Assert.Equal("狼王：擅闯幽狼谷的人，一个也别想活着离开！", UI(story, "content/CB/Label").GetComponent<UILabel>().text);
+		Assert.Equal(7102, FightManager.GetInstance().GetMainBoss().heroId);
+		Assert.False(FightManager.GetInstance().GetMainRole().GetModel().activeSelf);
+		while (UIManager.GetUI(story) != null) {
+			Click(UI(story, "content/CB/btnnext"));
+		}
+		Assert.True(FightManager.GetInstance().GetMainRole().GetModel().activeSelf);
+		Assert.False(IHelp.GetGamePause());
+	}
 }

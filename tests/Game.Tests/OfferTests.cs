@@ -24,6 +24,45 @@ public class OfferTests : GameTest
 		Wait(6);
 	}
 
+	// Records every normal section up to chapter-section as cleared.
+	void ClearUpTo(int chapter, int section)
+	{
+		for (int c = 1; c <= chapter; c++) {
+			for (int s = 1; s <= (c < chapter ? 6 : section); s++) {
+				Role.UpdateMission(0, c, s, 3);
+			}
+		}
+	}
+
+	[Fact]
+	public void EachLockedGateHintsTheSectionWhoseClearOpensIt()
+	{
+		NpcObject hero = ServiceManager.AddNPC(3000015);
+		Role.SetHeroFormationOn(hero, 1);
+		Role.SetHeroWeapon(hero, Role.AddItem(2011, 1));
+		for (int i = 0; i < 3; i++) {
+			Role.SetAstrictshop("1010");
+		}
+		EnterMainCity(11);
+		string compose = "uimaincity/content/RB/content/items03_1/pic", label = "uimaincity/content/RB/content/items05/pic";
+		string gems = "teamfomationui/content/LC/leftcontent/heroitem/weapon/diamonds/bg";
+		Click("uimaincity/content/RB/content/items02_1/pic");
+		Click(compose);
+		Click(label);
+		Click(gems);
+		Assert.Contains("通关1-3后开启合成|通关2-3后开启试炼|通关2-2后开启|", Hints());
+
+		ClearUpTo(1, 3);
+		Click(compose);
+		Assert.NotNull(UIManager.GetUI("force/ui/composeui/composeui"));
+		ClearUpTo(2, 2);
+		Click(gems);
+		Assert.NotNull(UIManager.GetUI(SHOP));
+		ClearUpTo(2, 3);
+		Click(label);
+		Assert.NotNull(UIManager.GetUI("force/ui/gamelevelui/gamelabelui"));
+	}
+
 	[Fact]
 	public void TheMainCityOffersItsGiftUntilItIsBought()
 	{

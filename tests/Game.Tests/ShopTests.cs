@@ -119,6 +119,17 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void TheLuckyGiftsCardShowsEachOfItsThreeRewards()
+	{
+		GiftShoppingController.getInstance().SetGiftShopTab(1024);
+		GiftShoppingController.getInstance().InitUI();
+		Transform card = UI("force/ui/giftshopping/giftshopping").FindChild("content/CC/gifts/1024/type1");
+		for (int i = 0; i < 3; i++) {
+			Assert.NotNull(card.FindChild(i + "/headpic").GetComponent<AsynTexture>().mPath);
+		}
+	}
+
+	[Fact]
 	public void AnotherGiftsPurchaseLeavesTheRemainingCountAsItWas()
 	{
 		mRole.SetAstrictshop("1010");

@@ -43,6 +43,7 @@ public class SideScreenTests : GameTest
 		ui = Panel("signinuinew");
 		Assert.False(ui.FindChild("content/CC/content/btn/btn").GetComponent<BoxCollider>().enabled);
 		Assert.Equal("1", ui.FindChild("content/CC/content/bg/bg/Sprite5/num").GetComponent<UILabel>().text);
+		Assert.Equal(0.5f, ui.FindChild("content/CC/content/ItemList/1/content/0/on").GetComponent<UIWidget>().alpha);
 		Assert.Equal(coin + 5000, ServiceManager.ServiceScene.GetMainRole().GetCoin());
 	}
 
@@ -61,6 +62,34 @@ public class SideScreenTests : GameTest
 		Click(Panel("signinuinew"), "content/CC/content/btn/btn");
 		Assert.Equal(2, role.GetContinueSign());
 		Assert.Equal(5, role.GetItemNum(ConfigManager.Instance.SignConfigClass.GetSignData("2-0").item));
+	}
+
+	// The item detail a reward slot opens: name, amount and icon; closed again.
+	static string Detail()
+	{
+		Transform detail = Panel("itemdetailui").FindChild("content/CC");
+		string shown = detail.FindChild("name").GetComponent<UILabel>().text + detail.FindChild("num").GetComponent<UILabel>().text
+			+ detail.FindChild("icon").GetComponent<AsynTexture>().mPath;
+		Click(detail, "btnclose");
+		return shown;
+	}
+
+	[Fact]
+	public void ASignInCardsVipSlotShowsTheRewardTheVipPageShowsForThatDayAndTier()
+	{
+		Root();
+		SigninController.getInstance().InitUI();
+		Transform cards = Panel("signinuinew").FindChild("content/CC/content/ItemList");
+		VipController.getInstance().InitUI();
+		Transform pages = Panel("vipui").FindChild("content/CC/content/scrollview/uigrid");
+		for (int day = 1; day <= 7; day++) {
+			for (int tier = 1; tier <= 4; tier++) {
+				Click(cards, day + "/content/" + tier + "/on/diceng");
+				string card = Detail();
+				Click(pages, tier + "/info/d/" + day + "/icon");
+				Assert.Equal(card, Detail());
+			}
+		}
 	}
 
 	[Fact]
