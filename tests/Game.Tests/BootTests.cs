@@ -75,12 +75,7 @@ public class BootTests : GameTest
 	[Fact]
 	public void MainCityLabelsFollowAChangeOfMoney()
 	{
-		ServiceManager.ServiceScene.GetMainRole().SetGuideStep(2);
-		ServiceManager.ServiceScene.GetMainRole().SetName("tester");
-		Boot();
-		Wait(8);
-		Click("loginui/content/CC/content/btnstart");
-		Wait(6);
+		EnterMainCity(2);
 		ServiceManager.AddCoin(1500);
 		ServiceManager.AddGold(30);
 		Assert.Equal("1,500", Label("uimaincity/content/CT/content/golditems/txt"));
@@ -105,12 +100,7 @@ public class BootTests : GameTest
 	[Fact]
 	public void ASwipeTurnsTheMainCityStandAndFlipsTheVipPage()
 	{
-		ServiceManager.ServiceScene.GetMainRole().SetGuideStep(2);
-		ServiceManager.ServiceScene.GetMainRole().SetName("tester");
-		Boot();
-		Wait(8);
-		Click("loginui/content/CC/content/btnstart");
-		Wait(6);
+		EnterMainCity(2);
 		Swipe("uimaincity/content/CC/content/0", 500f, 300f);
 		Wait(2);
 		Assert.NotNull(Find("uimaincity/content/CC/content/hint"));
@@ -189,12 +179,7 @@ public class BootTests : GameTest
 	[Fact]
 	public void TheBackKeyInTheMainCityOpensTheExitScreenWhoseExitQuits()
 	{
-		ServiceManager.ServiceScene.GetMainRole().SetGuideStep(2);
-		ServiceManager.ServiceScene.GetMainRole().SetName("tester");
-		Boot();
-		Wait(8);
-		Click("loginui/content/CC/content/btnstart");
-		Wait(6);
+		EnterMainCity(2);
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Frame();
 		Assert.False(Engine.QuitRequested);

@@ -5,6 +5,7 @@ public class FightTests : FightTest
 {
 	const string Hud = "force/ui/fightherosui/fightui";
 	const string Settle = "force/ui/settlementui/settlementui";
+	const string Story = "force/ui/storyui/storyui";
 
 	public FightTests()
 	{
@@ -182,31 +183,40 @@ public class FightTests : FightTest
 			Run(0.2f);
 		}
 		Run(1.2f);
-		while (UIManager.GetUI("force/ui/storyui/storyui") != null) {
-			Click(UI("force/ui/storyui/storyui", "content/CB/btnnext"));
-		}
+		ReadTheStory();
 		Assert.NotNull(UIManager.GetUI("force/ui/giftshopping/giftshopping"));
 		Assert.Null(UIManager.GetUI(Settle));
 		Click(UI("force/ui/giftshopping/giftshopping", "content/CC/btnclose"));
 		Assert.Equal(1, SettleFightController.getInstance().GetFightData().isWin);
 	}
 
-	[Fact]
-	public void BossWaveComesAfterItsStoryAndItsDeathWinsTheSection()
+	// A level-30 hero enters the section and attacks until a story shows.
+	void AttackUntilAStory(int chapter, int section)
 	{
 		mHero.level = 30;
 		ServiceManager.UpdateNpcInfo(mHero);
-		Enter(1, 6);
+		Enter(chapter, section);
 		Transform attack = UI(Hud, "content/RB/content/skillitem/skill0/Btn/Btn0");
-		for (float t = 0f; t < 90f && UIManager.GetUI("force/ui/storyui/storyui") == null; t += 0.2f) {
+		for (float t = 0f; t < 90f && UIManager.GetUI(Story) == null; t += 0.2f) {
 			Click(attack);
 			Run(0.2f);
 		}
+	}
+
+	static void ReadTheStory()
+	{
+		while (UIManager.GetUI(Story) != null) {
+			Click(UI(Story, "content/CB/btnnext"));
+		}
+	}
+
+	[Fact]
+	public void BossWaveComesAfterItsStoryAndItsDeathWinsTheSection()
+	{
+		AttackUntilAStory(1, 6);
 		Assert.Equal(2, EnemyWaveManager.GetInstance().GetCurrentWave());
 		Assert.True(IHelp.GetGamePause());
-		while (UIManager.GetUI("force/ui/storyui/storyui") != null) {
-			Click(UI("force/ui/storyui/storyui", "content/CB/btnnext"));
-		}
+		ReadTheStory();
 		Assert.Equal(3, EnemyWaveManager.GetInstance().GetCurrentWave());
 		IFightModel boss = FightManager.GetInstance().GetMainBoss();
 		Assert.Equal(7101, boss.heroId);
@@ -256,25 +266,13 @@ public class FightTests : FightTest
 	[Fact]
 	public void ABossWithAnIntroStoryTellsItAsItComesIn()
 	{
-		mHero.level = 30;
-		ServiceManager.UpdateNpcInfo(mHero);
-		Enter(2, 6);
-		Transform attack = UI(Hud, "content/RB/content/skillitem/skill0/Btn/Btn0");
-		string story = "force/ui/storyui/storyui";
-		for (float t = 0f; t < 90f && UIManager.GetUI(story) == null; t += 0.2f) {
-			Click(attack);
-			Run(0.2f);
-		}
-		while (UIManager.GetUI(story) != null) {
-			Click(UI(story, "content/CB/btnnext"));
-		}
+		AttackUntilAStory(2, 6);
+		ReadTheStory();
 		Run(2.1f);
-		Assert.Equal("狼王：擅闯幽狼谷的人，一个也别想活着离开！", UI(story, "content/CB/Label").GetComponent<UILabel>().text);
+		Assert.Equal("狼王：擅闯幽狼谷的人，一个也别想活着离开！", UI(Story, "content/CB/Label").GetComponent<UILabel>().text);
 		Assert.Equal(7102, FightManager.GetInstance().GetMainBoss().heroId);
 		Assert.False(FightManager.GetInstance().GetMainRole().GetModel().activeSelf);
-		while (UIManager.GetUI(story) != null) {
-			Click(UI(story, "content/CB/btnnext"));
-		}
+		ReadTheStory();
 		Assert.True(FightManager.GetInstance().GetMainRole().GetModel().activeSelf);
 		Assert.False(IHelp.GetGamePause());
 	}

@@ -61,6 +61,17 @@ public abstract class GameTest : IDisposable
 		new GameObject("CSharpRoot").AddComponent<CSharpRoot>();
 	}
 
+	// A named player at that guide step logs in and reaches the main city.
+	protected static void EnterMainCity(int step)
+	{
+		ServiceManager.ServiceScene.GetMainRole().SetGuideStep(step);
+		ServiceManager.ServiceScene.GetMainRole().SetName("tester");
+		Boot();
+		Wait(8);
+		Click("loginui/content/CC/content/btnstart");
+		Wait(6);
+	}
+
 	protected static GameObject Find(string path)
 	{
 		return GameObject.Find("UI Root/" + path);

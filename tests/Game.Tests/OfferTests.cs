@@ -14,16 +14,6 @@ public class OfferTests : GameTest
 		get { return ServiceManager.ServiceScene.GetMainRole(); }
 	}
 
-	void EnterMainCity(int step)
-	{
-		Role.SetGuideStep(step);
-		Role.SetName("tester");
-		Boot();
-		Wait(8);
-		Click("loginui/content/CC/content/btnstart");
-		Wait(6);
-	}
-
 	// Records every normal section up to chapter-section as cleared.
 	void ClearUpTo(int chapter, int section)
 	{
