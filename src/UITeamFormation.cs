@@ -204,9 +204,9 @@ public class UITeamFormation:UITop
 		int coin=ServiceManager.ServiceScene.GetMainRole().GetCoin();
 		int gold=ServiceManager.ServiceScene.GetMainRole().GetGold();
 		// Parses the cost labels that ShowHeroPanel or ShowBabyPanel last filled. The red dot
-		// therefore reflects the card shown most recently, not every hero. Text that is not an
-		// integer makes int.Parse throw.
-		if(coin>=int.Parse(mGoleCost.text)&&gold>=int.Parse(mDemoCost.text))
+		// therefore reflects the card shown most recently, not every hero. A card at max level
+		// hides the cost and shows no dot. Text that is not an integer makes int.Parse throw.
+		if(mCost.activeSelf&&coin>=int.Parse(mGoleCost.text)&&gold>=int.Parse(mDemoCost.text))
 		{
 			if(mHeroLevelUpBtnRed!=null)
 			{
@@ -284,7 +284,7 @@ public class UITeamFormation:UITop
 		NpcObject  npcdata=preItem.data as NpcObject;
 		mHeroCardUI.SetHeroCardPower();
 		SetHeroInfoPanel(npcdata);
-		if(CheckPosHero(position))
+		if(CheckPosHero(currentPosition))
 		{
 			ShowHeroPanel(npcdata);
 			SetWeaponData(npcdata.id);

@@ -413,7 +413,7 @@ public class UIUpGradeReward : UIBase {
 	}
 	void ShopBtn(GameObject go)
 	{
-        ((UIPlaySound)mConfirm.transform.FindChild("Sprite").GetComponent<UIPlaySound>()).enabled = true;
+        ((UIPlaySound)mShopBtn.transform.FindChild("Sprite").GetComponent<UIPlaySound>()).enabled = true;
         DXIGame.Pay("Update_Charge");
 	}
 

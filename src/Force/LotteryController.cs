@@ -144,11 +144,11 @@ namespace Force{
 		private const int UnLuckLotteryCount = 5;
 		
 		/// <summary>
-		/// True for counts 0-5, or six draws starting from zero.
+		/// True for counts 0-4, or five draws starting from zero.
 		/// </summary>
 		private bool CheckUnLuckyLotteryIsTrue(int count)
 		{
-			return (count <= UnLuckLotteryCount);
+			return (count < UnLuckLotteryCount);
 		}
 		
 		private LotteryItem GetLotteryItem(int type, bool canEmpty)

@@ -118,6 +118,36 @@ public class HeroTests : GameTest
 	}
 
 	[Fact]
+	public void APaidEquipmentStarUpRunsTheUpgradeAndClosesThePopup()
+	{
+		bool upgraded = false;
+		UpStarController.getInstance().SetUpStar(2, null, mRole.AddItem(2011, 1), () => upgraded = true);
+		UpStarController.getInstance().InitUI();
+		Engine.Frame();
+		DXIGame.SetNextPayAnswer(IAPPropID.GetId("Equip_Evo4"));
+		Click(View("force/ui/growupui/upstar"), "content/CC/content/btn");
+		Wait(0.2f);
+		Assert.True(upgraded);
+		Assert.Null(View("force/ui/growupui/upstar"));
+	}
+
+	[Fact]
+	public void TheWeaponAndAccessoryListsEachMarkTheirOwnLastCard()
+	{
+		mRole.AddItem(2011, 1);
+		mRole.AddItem(2012, 1);
+		mRole.AddItem(2031, 1);
+		mRole.AddItem(2032, 1);
+		Transform ui = OpenFormation();
+		Click(ui, "content/LC/leftcontent/heroitem/weapon");
+		Click(ui, "content/LC/leftcontent/heroitem/equitment");
+		Transform lists = ui.FindChild("content/CC/content/scroll/scrollview");
+		Assert.Equal(320f, lists.FindChild("weaponlist/btm").localPosition.x);
+		Assert.Equal(320f, lists.FindChild("equipmentlist/btm").localPosition.x);
+		Assert.Equal(0f, lists.FindChild("parnterlist/btm").localPosition.x);
+	}
+
+	[Fact]
 	public void AHerosDetailFromTheFormationCountsTheWeaponPutOn()
 	{
 		mRole.AddItem(2011, 1);
