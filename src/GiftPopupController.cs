@@ -22,7 +22,7 @@ public class GiftPopupController : IController
 		if(_self == null)
 		{
 			_self = new GiftPopupController();
-			// An unmatched config value leaves popupTime null.
+			// An unmatched config value reads as code 0, the whole day.
 			GetTime();
 		}
 		return _self;
@@ -235,6 +235,9 @@ public class GiftPopupController : IController
 			break;
 		case "7":
 			popupTime = "0-8/12-14/18-24";
+			break;
+		default:
+			popupTime = "0-24";
 			break;
 		}
 	}

@@ -89,10 +89,10 @@ public class ShopRecommend : UIDragItem
         // button afterwards.
         mShopBtn.SetActive(true);
         mShopBtnOff.SetActive(false);
-        mHot.SetActive(true);
         // Tab selects the layout: 1 hero, 2 equipment, 4 gem, 5 consumable. Any other tab leaves
         // the card unfilled but still wires the click handlers.
         shopsdata = ConfigManager.Instance.ShopConfigClass.getShopsData(data);
+        mHot.SetActive(shopsdata.hot == 1);
         if (shopsdata.tab == 1)
         {
             HeroInfo();
@@ -206,7 +206,7 @@ public class ShopRecommend : UIDragItem
         int k = j * 17;
         mFights.localPosition = new Vector3(mFights.localPosition.x-k , mFights.localPosition.y, mFights.localPosition.z);
         SetFight("gj",LabelHelp.ParseNum(value));
-        // mHot is already active from Init, so this only reasserts it.
+        // Init already shows mHot for a hot row, so this only reasserts it.
         if (shopsdata.hot == 1)
         {
             mHot.SetActive(true);

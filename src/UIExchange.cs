@@ -37,7 +37,7 @@ public class UIExchange : UIBase {
 
     private void OnClickExchange(GameObject go)
     {
-        if (mLabel.text == string.Empty)
+        if (mLabel.text.Trim() == string.Empty)
         {
             string null_id = TextItemManager.getInstance().GetText("exchange_null");
             MsgHintController.getInstance().Hint(null_id);

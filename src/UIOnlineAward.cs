@@ -75,7 +75,7 @@ public class UIOnlineAward : UIBase {
 			}
 		}
 		else if (GameConfig.GetmNum () == 0) {
-			if(time>0)
+			if(OnlineAwardController.getInstance ().GetTime ()>0)
 			{
 				MsgHintController.getInstance ().Hint("时间未到，无法领取");
 				return;

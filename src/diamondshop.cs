@@ -49,6 +49,9 @@ public class diamondshop : UIDragItem {
         {
             mFirst = mPrice / 100;
             mFont.transform.FindChild(0 + string.Empty).GetComponent<UISprite>().spriteName = "v0" + mFirst;
+            mSec = mPrice / 10 % 10;
+            mFont.transform.FindChild(1 + string.Empty).GetComponent<UISprite>().spriteName = "v0" + mSec;
+            mFont.transform.FindChild(2 + string.Empty).GetComponent<UISprite>().spriteName = "v0" + mPrice % 10;
             mFont.transform.FindChild(2 + string.Empty).gameObject.SetActive(true);
         }
         else if (mPrice.ToString().Length == 2)

@@ -155,6 +155,15 @@ public class OfferTests : GameTest
 	}
 
 	[Fact]
+	public void AnUnknownPopupWindowCodeOffersTheGiftAllDay()
+	{
+		GameConfig.SetWindowTime("8");
+		EnterMainCity(11);
+		Click("uimaincity/content/RC/content/items04/pic");
+		Assert.Equal("宝石礼包", Label("giftpopup/content/CC/content/current/giftname"));
+	}
+
+	[Fact]
 	public void AnIntegralItemIsBoughtWithLabelPoints()
 	{
 		Role.AddLabPoint(100);
