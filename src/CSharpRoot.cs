@@ -379,6 +379,7 @@ public class CSharpRoot : MonoBehaviour
                         GameConfig.SetLineBouns("0");
                         GameConfig.SetZS("0");
                     }
+                    break;
                 }
                 else if (Application.version == result[0]["p2"].ToString())
                 {

@@ -62,9 +62,9 @@ public class IHelp {
     for(int i = arr.Length - 1;i > -1;--i) {
       result = arr[i] + result;
       int count = arr.Length - i;
-      // Puts a comma before every third digit from the right, but never at the front: 123456 gives
-      // "123,456" and 1234567 gives "1,234,567".
-      if(count%3 == 0 && count != arr.Length) {
+      // Puts a comma before every third digit from the right, but never at the front or after the
+      // minus sign: 123456 gives "123,456", 1234567 gives "1,234,567" and -123456 gives "-123,456".
+      if(count%3 == 0 && count != arr.Length && arr[i - 1] != '-') {
         result = ","+result;
       }
     }
@@ -76,7 +76,7 @@ public class IHelp {
   /// gives "2.5" and (7f, 2) gives "7.00".
   /// </summary>
   public static string GetFloatDot(float p, int dot) {
-    string s = p.ToString();
+    string s = p.ToString(System.Globalization.CultureInfo.InvariantCulture);
     string result = string.Empty;
     if(s.Contains(".")) {
       string[] arr = s.Split(new char[]{'.'});

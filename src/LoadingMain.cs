@@ -40,7 +40,7 @@ public class LoadingMain :ILoadingBase
             base.OnUpdate();
             if (!Excute) return;
 
-            if (mRoleReady && mResReady && mOccConfigReady && mHeroConfigReady && mNpcConfigReady && mMissionConfigReady && mSkillConfigReady && mSMissionConfigReady && mItemConfigReady && mTaskConfigReady)
+            if (mRoleReady && mResReady && mOccConfigReady && mHeroConfigReady && mNpcConfigReady && mMissionConfigReady && mSkillConfigReady && mSMissionConfigReady && mItemConfigReady && mTaskConfigReady && mSigninConfigReady && mShopsConfigReady && mMoneyConfigReady && mVipConfigReady && mChargeShopConfigReady && mIntegralShopingConfigReady)
             {
                 lw.SetProgress(1f);
                 LoadComplete = true;

@@ -483,10 +483,6 @@ public class UISettle : UITop
         // This subscription is paired with the removal in RomveWinListener, which Destroy calls.
         // Without it, a purchase made after the screen closes would still reach this handler.
         IClientEventManager.ClientDispatcher.AddEventListener("Event_PayCallBack", SuperLevelUpSuccess);
-
-        // This counts an AgainBtn event every time the listeners are registered, which happens on
-        // every open of the screen, not on a retry click.
-        DCEvent.onEventCount("AgainBtn", 1); //功能按钮统计
     }
 
     private void RomveWinListener()
@@ -564,16 +560,10 @@ public class UISettle : UITop
             {
                 NotDiamondshopController.getInstance().SetType(2);
                 NotDiamondshopController.getInstance().InitUI();
-
-                DCEvent.onEvent("UpdateHeroBtn");
-                CSharpRoot.Instance.SendEventNew(UmEventDefine.UpdateHeroBtn);
-
             }
             else if (GameConfig.GetChargeCoinType() == 2)
             {
                 GoldShopController.getInstance().InitUi();
-                DCEvent.onEvent("UpdateHeroBtn");
-                CSharpRoot.Instance.SendEventNew(UmEventDefine.UpdateHeroBtn);
             }
 
             //need Coin
@@ -715,8 +705,7 @@ public class UISettle : UITop
             Debug.Log(item);
             string msg = TextItemManager.getInstance().GetText("level_hint");
             MsgHintController.getInstance().Hint(msg);
-            // This handler sets the slot 2 flag, while line 689 reads the slot 3 flag.
-            mIsMaxUpGradeShow2 = true;
+            mIsMaxUpGradeShow3 = true;
             return;
         }
 
@@ -904,6 +893,7 @@ public class UISettle : UITop
 
         //发生重新战斗事件 充值点
         DCEvent.onEvent("AgainBtn");
+        DCEvent.onEventCount("AgainBtn", 1); //功能按钮统计
         CSharpRoot.Instance.SendEventNew(UmEventDefine.AgainBtn);
         CarbonMissionController.getInstance().GetInCarbon();
 
@@ -962,9 +952,9 @@ public class UISettle : UITop
                 }
 
             }
-            // The first gift not yet bought becomes the opening tab. The list must be non-empty at
-            // this point.
-            GiftShoppingController.getInstance().SetGiftShopTab(listID[0]);
+            // The first gift not yet bought becomes the opening tab; once every gift is bought, the
+            // first gift of the shop does.
+            GiftShoppingController.getInstance().SetGiftShopTab(listID.Count > 0 ? listID[0] : ConfigManager.Instance.ChargeShopConfigClass.GetAllGiftShopId()[0]);
             GiftShoppingController.getInstance().InitUI();
         }
         else

@@ -147,11 +147,16 @@ public class BootTests : GameTest
 	public void AServerConfigIsAppliedAndTheBootGoesOn()
 	{
 		Boot();
-		string web = "[{\"p1\":\"0\",\"p2\":\"4.3\"";
-		for (int i = 3; i <= 21; i++) {
-			web += ",\"p" + i + "\":\"" + i + "\"";
+		// The player's channel "0" has its row between two other channels' rows.
+		string web = "[";
+		foreach (string channel in new string[] { "7", "0", "8" }) {
+			web += "{\"p1\":\"" + channel + "\",\"p2\":\"4.3\"";
+			for (int i = 3; i <= 21; i++) {
+				web += ",\"p" + i + "\":\"" + (channel == "0" ? i : 0) + "\"";
+			}
+			web += "},";
 		}
-		CSharpRoot.Instance.SetWebconfig(web + "}]");
+		CSharpRoot.Instance.SetWebconfig(web.TrimEnd(',') + "]");
 		CSharpRoot.Instance.SetXMLInfo(ServerConfig());
 		Assert.Equal("4", GameConfig.GetPayType());
 		Assert.Equal("21", GameConfig.GetZS());

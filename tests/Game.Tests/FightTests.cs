@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +52,13 @@ public class FightTests : FightTest
 		int star = SettleFightController.getInstance().GetFightData().Star;
 		Assert.True(star >= 2);
 		Assert.Equal(120, mRole.GetCoin());
+		// With every gift bought, the gift button opens the gift shop at its first gift.
+		foreach (int id in ConfigManager.Instance.ChargeShopConfigClass.GetAllGiftShopId()) {
+			mRole.SetAstrictshop(id + string.Empty);
+		}
+		Click(UI(Settle, "content/CC/btnlibao"));
+		Assert.NotNull(UIManager.GetUI("force/ui/giftshopping/giftshopping"));
+		Assert.Equal(1024, GiftShoppingController.getInstance().GetGiftShopTab());
 		Engine.Reset(mDataPath);
 		CDataBaseManager.CloseAll();
 		Assert.Equal(star, ServiceManager.ServiceScene.GetMainRole().GetMissionStar(0, 1, 1));
@@ -144,6 +152,17 @@ public class FightTests : FightTest
 		Assert.Equal(System.Math.Min(hero.maxHp, hp + hero.maxHp / 5 + 1000), hero.currentHp);
 		Assert.Equal(1, mRole.GetItemNum(4001));
 		Assert.Equal("1", UI(Hud, "content/RB/content/skillitem/item0/Btn/Label").GetComponent<UILabel>().text);
+		// The cooldown counts down as on a device whose culture writes decimals with a comma.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		CultureInfo.CurrentCulture = comma;
+		try {
+			Run(0.5f);
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.Matches(@"^\d+\.\d$", UI(Hud, "content/RB/content/skillitem/item0/Btn/LabelCD").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
