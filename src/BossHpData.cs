@@ -71,6 +71,7 @@ public class BossHpData
 		mBossIcon.ClearData();
 		mBossIcon.SetData(npcdata.icon,Vector3.one);
 		Change = false;
+		mHpBarShader.SetActive(true);
 		SetHpData();
 		root.SetActive(true);
 	}
@@ -138,8 +139,8 @@ public class BossHpData
 			currentHp = 0;
 		}
 		PreHp = currentHp;
-		TarBarNum = currentHp / BarHpMax ;
-		TarPreHp = currentHp % BarHpMax;
+		TarBarNum = Mathf.Min(currentHp / BarHpMax, BarNumMax);
+		TarPreHp = Mathf.Min(currentHp - TarBarNum * BarHpMax, BarHpMax);
 		TarHpDegree = HpWithDisMin + (int)((float)(TarPreHp) / (float) BarHpMax * 382);
 		passtime = time;
 		Change = true;

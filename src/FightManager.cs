@@ -235,7 +235,7 @@ public class FightManager {
         LoadRoleRes();
 
         // The level id reported to CSharpRoot is "type-chapter-section". For example, type 0,
-        // chapter 2, section 5 gives "0-2-5". The same format is used in LoadRoleRes,
+        // chapter 2, section 5 gives "0-2-5". The same format is used in PreLoadLabelRes,
         // FightWinLevel and FightFail.
         string id = mChapterType + "-" + mChapter + "-" + mSection;
         CSharpRoot.Instance.StartLevel(id);
@@ -778,10 +778,6 @@ public class FightManager {
                 }
             }
         }
-
-        string id = mChapterType + "-" + mChapter + "-" + mSection;
-        CSharpRoot.Instance.StartLevel(id);
-        IResManager.Instance.AddResTask(mPreLoadList, "Event_FightPreLoadComplete");
 
         Debug.LogError("load res over:");
     }
@@ -2429,6 +2425,7 @@ public class FightManager {
         mTryBabyId = -1;
         mTryBaby = 0;
         mFightStoryId = 0;
+        mFightCombo = 0;
 
         mTryUseInfo = string.Empty;
 
@@ -2644,6 +2641,14 @@ public class FightManager {
                 if (!mPreLoadList.Contains(skilldata.skillsound))
                 {
                     mPreLoadList.Add(skilldata.skillsound);
+                }
+            }
+            //预加载群敌的预警AOE特效
+            if (skilldata.warning != string.Empty)
+            {
+                if (!mPreLoadList.Contains(skilldata.warning))
+                {
+                    mPreLoadList.Add(skilldata.warning);
                 }
             }
         }

@@ -362,7 +362,7 @@ public class LoadingWatch : IMonoBase
                 {
                     mLoadingTimer += Time.deltaTime;
                 }
-                if (mLoadingTimer >= 1f && mShowTime > 0f)
+                if (mTime != null && mLoadingTimer >= 1f && mShowTime > 0f)
                 {
                     mShowTime--;
                     mTime.text = mShowTime + "s";

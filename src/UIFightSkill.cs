@@ -57,7 +57,7 @@ public class UIFightSkill : UIBase {
 			return;
 		}
 		mBG.localPosition += new Vector3(-1,0,0);
-		mIndex += Time.fixedDeltaTime;
+		mIndex += Time.deltaTime;
 		if(mIndex >= mTime)
 		{
 			UIManager.CloseUI("force/ui/fightherosui/fightskillui");

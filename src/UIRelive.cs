@@ -108,6 +108,7 @@ public class UIRelive : UIBase {
 			mLabelCoin.text = coins[2];
 			mLabelItem.text = prop[2];
 			ServiceManager.ServiceScene.GetMainRole().AddCoin(int.Parse(coins[2]));
+			ServiceManager.AddItem(int.Parse(prop[1]), int.Parse(prop[2]));
 			UIManager.CloseUI("force/ui/fightherosui/reliveui");
 
 			

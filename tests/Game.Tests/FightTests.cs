@@ -90,6 +90,22 @@ public class FightTests : FightTest
 	}
 
 	[Fact]
+	public void ReliveBoughtBringsTheHeroBackWithItsCoinsAndItsReliveItem()
+	{
+		Enter(1, 1);
+		RunUntilHeroesFall(90f);
+		int coin = mRole.GetCoin();
+		Click(UI("force/ui/fightherosui/reliveui", "content/CC/btnok"));
+		// The level load dropped this set-up's CSharpRoot, whose frames carry the billing answer: it is given here.
+		IAPPropID.Init();
+		CSharpRoot.Instance.PayCallBack(IAPPropID.GetId("Relive_Charge"));
+		Assert.False(FightManager.GetInstance().GetMainRole().IsDie());
+		Assert.Null(UIManager.GetUI("force/ui/fightherosui/reliveui"));
+		Assert.Equal(coin + 20000, mRole.GetCoin());
+		Assert.Equal(1, mRole.GetItemNum(4005));
+	}
+
+	[Fact]
 	public void ReliveItemBringsTheHeroBackWithFullHp()
 	{
 		ServiceManager.AddItem(4005, 1);
@@ -147,10 +163,15 @@ public class FightTests : FightTest
 	}
 
 	[Fact]
-	public void LabelRoundClearedBringsTheNextRound()
+	public void LabelFightLoadsAllItsAssetsAndARoundClearedBringsTheNextRound()
 	{
 		FightManager.GetInstance().SetLabelFightInfotmation(1);
 		SwitchLevel.LoadLevel(ConfigManager.Instance.MissionLabelConfigClass.GetData(1).map);
+		for (int i = 0; i < 300 && !FightManager.GetInstance().ResLoaded(); i++) {
+			Run(0.01f);
+		}
+		Assert.True(FightManager.GetInstance().ResLoaded());
+		Assert.Equal(1f, IResManager.Instance.GetProgress());
 		Run(5f);
 		Assert.Equal(1, EnemyWaveManager.GetInstance().GetCurrentWave());
 		Transform attack = UI(Hud, "content/RB/content/skillitem/skill0/Btn/Btn0");
@@ -211,7 +232,7 @@ public class FightTests : FightTest
 	}
 
 	[Fact]
-	public void BossWaveComesAfterItsStoryAndItsDeathWinsTheSection()
+	public void BossWaveComesAfterItsStoryKeepsItsBarFullOnAMissAndItsDeathWinsTheSection()
 	{
 		AttackUntilAStory(1, 6);
 		Assert.Equal(2, EnemyWaveManager.GetInstance().GetCurrentWave());
@@ -221,6 +242,10 @@ public class FightTests : FightTest
 		IFightModel boss = FightManager.GetInstance().GetMainBoss();
 		Assert.Equal(7101, boss.heroId);
 		Assert.True(UI(Hud, "content/RT/boss").gameObject.activeSelf);
+		// A strike that misses the full-HP boss, as RoleController.Attack deals it.
+		boss.SetDamageAction(boss.GetPosition(), 0, false, false, null);
+		Run(1.5f);
+		Assert.Equal(410, UI(Hud, "content/RT/boss/power/hp/power").GetComponent<UISprite>().width);
 		AttackUntilOver(90f);
 		Run(3f);
 		Assert.True(boss.IsDie());
