@@ -243,7 +243,6 @@ public class UISignin : UIBase {
                     }
                 }
             }
-            mSigninlis.Clear();
         }
         else
         {
@@ -451,8 +450,7 @@ public class UISignin : UIBase {
             ShowEffect(mSigninlis[m_signinday - 1].root.transform.FindChild("content/0/on/icon").GetComponent<AsynTexture>(), name + "*" + num);
         }
         ServiceManager.UpdateUserSign();
-        // Calls SignItem a second time. This marks the claimed card and clears the list, as
-        // described in SignItem.
+        // Calls SignItem a second time. This marks the claimed card, as described in SignItem.
         SignItem();
     }
 

@@ -32,6 +32,7 @@ public class UIVip : UITop {
 	private bool isLeft;
 	private bool isRight;
 	private bool isShowPanelfalse;
+	private int mReveal;
 
 	public override void OnInit() {
 		base.OnInit();
@@ -71,7 +72,7 @@ public class UIVip : UITop {
 		}else if(GameConfig.GetmNum() == 0){
 			mLbtn.gameObject.SetActive(false);
 			mRbtn.gameObject.SetActive(false);
-			if(DXIGame.GetNumType() == "1" || DXIGame.GetNumType() == "2"){
+			if((DXIGame.GetNumType() == "1" || DXIGame.GetNumType() == "2") && GameConfig.GetPayChannel() != 0){
 				mLbtn.gameObject.SetActive(true);
 				mRbtn.gameObject.SetActive(true);
 			}
@@ -166,20 +167,20 @@ public class UIVip : UITop {
 		
 		mNameLabel.FindChild("name").GetComponent<UILabel>().text = herodata.name;
 		List<GameObject> vlist = new List<GameObject>();
-		// The card has six star objects named 1 to 6, so a hero quality above 6 would index past
-		// the end of this list.
+		// The card has six star objects named 1 to 6, so a hero quality above 6 shows all six.
 		for(int i = 1; i < 7; i++) {
 			vlist.Add(mGetItemPanel.transform.FindChild("card/stars/" + i ).gameObject);
 		}
 
 		int starCount = herodata.quality;
-		for(int i = 0; i < starCount; i++) {
-			vlist[i].gameObject.SetActive(true);
+		for(int i = 0; i < vlist.Count; i++) {
+			vlist[i].gameObject.SetActive(i < starCount);
 		}
 
 		// The reveal closes itself after 3.5 seconds unless the hint is clicked first, and both
-		// paths call CloseHint.
-		CSharpEnumerator.Instance.YieldReturn(3.5f, closeHintTime);
+		// paths call CloseHint. CloseHint moves mReveal on, so a clicked reveal's timer does nothing.
+		int reveal = ++mReveal;
+		CSharpEnumerator.Instance.YieldReturn(3.5f, () => { if (reveal == mReveal) closeHintTime(); });
 	}
 	public void ShowEffect (AsynTexture texture, string name)
 	{
@@ -226,6 +227,7 @@ public class UIVip : UITop {
 	}
 	void CloseHint(GameObject go)
 	{
+		mReveal++;
 		mEffect.SetActive(false);
 		mEffect2.SetActive(false);
 		// While the controller's id list is not empty, closing one reveal dispatches the next one,
@@ -261,9 +263,10 @@ public class UIVip : UITop {
 				for(int i = 1; i <= sum; i++){
 					for(int j = 1; j <= vipnum; j++){
 						if(!isSign.Contains(i+"-"+j)){
-							// The icon is always taken from the page of the current VIP level,
-							// whichever tier j the reward belongs to.
-							AsynTexture v = mVipItem.transform.FindChild(vipnum+"/info/d/"+i+"/icon").GetComponent<AsynTexture>();
+							// The icon is taken from the page of the current VIP level, or the last
+							// page built when that level has none, whichever tier j the reward
+							// belongs to.
+							AsynTexture v = mVipItem.transform.FindChild(Mathf.Min(vipnum, mShopVips.Count)+"/info/d/"+i+"/icon").GetComponent<AsynTexture>();
 							ServiceManager.ServiceScene.GetMainRole().MarkSign(i+"-"+j);
 							// The config key swaps the order to "j-i", while the sign key stays
 							// "i-j".
@@ -454,7 +457,7 @@ public class UIVip : UITop {
 				}
 			}
 		}else if(GameConfig.GetmNum() == 0){
-			if(DXIGame.GetNumType() == "1" || DXIGame.GetNumType() == "2"){
+			if((DXIGame.GetNumType() == "1" || DXIGame.GetNumType() == "2") && GameConfig.GetPayChannel() != 0){
 				if(!isRight){
 					if (mXpos <= -3600) {
 						return;

@@ -435,7 +435,10 @@ public class DetailShopVip
 	private void RemoveListener()
 	{
 		UIEventListener.Get(mShopBtn).onClick = null;
-		UIEventListener.Get(mRewardicon.gameObject).onClick = null;
+		for(int i = 1; i < 8; i ++)
+		{
+			UIEventListener.Get(root.transform.FindChild("info/d/" + i + "/icon").gameObject).onClick = null;
+		}
 		
 		IClientEventManager.ClientDispatcher.RemoveEventListener("Event_PayCallBack", OnPayCallBack);
 		

@@ -34,6 +34,8 @@ public class SideScreenTests : GameTest
 		Assert.Equal(1, role.GetContinueSign());
 		Assert.Equal(DateTime.Now.Year + "-" + DateTime.Now.Month + "-" + DateTime.Now.Day, role.GetLastSign());
 		Assert.Contains("获得金币×*5000", Hints());
+		IClientEventManager.ClientDispatcher.DispatchEvent("Event_RepariSignin", null);
+		Assert.Equal(0.5f, ui.FindChild("content/CC/content/ItemList/1/content/0/on").GetComponent<UIWidget>().alpha);
 		Click(ui, "content/CC/content/bg/bg/close");
 		IClientEventManager.ClientDispatcher.DispatchEvent("Event_RepariSignin", null);
 		Assert.Equal(coin + 5000, role.GetCoin());
@@ -90,6 +92,22 @@ public class SideScreenTests : GameTest
 				Assert.Equal(card, Detail());
 			}
 		}
+	}
+
+	[Fact]
+	public void AHeroRevealClosedByItsHintLeavesTheNextRevealItsFullTime()
+	{
+		Boot();
+		Wait(8);
+		VipController.getInstance().InitUI();
+		DXIGame.SetNextPayAnswer(IAPPropID.GetId("VIP_2"));
+		Click("vipui/content/CC/content/scrollview/uigrid/2/tcom/btn/btn");
+		Wait(2);
+		Click("vipui/content/CC/content/getcomposepanel/hint");
+		Wait(2);
+		Assert.NotNull(Find("vipui/content/CC/content/getcomposepanel"));
+		Wait(2);
+		Assert.Null(Find("vipui/content/CC/content/getcomposepanel"));
 	}
 
 	[Fact]
