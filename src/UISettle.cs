@@ -560,16 +560,10 @@ public class UISettle : UITop
             {
                 NotDiamondshopController.getInstance().SetType(2);
                 NotDiamondshopController.getInstance().InitUI();
-
-                DCEvent.onEvent("UpdateHeroBtn");
-                CSharpRoot.Instance.SendEventNew(UmEventDefine.UpdateHeroBtn);
-
             }
             else if (GameConfig.GetChargeCoinType() == 2)
             {
                 GoldShopController.getInstance().InitUi();
-                DCEvent.onEvent("UpdateHeroBtn");
-                CSharpRoot.Instance.SendEventNew(UmEventDefine.UpdateHeroBtn);
             }
 
             //need Coin
