@@ -47,8 +47,8 @@ public class AdjustmentsController : IController {
         {
             return;
         }
-        Adjustments mmssgg = new Adjustments();
-        InitUI(mmssgg);
+        Adjustments mUI = new Adjustments();
+        InitUI(mUI);
        
     }
 
