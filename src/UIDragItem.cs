@@ -117,11 +117,11 @@ public class UIDragItem {
 
     }
 
-    private void SetItemActive(Transform tran, bool flag)
+    private void SetItemActive(Transform tran, bool active)
     {
-        if (tran.gameObject.activeSelf != flag)
+        if (tran.gameObject.activeSelf != active)
         {
-            tran.gameObject.SetActive(flag);
+            tran.gameObject.SetActive(active);
         }
     }
 
@@ -147,30 +147,30 @@ public class UIDragItem {
 
     private void GetWorldScale(Transform tran)
     {
-        Transform go = tran.parent;
+        Transform parent = tran.parent;
         Vector3 scale = tran.localScale;
-        while (go != null)
+        while (parent != null)
         {
-            Vector3 asd = go.transform.localScale;
-            scale = new Vector3(scale.x * asd.x, scale.y * asd.y, scale.z * asd.z);
-            go = go.parent;
+            Vector3 parentScale = parent.transform.localScale;
+            scale = new Vector3(scale.x * parentScale.x, scale.y * parentScale.y, scale.z * parentScale.z);
+            parent = parent.parent;
         }
         mWorldScale = scale;
     }
 
     private Vector3 TransformWroldPoint(Vector3 point, Transform tran)
     {
-        Transform asdasd = tran;
+        Transform node = tran;
         Vector3 scale = tran.localScale;
-        Vector3 asd = point;
-        while (asdasd != null)
+        Vector3 result = point;
+        while (node != null)
         {
-            scale = asdasd.transform.localScale;
-            asd = asdasd.localPosition + new Vector3(asd.x * scale.x, asd.y * scale.y, asd.z * scale.z);
-            asdasd = asdasd.parent;
+            scale = node.transform.localScale;
+            result = node.localPosition + new Vector3(result.x * scale.x, result.y * scale.y, result.z * scale.z);
+            node = node.parent;
         }
 
-        return asd;
+        return result;
     }
 
     private Vector3 TransformWroldPoint(Vector3 point, Vector3 worldposition, Vector3 localposition)
