@@ -47,10 +47,10 @@ public static class CDataBaseManager
     {
         // Every instance is closed while enumerating. The dictionary is cleared only afterwards,
         // because changing it during enumeration throws.
-        var befer =  m_DicDataBase.GetEnumerator() ; 
-        while(befer.MoveNext())
+        var enumerator =  m_DicDataBase.GetEnumerator() ; 
+        while(enumerator.MoveNext())
         {
-            befer.Current.Value.Close();             
+            enumerator.Current.Value.Close();             
         }
         m_DicDataBase.Clear(); 
 
