@@ -495,8 +495,8 @@ public class CSharpRoot : MonoBehaviour
         if (Deployment)
         {
             byte[] dll = memory.ToArray();
-            Assembly ass = Assembly.Load(dll);
-            env.AddSerachAssembly(ass);
+            Assembly assembly = Assembly.Load(dll);
+            env.AddSerachAssembly(assembly);
         }
         else
         {
