@@ -72,8 +72,8 @@ public class IController : ClientEventDispatcher {
 			IController controller = mDic[path];
 			controller.DestroyUI();
 			mDic.Remove(path);
-			int num = (mDic.ContainsKey("force/ui/userguide/userguideui"))?2:1;
-			if(mDic.Count == num)
+			int mainCityOnlyCount = (mDic.ContainsKey("force/ui/userguide/userguideui"))?2:1;
+			if(mDic.Count == mainCityOnlyCount)
 			{
 				foreach(KeyValuePair<string,IController> kv in mDic)
 				{
@@ -144,9 +144,9 @@ public class IController : ClientEventDispatcher {
 		string path = GetUIPath ();
 		bool pop = GetPop ();
 		int popeffect = GetPopEffect ();
-		Vector3 vector = GetOffset ();
+		Vector3 offset = GetOffset ();
 		
-		UIManager.OpenUI (path, uiBase,pop,vector,popeffect);
+		UIManager.OpenUI (path, uiBase,pop,offset,popeffect);
 		
 		mUIInited = true;
 		Push (path,this);
