@@ -124,7 +124,7 @@ public class IController : ClientEventDispatcher {
 
 	public virtual int GetAnchor()
 	{
-		return 4;
+		return UIGameInfo.ANCHOR_CENTER;
 	}
 	public virtual Vector3 GetOffset()
 	{
@@ -132,7 +132,7 @@ public class IController : ClientEventDispatcher {
 	}
 	public virtual int GetPopEffect()
 	{
-		return 0;
+		return UIPopEffect.Nothing;
 	}
 	private WindowsPlace place;
 	/// <summary>

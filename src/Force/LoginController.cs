@@ -19,7 +19,7 @@ public class LoginController :IController {
 	
 	public override int GetAnchor ()
 	{
-		return 4;
+		return UIGameInfo.ANCHOR_CENTER;
 	}
 
 	public override bool GetPop ()
@@ -38,7 +38,7 @@ public class LoginController :IController {
 	}
 	public override int GetPopEffect ()
 	{
-		return 0;
+		return UIPopEffect.Nothing;
 	}
 	public override void DestroyUI ()
 	{
