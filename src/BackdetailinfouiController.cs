@@ -7,14 +7,14 @@ public class BackdetailinfouiController : IController
     {
 
     }
-    private static BackdetailinfouiController _selg = null;
+    private static BackdetailinfouiController _self = null;
     public static BackdetailinfouiController getInstance()
     {
-        if (_selg == null)
+        if (_self == null)
         {
-            _selg = new BackdetailinfouiController();
+            _self = new BackdetailinfouiController();
         }
-        return _selg;
+        return _self;
     }
 
 

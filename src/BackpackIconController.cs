@@ -6,14 +6,14 @@ public class BackpackIconController : IController
     {
 
     }
-    private static BackpackIconController _selg = null;
+    private static BackpackIconController _self = null;
     public static BackpackIconController getInstance()
     {
-        if (_selg == null)
+        if (_self == null)
         {
-            _selg = new BackpackIconController();
+            _self = new BackpackIconController();
         }
-        return _selg;
+        return _self;
     }
 
 
