@@ -47,8 +47,8 @@ namespace Force{
 				return;
 			}
 
-			UIGuardLab mUIuser = new UIGuardLab();
-			base.InitUI (mUIuser);
+			UIGuardLab mUI = new UIGuardLab();
+			base.InitUI (mUI);
 
 
 		}
