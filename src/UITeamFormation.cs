@@ -1714,17 +1714,16 @@ void ShowEquipCard(object go)
 	/// <summary>
 	/// Sorts the source list with LHelp.mFastEquipCountSort and appends it to addlist in reverse
 	/// order, so the sort's last element becomes the first card. Items already in addlist stay in
-	/// front; addIndex is computed but never read.
+	/// front.
 	/// </summary>
 	private List<ItemObject> GemInList(List<ItemObject> addlist,List<ItemObject> countlist)
 	{
-		List<ItemObject> CountLgcvideoList=LHelp.mFastEquipCountSort(countlist);
-		int addIndex=addlist.Count;
+		List<ItemObject> sortedList=LHelp.mFastEquipCountSort(countlist);
 		// Walks backwards, so a sorted list A,B,C is appended as C,B,A.
-		for(int j=CountLgcvideoList.Count-1;j>=0;j--)
+		for(int j=sortedList.Count-1;j>=0;j--)
 		{
 			
-			addlist.Add(CountLgcvideoList[j]);
+			addlist.Add(sortedList[j]);
 			
 		}
 		return addlist;
