@@ -253,23 +253,23 @@ public class UITeamFormation:UITop
 	public override void UIFresh (object args)
 	{
 		int eventId=(int)args;
-		if(eventId==1)
+		if(eventId==BackUIFrushType.Type_Hero)
 		{
 			FrushHeroCard();
-		}else if(eventId==13)
+		}else if(eventId==BackUIFrushType.Type_GetHero)
 		{
 			ClearHeroList();
 			FreshSetHero();
 		}
-		else if(eventId==14)
+		else if(eventId==BackUIFrushType.Type_GetEquip)
 		{
 			ClearEquitList();
 			ClearWeaponList();
 			FreshSetEquit();
-		}else if(eventId==2)
+		}else if(eventId==BackUIFrushType.Type_Equip)
 		{
 			FrushHeroCard();
-		}else if(eventId==12)
+		}else if(eventId==BackUIFrushType.Type_GetVip)
 		{
 			ClearBabyList();
 			FreshSetBaby();
@@ -493,14 +493,14 @@ public class UITeamFormation:UITop
 			ChangeSelcet(mIndex);
 			if(CheckPosHero(mIndex))
 			{
-				// Event 13 reaches UIFresh, which rebuilds the hero card list or refreshes slots 2
-				// and 3. Event 12 does the same for the companion.
-				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",13);
+				// Type_GetHero reaches UIFresh, which rebuilds the hero card list or refreshes slots 2
+				// and 3. Type_GetVip does the same for the companion.
+				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",BackUIFrushType.Type_GetHero);
 			}
 
 			if(CheckPosBaby(mIndex))
 			{
-				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",12);
+				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",BackUIFrushType.Type_GetVip);
 			}
 		}
 		Debug.LogError("dispatch");
@@ -1109,7 +1109,7 @@ void ShowEquipCard(object go)
 				//清除原本的数据
 				preItem.SetData(null);
 					
-				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",13);
+				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",BackUIFrushType.Type_GetHero);
 			}
 		}
 		if(CheckPosBaby(position))
@@ -1117,7 +1117,7 @@ void ShowEquipCard(object go)
 			NpcObject  npcdata=(NpcObject)preItem.data;
 			ServiceManager.ServiceScene.GetMainRole().SetHeroFormationOff(npcdata);
 			preItem.SetData(null);
-			IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",12);
+			IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",BackUIFrushType.Type_GetVip);
 		}
 
 		// If no hero slot has data, the emptied slot stays selected.
