@@ -481,8 +481,7 @@ public class UITeamFormation:UITop
 	public void  SetPosHero(object args)
 	{
 		HideBtmContent();
-		ArrayList mArray=new ArrayList();
-		mArray=(ArrayList)args;
+		ArrayList mArray=(ArrayList)args;
 		int mIndex=(int)mArray[0];
 		if(mIndex>=1&&mIndex<=4)
 		{
