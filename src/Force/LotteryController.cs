@@ -100,7 +100,7 @@ namespace Force{
 			// guarantees. For example, with num 4, a 10-draw covers 4 to 13.
 			int num = ServiceManager.ServiceScene.GetMainRole().GetLotteryCount();
 			bool isLottery = false;
-			if (lotterytype == 2 || lotterytype == 3)
+			if (lotterytype == LotteryType.PropLottery || lotterytype == LotteryType.HeroLottery)
 			{
 				isLottery = true;
 			}
