@@ -110,11 +110,11 @@ namespace Force{
 				UnityEngine.Debug.LogError("lottery card : " + (num + i));
 				if(CheckUnLuckyLotteryIsTrue(num + i))
 				{
-					_type = UnLuckLotteryPoorId;
+					_type = UnLuckLotteryPoolId;
 				}
 				if(CheckFirstLotteryIsTrue())
 				{
-					_type = FirstLotteryPoorId;
+					_type = FirstLotteryPoolId;
 				}
 				if (isLottery)
 				{
@@ -137,9 +137,9 @@ namespace Force{
 			return (UserGuideController.getInstance().GetStep() == 8);
 		}
 		
-		private const int FirstLotteryPoorId = 8;
+		private const int FirstLotteryPoolId = 8;
 		
-		private const int UnLuckLotteryPoorId = 3;
+		private const int UnLuckLotteryPoolId = 3;
 		
 		private const int UnLuckLotteryCount = 5;
 		
@@ -157,13 +157,13 @@ namespace Force{
 			int total = 0;
 			// The int Random.Range excludes its maximum, so the roll is from 1 to totaldegree - 1.
 			// For example, with totaldegree 100 the roll is 1-99.
-			int degee = UnityEngine.Random.Range(1,plist.totaldegree );
+			int roll = UnityEngine.Random.Range(1,plist.totaldegree );
 			for(int j = 0; j<plist.itemlist.Count; j++)
 			{
 				total += plist.itemlist[j].degree;
 				// Cumulative weights: with weights 30 and 70, a roll of 1-30 picks the first entry
 				// and 31-99 the second.
-				if(total >= degee)
+				if(total >= roll)
 				{
 					return new LotteryItem(){type = plist.itemlist[j].type, itemid = plist.itemlist[j].itemid, num = plist.itemlist[j].num};
 				}
