@@ -82,7 +82,7 @@ public class UICompose : UITop
     /// Starts at -1 so the first ShowContent(0) in Init is not skipped by its same-page early
     /// return.
     /// </summary>
-    private int mCurretnPage = -1;
+    private int mCurrentPage = -1;
 
     private UITexture mUITexture;
     private Transform mEnemyTrans;
@@ -416,11 +416,11 @@ public class UICompose : UITop
         {
             mPreItem.CancelItem();
         }
-        if (mCurretnPage == 0)
+        if (mCurrentPage == 0)
         {
             mPreItem = mHeroItems[position];
         }
-        else if (mCurretnPage == 1)
+        else if (mCurrentPage == 1)
         {
             mPreItem = mEquitItems[position];
         }
@@ -616,7 +616,7 @@ public class UICompose : UITop
     /// </summary>
     void ShowContent(int index)
     {
-        if (mCurretnPage == index)
+        if (mCurrentPage == index)
         {
             return;
         }
@@ -654,7 +654,7 @@ public class UICompose : UITop
 
             InitEquitCompseList();
         }
-        mCurretnPage = index;
+        mCurrentPage = index;
 
         ChangeSelcet(1);
 
@@ -1091,11 +1091,11 @@ public class UICompose : UITop
     {
         isGeting = false;
         mGetItemPanel.gameObject.SetActive(false);
-        if (mCurretnPage == 0)
+        if (mCurrentPage == 0)
         {
             mHeroParent.gameObject.SetActive(true);
         }
-        else if (mCurretnPage == 1)
+        else if (mCurrentPage == 1)
         {
             mEquitParent.gameObject.SetActive(true);
         }
