@@ -413,7 +413,7 @@ public class UIUpGradeReward : UIBase {
 	}
 	void ShopBtn(GameObject go)
 	{
-        ((UIPlaySound)mShopBtn.transform.FindChild("Sprite").GetComponent<UIPlaySound>()).enabled = true;
+        mShopBtn.transform.FindChild("Sprite").GetComponent<UIPlaySound>().enabled = true;
         DXIGame.Pay("Update_Charge");
 	}
 
@@ -429,7 +429,7 @@ public class UIUpGradeReward : UIBase {
 
     void ConfirmBtn(GameObject go)
     {
-        ((UIPlaySound)mConfirm.transform.FindChild("Sprite").GetComponent<UIPlaySound>()).enabled = true;
+        mConfirm.transform.FindChild("Sprite").GetComponent<UIPlaySound>().enabled = true;
         UpGradeRewardController.getInstance().CloseRewardUI();
         GetGift();
     }
