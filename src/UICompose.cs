@@ -234,7 +234,7 @@ public class UICompose : UITop
         string abName = ComTool.GetABNameByPath(modelPath);
         UnityEngine.Object tmpRes = IResManager.Instance.GetRes(modelPath, abName);
 
-        mShowModel = GameObjectTool.Instantiate(tmpRes) as GameObject;
+        mShowModel = GameObjectTool.Instantiate(tmpRes);
 
         mShowModel.transform.parent = mEnemyTrans;
         mShowModel.transform.localPosition = Vector3.zero;
