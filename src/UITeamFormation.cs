@@ -253,23 +253,23 @@ public class UITeamFormation:UITop
 	public override void UIFresh (object args)
 	{
 		int eventId=(int)args;
-		if(eventId==1)
+		if(eventId==BackUIFrushType.Type_Hero)
 		{
 			FrushHeroCard();
-		}else if(eventId==13)
+		}else if(eventId==BackUIFrushType.Type_GetHero)
 		{
 			ClearHeroList();
 			FreshSetHero();
 		}
-		else if(eventId==14)
+		else if(eventId==BackUIFrushType.Type_GetEquip)
 		{
 			ClearEquitList();
 			ClearWeaponList();
 			FreshSetEquit();
-		}else if(eventId==2)
+		}else if(eventId==BackUIFrushType.Type_Equip)
 		{
 			FrushHeroCard();
-		}else if(eventId==12)
+		}else if(eventId==BackUIFrushType.Type_GetVip)
 		{
 			ClearBabyList();
 			FreshSetBaby();
@@ -481,8 +481,7 @@ public class UITeamFormation:UITop
 	public void  SetPosHero(object args)
 	{
 		HideBtmContent();
-		ArrayList mArray=new ArrayList();
-		mArray=(ArrayList)args;
+		ArrayList mArray=(ArrayList)args;
 		int mIndex=(int)mArray[0];
 		if(mIndex>=1&&mIndex<=4)
 		{
@@ -493,14 +492,14 @@ public class UITeamFormation:UITop
 			ChangeSelcet(mIndex);
 			if(CheckPosHero(mIndex))
 			{
-				// Event 13 reaches UIFresh, which rebuilds the hero card list or refreshes slots 2
-				// and 3. Event 12 does the same for the companion.
-				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",13);
+				// Type_GetHero reaches UIFresh, which rebuilds the hero card list or refreshes slots 2
+				// and 3. Type_GetVip does the same for the companion.
+				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",BackUIFrushType.Type_GetHero);
 			}
 
 			if(CheckPosBaby(mIndex))
 			{
-				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",12);
+				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",BackUIFrushType.Type_GetVip);
 			}
 		}
 		Debug.LogError("dispatch");
@@ -1109,7 +1108,7 @@ void ShowEquipCard(object go)
 				//清除原本的数据
 				preItem.SetData(null);
 					
-				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",13);
+				IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",BackUIFrushType.Type_GetHero);
 			}
 		}
 		if(CheckPosBaby(position))
@@ -1117,7 +1116,7 @@ void ShowEquipCard(object go)
 			NpcObject  npcdata=(NpcObject)preItem.data;
 			ServiceManager.ServiceScene.GetMainRole().SetHeroFormationOff(npcdata);
 			preItem.SetData(null);
-			IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",12);
+			IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh",BackUIFrushType.Type_GetVip);
 		}
 
 		// If no hero slot has data, the emptied slot stays selected.
@@ -1714,17 +1713,16 @@ void ShowEquipCard(object go)
 	/// <summary>
 	/// Sorts the source list with LHelp.mFastEquipCountSort and appends it to addlist in reverse
 	/// order, so the sort's last element becomes the first card. Items already in addlist stay in
-	/// front; addIndex is computed but never read.
+	/// front.
 	/// </summary>
 	private List<ItemObject> GemInList(List<ItemObject> addlist,List<ItemObject> countlist)
 	{
-		List<ItemObject> CountLgcvideoList=LHelp.mFastEquipCountSort(countlist);
-		int addIndex=addlist.Count;
+		List<ItemObject> sortedList=LHelp.mFastEquipCountSort(countlist);
 		// Walks backwards, so a sorted list A,B,C is appended as C,B,A.
-		for(int j=CountLgcvideoList.Count-1;j>=0;j--)
+		for(int j=sortedList.Count-1;j>=0;j--)
 		{
 			
-			addlist.Add(CountLgcvideoList[j]);
+			addlist.Add(sortedList[j]);
 			
 		}
 		return addlist;
