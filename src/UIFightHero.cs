@@ -908,7 +908,7 @@ public class UIFightHero : UIBase
 
 	private void OnClickChangeHero(GameObject go)
 	{
-		int index = int.Parse((go.transform.parent as Transform).name);
+		int index = int.Parse(go.transform.parent.name);
 		FightHeroSelect fightHeroSelect = this.mHeroSelects[index];
 		if (fightHeroSelect.isDie == 1 || fightHeroSelect.isFight == 1)
 		{
@@ -1143,7 +1143,7 @@ public class UIFightHero : UIBase
 			}
 			float num = this.mAttack1_1.fillAmount * this.mAttack1Cold;
 			this.mCDLabel1.text = IHelp.GetFloatDot(num, 1);
-			if ((double)this.mAttack1_1.fillAmount <= 0.02)
+			if (this.mAttack1_1.fillAmount <= 0.02)
 			{
 				this.mAttack1_1.fillAmount = 1f;
 				this.isCd1 = false;
@@ -1207,7 +1207,7 @@ public class UIFightHero : UIBase
 			}
 			float num = this.mAttack2_1.fillAmount * this.mAttack2Cold;
 			this.mCDLabel2.text = IHelp.GetFloatDot(num, 1);
-			if ((double)this.mAttack2_1.fillAmount <= 0.02)
+			if (this.mAttack2_1.fillAmount <= 0.02)
 			{
 				this.mAttack2_1.fillAmount = 1f;
 				this.isCd2 = false;
@@ -1293,7 +1293,7 @@ public class UIFightHero : UIBase
 			}
 			float num = this.mAttack3_1.fillAmount * this.mAttack3Cold;
 			this.mCDLabel3.text = IHelp.GetFloatDot(num, 1);
-			if ((double)this.mAttack3_1.fillAmount <= 0.02)
+			if (this.mAttack3_1.fillAmount <= 0.02)
 			{
 				this.mAttack3_1.fillAmount = 1f;
 				this.isCd3 = false;
@@ -1307,7 +1307,7 @@ public class UIFightHero : UIBase
 		if (this.isCdAll)
 		{
 			this.cdAll -= Time.deltaTime;
-			if ((double)this.cdAll <= 0.01)
+			if (this.cdAll <= 0.01)
 			{
 				this.isCdAll = false;
 				this.cdAll = 1f;
@@ -1491,7 +1491,7 @@ public class UIFightHero : UIBase
 			}
 			float cold = this.mItem0_1.fillAmount * this.mItem0Cold;
 			this.mCDItemLabel0.text = IHelp.GetFloatDot(cold, 1);
-			if ((double)this.mItem0_1.fillAmount <= 0.02)
+			if (this.mItem0_1.fillAmount <= 0.02)
 			{
 				this.mItem0_1.fillAmount = 1f;
 				this.itemCd0 = false;
@@ -1667,7 +1667,7 @@ public class UIFightHero : UIBase
 			}
 			float cold = this.mItem1_1.fillAmount * this.mItem1Cold;
 			this.mCDItemLabel1.text = IHelp.GetFloatDot(cold, 1);
-			if ((double)this.mItem1_1.fillAmount <= 0.02)
+			if (this.mItem1_1.fillAmount <= 0.02)
 			{
 				this.mItem1_1.fillAmount = 1f;
 				this.itemCd1 = false;
