@@ -333,10 +333,7 @@ public class UIFightHero : UIBase
 		if (tryUseInfo != string.Empty && GameConfig.GetmNum() == 1)
 		{
 			IHelp.SetGamePause(true);
-			string[] these = tryUseInfo.Split(new char[]
-			{
-				'-'
-			});
+			string[] these = tryUseInfo.Split('-');
 			int type = int.Parse(these[0]);
 			int id = int.Parse(these[1]);
 			TryUseController.getInstance().SetType(type);
@@ -535,13 +532,7 @@ public class UIFightHero : UIBase
 			{
 				Transform transform = base.transform.FindChild("content/CT/stars/" + i);
 				int num = this.mFightTime - starTime[i];
-				Debug.Log(string.Concat(new object[]
-				{
-					"overtime :",
-					num,
-					"  mFightTime",
-					this.mFightTime
-				}));
+				Debug.Log("overtime :" + num + "  mFightTime" + this.mFightTime);
 				if (starTime[1] == starTime[2])
 				{
 					transform.localPosition = new Vector3((float)(60 * (i - 1)), 0f, 0f);
@@ -558,19 +549,17 @@ public class UIFightHero : UIBase
 
 	private void CreateHeroUI()
 	{
-		string text = "hero0";
-		GameObject gameObject = this.mHeroTrans.FindChild(text).gameObject;
-		HeroItem item = HeroItem.CreateHero(gameObject);
+		GameObject mainHero = this.mHeroTrans.FindChild("hero0").gameObject;
+		HeroItem item = HeroItem.CreateHero(mainHero);
 		this.herolists.Add(item);
 		for (int i = 1; i < 3; i++)
 		{
-			string text2 = "hero" + i;
-			GameObject gameObject2 = base.transform.FindChild("content/CB/" + text2).gameObject;
-			HeroItem item2 = HeroItem.CreateHero(gameObject2);
+			GameObject hero = base.transform.FindChild("content/CB/hero" + i).gameObject;
+			HeroItem item2 = HeroItem.CreateHero(hero);
 			this.herolists.Add(item2);
 		}
-		GameObject gameObject3 = this.mHeroTrans.FindChild("baby").gameObject;
-		this.mBabyItem = HeroItem.CreateHero(gameObject3);
+		GameObject baby = this.mHeroTrans.FindChild("baby").gameObject;
+		this.mBabyItem = HeroItem.CreateHero(baby);
 	}
 
 	public void SetHeroData()
@@ -833,8 +822,7 @@ public class UIFightHero : UIBase
 					this.itemCd1 = true;
 				}
 				CSharpRoot.Instance.UseItem("lanping", 1, 1.0);
-				int num2 = 45;
-				this.mCurrentMp += num2;
+				this.mCurrentMp += 45;
 				if (this.mCurrentMp > this.mMaxMp)
 				{
 					this.mCurrentMp = this.mMaxMp;
@@ -1115,7 +1103,6 @@ public class UIFightHero : UIBase
 						return;
 					}
 					string text3 = TextItemManager.getInstance().GetText("gold_error");
-					text3 = string.Format(text3, new object[0]);
 					MsgHintController.getInstance().Hint(text3);
 					IHelp.SetGamePause(false);
 					return;
@@ -1123,7 +1110,6 @@ public class UIFightHero : UIBase
 				else if (GameConfig.GetmNum() == 0)
 				{
 					string text4 = TextItemManager.getInstance().GetText("gold_error");
-					text4 = string.Format(text4, new object[0]);
 					MsgHintController.getInstance().Hint(text4);
 					IHelp.SetGamePause(false);
 					return;
@@ -1398,7 +1384,6 @@ public class UIFightHero : UIBase
 								return;
 							}
 							string text = TextItemManager.getInstance().GetText("gold_error");
-							text = string.Format(text, new object[0]);
 							MsgHintController.getInstance().Hint(text);
 							IHelp.SetGamePause(false);
 							return;
@@ -1406,7 +1391,6 @@ public class UIFightHero : UIBase
 						else if (GameConfig.GetmNum() == 0)
 						{
 							string text2 = TextItemManager.getInstance().GetText("gold_error");
-							text2 = string.Format(text2, new object[0]);
 							MsgHintController.getInstance().Hint(text2);
 							IHelp.SetGamePause(false);
 							return;
@@ -1435,7 +1419,6 @@ public class UIFightHero : UIBase
 						else if (GameConfig.GetmNum() == 0)
 						{
 							string text3 = TextItemManager.getInstance().GetText("gold_error");
-							text3 = string.Format(text3, new object[0]);
 							MsgHintController.getInstance().Hint(text3);
 							IHelp.SetGamePause(false);
 							return;
@@ -1532,8 +1515,7 @@ public class UIFightHero : UIBase
 					this.itemCd1 = true;
 				}
 				CSharpRoot.Instance.UseItem("lanping", 1, 1.0);
-				int num = 45;
-				this.mCurrentMp += num;
+				this.mCurrentMp += 45;
 				if (this.mCurrentMp > this.mMaxMp)
 				{
 					this.mCurrentMp = this.mMaxMp;
@@ -1567,7 +1549,6 @@ public class UIFightHero : UIBase
 								return;
 							}
 							string text = TextItemManager.getInstance().GetText("gold_error");
-							text = string.Format(text, new object[0]);
 							MsgHintController.getInstance().Hint(text);
 							IHelp.SetGamePause(false);
 							return;
@@ -1575,7 +1556,6 @@ public class UIFightHero : UIBase
 						else if (GameConfig.GetmNum() == 0)
 						{
 							string text2 = TextItemManager.getInstance().GetText("gold_error");
-							text2 = string.Format(text2, new object[0]);
 							MsgHintController.getInstance().Hint(text2);
 							IHelp.SetGamePause(false);
 							return;
@@ -1604,7 +1584,6 @@ public class UIFightHero : UIBase
 						else if (GameConfig.GetmNum() == 0)
 						{
 							string text3 = TextItemManager.getInstance().GetText("gold_error");
-							text3 = string.Format(text3, new object[0]);
 							MsgHintController.getInstance().Hint(text3);
 							IHelp.SetGamePause(false);
 							return;
@@ -1620,8 +1599,7 @@ public class UIFightHero : UIBase
 						this.itemCd1 = true;
 					}
 					CSharpRoot.Instance.UseItem("lanping", 1, 1.0);
-					int num2 = 45;
-					this.mCurrentMp += num2;
+					this.mCurrentMp += 45;
 					if (this.mCurrentMp > this.mMaxMp)
 					{
 						this.mCurrentMp = this.mMaxMp;
@@ -1643,8 +1621,7 @@ public class UIFightHero : UIBase
 				this.itemCd1 = true;
 			}
 			CSharpRoot.Instance.UseItem("lanping", 1, 1.0);
-			int num3 = 45;
-			this.mCurrentMp += num3;
+			this.mCurrentMp += 45;
 			if (this.mCurrentMp > this.mMaxMp)
 			{
 				this.mCurrentMp = this.mMaxMp;
