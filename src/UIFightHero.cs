@@ -240,11 +240,11 @@ public class UIFightHero : UIBase
 		this.mTimeLabel.gameObject.SetActive(false);
 		this.mTimeStarTrans.SetActive(false);
 		RoleObject mainRole = ServiceManager.ServiceScene.GetMainRole();
-		int itemNum = mainRole.GetItemNum(4001);
-		int itemNum2 = mainRole.GetItemNum(4002);
-		this.mItem0Label.text = itemNum.ToString();
-		this.mItem1Label.text = itemNum2.ToString();
-		if (itemNum <= 0)
+		int hpItemNum = mainRole.GetItemNum(4001);
+		int mpItemNum = mainRole.GetItemNum(4002);
+		this.mItem0Label.text = hpItemNum.ToString();
+		this.mItem1Label.text = mpItemNum.ToString();
+		if (hpItemNum <= 0)
 		{
 			this.mItemDiamond0.SetActive(true);
 		}
@@ -252,7 +252,7 @@ public class UIFightHero : UIBase
 		{
 			this.mItemDiamond0.SetActive(false);
 		}
-		if (itemNum2 <= 0)
+		if (mpItemNum <= 0)
 		{
 			this.mItemDiamond1.SetActive(true);
 		}
@@ -269,16 +269,16 @@ public class UIFightHero : UIBase
 			this.mHeroSelectUIs.Add(item);
 		}
 		this.mHeroSelects = new List<FightHeroSelect>();
-		IFightModel mainRole2 = FightManager.GetInstance().GetMainRole();
-		HeroData heroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(mainRole2.heroId);
+		IFightModel mainModel = FightManager.GetInstance().GetMainRole();
+		HeroData heroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(mainModel.heroId);
 		FightHeroSelect fightHeroSelect = new FightHeroSelect();
-		fightHeroSelect.id = mainRole2.id;
+		fightHeroSelect.id = mainModel.id;
 		fightHeroSelect.isFight = 1;
 		fightHeroSelect.isDie = 0;
-		fightHeroSelect.heroId = mainRole2.heroId;
+		fightHeroSelect.heroId = mainModel.heroId;
 		fightHeroSelect.icon = heroData.icon;
 		this.mHeroSelects.Add(fightHeroSelect);
-		this.mLastSelectId = mainRole2.id;
+		this.mLastSelectId = mainModel.id;
 		List<IFightModel> otherFightModels = FightManager.GetInstance().GetOtherFightModels();
 		for (int j = 0; j < otherFightModels.Count; j++)
 		{
@@ -306,9 +306,9 @@ public class UIFightHero : UIBase
 		}
 		SkillData skillData = ConfigManager.Instance.SkillConfigClass.GetSkillData(4003);
 		this.mAttack3Cold = skillData.cd;
-		int itemNum3 = ServiceManager.ServiceScene.GetMainRole().GetItemNum(4003);
-		this.mSkill3NumLabel.text = itemNum3.ToString();
-		if (itemNum3 <= 0)
+		int superSkillItemNum = ServiceManager.ServiceScene.GetMainRole().GetItemNum(4003);
+		this.mSkill3NumLabel.text = superSkillItemNum.ToString();
+		if (superSkillItemNum <= 0)
 		{
 			this.mMoneyLabel3.gameObject.SetActive(true);
 		}
@@ -317,8 +317,8 @@ public class UIFightHero : UIBase
 			this.mMoneyLabel3.gameObject.SetActive(false);
 		}
 		this.mAttack1Cold = 15f;
-		int itemNum4 = ServiceManager.ServiceScene.GetMainRole().GetItemNum(4006);
-		if (itemNum4 <= 0)
+		int speedItemNum = ServiceManager.ServiceScene.GetMainRole().GetItemNum(4006);
+		if (speedItemNum <= 0)
 		{
 			this.mMoneyLabel1.gameObject.SetActive(true);
 		}
@@ -333,9 +333,9 @@ public class UIFightHero : UIBase
 		if (tryUseInfo != string.Empty && GameConfig.GetmNum() == 1)
 		{
 			IHelp.SetGamePause(true);
-			string[] these = tryUseInfo.Split('-');
-			int type = int.Parse(these[0]);
-			int id = int.Parse(these[1]);
+			string[] parts = tryUseInfo.Split('-');
+			int type = int.Parse(parts[0]);
+			int id = int.Parse(parts[1]);
 			TryUseController.getInstance().SetType(type);
 			TryUseController.getInstance().SetId(id);
 			TryUseController.getInstance().InitUI();
@@ -371,10 +371,10 @@ public class UIFightHero : UIBase
 	{
 		this.mRound.gameObject.SetActive(true);
 		int currentWave = FightHeroController.getInstance().GetCurrentWave();
-		UILabel component = this.mRound.transform.FindChild("label").GetComponent<UILabel>();
+		UILabel label = this.mRound.transform.FindChild("label").GetComponent<UILabel>();
 		string text = TextItemManager.getInstance().GetText("guidelab_nextroundhint");
 		text = string.Format(text, currentWave);
-		component.text = text;
+		label.text = text;
 		CSharpEnumerator.Instance.YieldReturn(3f, new VoidDelegate(this.ReClearRound));
 	}
 
@@ -384,17 +384,17 @@ public class UIFightHero : UIBase
 		{
 			return;
 		}
-		UITweener[] componentsInChildren = this.mRound.GetComponentsInChildren<UITweener>();
-		foreach (UITweener uITweener in componentsInChildren)
+		UITweener[] tweeners = this.mRound.GetComponentsInChildren<UITweener>();
+		foreach (UITweener tweener in tweeners)
 		{
-			uITweener.ResetToBeginning();
-			uITweener.enabled = true;
+			tweener.ResetToBeginning();
+			tweener.enabled = true;
 		}
 		this.mRound.gameObject.SetActive(false);
-		UILabel component = this.mRound.transform.FindChild("label").GetComponent<UILabel>();
-		UISprite component2 = this.mRound.transform.FindChild("bg").GetComponent<UISprite>();
-		component.alpha = 1f;
-		component2.alpha = 1f;
+		UILabel label = this.mRound.transform.FindChild("label").GetComponent<UILabel>();
+		UISprite bg = this.mRound.transform.FindChild("bg").GetComponent<UISprite>();
+		label.alpha = 1f;
+		bg.alpha = 1f;
 	}
 
 	private void DelayHideKO()
@@ -473,11 +473,11 @@ public class UIFightHero : UIBase
 		{
 			this.mComboNum = 99;
 		}
-		int num = this.mComboNum / 10;
-		int num2 = this.mComboNum - num * 10;
-		this.mComboNum0.spriteName = "d" + num;
+		int tens = this.mComboNum / 10;
+		int ones = this.mComboNum - tens * 10;
+		this.mComboNum0.spriteName = "d" + tens;
 		this.mComboNum1.gameObject.SetActive(true);
-		this.mComboNum1.spriteName = "d" + num2;
+		this.mComboNum1.spriteName = "d" + ones;
 		iTween.Stop(this.mCombo.gameObject);
 		this.mCombo.localScale = new Vector3(0.3f, 0.3f, 1f);
 		iTween.ScaleTo(this.mCombo.gameObject, iTween.Hash(new object[]
@@ -503,8 +503,8 @@ public class UIFightHero : UIBase
 		}
 		if (this.timebar != null)
 		{
-			int num = this.mFightTime - time;
-			float fillAmount = (float)num / (float)this.mFightTime;
+			int usedTime = this.mFightTime - time;
+			float fillAmount = (float)usedTime / (float)this.mFightTime;
 			this.timebar.fillAmount = fillAmount;
 		}
 		if (this.mTimeStars != null)
@@ -530,18 +530,18 @@ public class UIFightHero : UIBase
 			Dictionary<int, int> starTime = FightHeroController.getInstance().GetStarTime();
 			for (int i = 1; i < 4; i++)
 			{
-				Transform transform = base.transform.FindChild("content/CT/stars/" + i);
-				int num = this.mFightTime - starTime[i];
-				Debug.Log("overtime :" + num + "  mFightTime" + this.mFightTime);
+				Transform starTrans = base.transform.FindChild("content/CT/stars/" + i);
+				int overTime = this.mFightTime - starTime[i];
+				Debug.Log("overtime :" + overTime + "  mFightTime" + this.mFightTime);
 				if (starTime[1] == starTime[2])
 				{
-					transform.localPosition = new Vector3((float)(60 * (i - 1)), 0f, 0f);
+					starTrans.localPosition = new Vector3((float)(60 * (i - 1)), 0f, 0f);
 				}
 				else
 				{
-					transform.localPosition = new Vector3(134f * (float)num / (float)this.mFightTime + (float)(6 * i), 0f, 0f);
+					starTrans.localPosition = new Vector3(134f * (float)overTime / (float)this.mFightTime + (float)(6 * i), 0f, 0f);
 				}
-				FightStar item = FightStar.CreatStar(transform, num, this.mFightTime - starTime[i] + 10);
+				FightStar item = FightStar.CreatStar(starTrans, overTime, this.mFightTime - starTime[i] + 10);
 				this.mTimeStars.Add(item);
 			}
 		}
@@ -565,8 +565,8 @@ public class UIFightHero : UIBase
 	public void SetHeroData()
 	{
 		IFightModel mainRole = FightManager.GetInstance().GetMainRole();
-		float num = (float)mainRole.currentHp / (float)mainRole.maxHp;
-		if (num <= 0.3f)
+		float hpRate = (float)mainRole.currentHp / (float)mainRole.maxHp;
+		if (hpRate <= 0.3f)
 		{
 			this.ShowDanger(true);
 		}
@@ -933,17 +933,17 @@ public class UIFightHero : UIBase
 				break;
 			}
 		}
-		int num = -1;
+		int nextId = -1;
 		if (this.mHeroSelects.Count == 2)
 		{
 			if (arraySign == 0 && this.mHeroSelects[1].isDie == 0)
 			{
-				num = this.mHeroSelects[1].id;
+				nextId = this.mHeroSelects[1].id;
 				this.mHeroSelects[1].isFight = 1;
 			}
 			else if (arraySign == 1 && this.mHeroSelects[0].isDie == 0)
 			{
-				num = this.mHeroSelects[0].id;
+				nextId = this.mHeroSelects[0].id;
 				this.mHeroSelects[0].isFight = 1;
 			}
 		}
@@ -953,12 +953,12 @@ public class UIFightHero : UIBase
 			{
 				if (this.mHeroSelects[1].isDie == 0)
 				{
-					num = this.mHeroSelects[1].id;
+					nextId = this.mHeroSelects[1].id;
 					this.mHeroSelects[1].isFight = 1;
 				}
 				else if (this.mHeroSelects[2].isDie == 0)
 				{
-					num = this.mHeroSelects[2].id;
+					nextId = this.mHeroSelects[2].id;
 					this.mHeroSelects[2].isFight = 1;
 				}
 			}
@@ -966,12 +966,12 @@ public class UIFightHero : UIBase
 			{
 				if (this.mHeroSelects[2].isDie == 0)
 				{
-					num = this.mHeroSelects[2].id;
+					nextId = this.mHeroSelects[2].id;
 					this.mHeroSelects[2].isFight = 1;
 				}
 				else if (this.mHeroSelects[0].isDie == 0)
 				{
-					num = this.mHeroSelects[0].id;
+					nextId = this.mHeroSelects[0].id;
 					this.mHeroSelects[0].isFight = 1;
 				}
 			}
@@ -979,23 +979,23 @@ public class UIFightHero : UIBase
 			{
 				if (this.mHeroSelects[0].isDie == 0)
 				{
-					num = this.mHeroSelects[0].id;
+					nextId = this.mHeroSelects[0].id;
 					this.mHeroSelects[0].isFight = 1;
 				}
 				else if (this.mHeroSelects[1].isDie == 0)
 				{
-					num = this.mHeroSelects[1].id;
+					nextId = this.mHeroSelects[1].id;
 					this.mHeroSelects[1].isFight = 1;
 				}
 			}
 		}
-		if (num == -1)
+		if (nextId == -1)
 		{
 			FightManager.GetInstance().FightLose();
 		}
 		else
 		{
-			FightManager.GetInstance().ChangeMainRole(-1, num);
+			FightManager.GetInstance().ChangeMainRole(-1, nextId);
 		}
 		this.ResetSelectHeroUI();
 	}
@@ -1054,9 +1054,9 @@ public class UIFightHero : UIBase
 			CSharpRoot.Instance.UseItem("doulongjinhua", 1, 1.0);
 			this.isCd1 = true;
 			FightSoundManager.Instance.PlaySound("force/sound/jiasu");
-			string text = "force/effect/jiasu";
-			string ABPath = ComTool.GetABNameByPath(text);
-			UnityEngine.Object res = IResManager.Instance.GetRes(text, ABPath);
+			string effectPath = "force/effect/jiasu";
+			string ABPath = ComTool.GetABNameByPath(effectPath);
+			UnityEngine.Object res = IResManager.Instance.GetRes(effectPath, ABPath);
 			GameObject go2 = GameObjectTool.Instantiate(res);
 			IBuffBase buff = IBuffBase.CreateBuff(1, 15f, go2, mainRole);
 			mainRole.AddBuff(buff);
@@ -1071,12 +1071,12 @@ public class UIFightHero : UIBase
 				CSharpRoot.Instance.UseItem("doulongjinhua", 1, 1.0);
 				this.isCd1 = true;
 				FightSoundManager.Instance.PlaySound("force/sound/jiasu");
-				string text2 = "force/effect/jiasu";
-				string ABPath2 = ComTool.GetABNameByPath(text2);
-				UnityEngine.Object res2 = IResManager.Instance.GetRes(text2, ABPath2);
-				GameObject go3 = GameObjectTool.Instantiate(res2);
-				IBuffBase buff2 = IBuffBase.CreateBuff(1, 15f, go3, mainRole);
-				mainRole.AddBuff(buff2);
+				string effectPath = "force/effect/jiasu";
+				string ABPath = ComTool.GetABNameByPath(effectPath);
+				UnityEngine.Object res = IResManager.Instance.GetRes(effectPath, ABPath);
+				GameObject go2 = GameObjectTool.Instantiate(res);
+				IBuffBase buff = IBuffBase.CreateBuff(1, 15f, go2, mainRole);
+				mainRole.AddBuff(buff);
 				DCEvent.onEventCount("mAttack1Btn", 1);
 			}
 			else
@@ -1102,15 +1102,15 @@ public class UIFightHero : UIBase
 						IHelp.SetGamePause(true);
 						return;
 					}
-					string text3 = TextItemManager.getInstance().GetText("gold_error");
-					MsgHintController.getInstance().Hint(text3);
+					string hint = TextItemManager.getInstance().GetText("gold_error");
+					MsgHintController.getInstance().Hint(hint);
 					IHelp.SetGamePause(false);
 					return;
 				}
 				else if (GameConfig.GetmNum() == 0)
 				{
-					string text4 = TextItemManager.getInstance().GetText("gold_error");
-					MsgHintController.getInstance().Hint(text4);
+					string hint = TextItemManager.getInstance().GetText("gold_error");
+					MsgHintController.getInstance().Hint(hint);
 					IHelp.SetGamePause(false);
 					return;
 				}
@@ -1127,8 +1127,8 @@ public class UIFightHero : UIBase
 			{
 				this.mCDLabel1.gameObject.SetActive(true);
 			}
-			float num = this.mAttack1_1.fillAmount * this.mAttack1Cold;
-			this.mCDLabel1.text = IHelp.GetFloatDot(num, 1);
+			float cold = this.mAttack1_1.fillAmount * this.mAttack1Cold;
+			this.mCDLabel1.text = IHelp.GetFloatDot(cold, 1);
 			if (this.mAttack1_1.fillAmount <= 0.02)
 			{
 				this.mAttack1_1.fillAmount = 1f;
@@ -1191,8 +1191,8 @@ public class UIFightHero : UIBase
 			{
 				this.mCDLabel2.gameObject.SetActive(true);
 			}
-			float num = this.mAttack2_1.fillAmount * this.mAttack2Cold;
-			this.mCDLabel2.text = IHelp.GetFloatDot(num, 1);
+			float cold = this.mAttack2_1.fillAmount * this.mAttack2Cold;
+			this.mCDLabel2.text = IHelp.GetFloatDot(cold, 1);
 			if (this.mAttack2_1.fillAmount <= 0.02)
 			{
 				this.mAttack2_1.fillAmount = 1f;
@@ -1277,8 +1277,8 @@ public class UIFightHero : UIBase
 			{
 				this.mCDLabel3.gameObject.SetActive(true);
 			}
-			float num = this.mAttack3_1.fillAmount * this.mAttack3Cold;
-			this.mCDLabel3.text = IHelp.GetFloatDot(num, 1);
+			float cold = this.mAttack3_1.fillAmount * this.mAttack3Cold;
+			this.mCDLabel3.text = IHelp.GetFloatDot(cold, 1);
 			if (this.mAttack3_1.fillAmount <= 0.02)
 			{
 				this.mAttack3_1.fillAmount = 1f;
@@ -1357,8 +1357,8 @@ public class UIFightHero : UIBase
 				CSharpRoot.Instance.UseItem("xueping", 1, 1.0);
 				this.mSound.SetActive(true);
 				this.mSound.SetActive(false);
-				int num = Mathf.FloorToInt((float)mainRole.maxHp * 0.2f + 1000f);
-				mainRole.AddHp(num);
+				int hp = Mathf.FloorToInt((float)mainRole.maxHp * 0.2f + 1000f);
+				mainRole.AddHp(hp);
 				CSharpRoot.Instance.SendEvent("event_027");
 				DCEvent.onEventCount("mItem0Btn", 1);
 			}
@@ -1383,15 +1383,15 @@ public class UIFightHero : UIBase
 								IHelp.SetGamePause(true);
 								return;
 							}
-							string text = TextItemManager.getInstance().GetText("gold_error");
-							MsgHintController.getInstance().Hint(text);
+							string hint = TextItemManager.getInstance().GetText("gold_error");
+							MsgHintController.getInstance().Hint(hint);
 							IHelp.SetGamePause(false);
 							return;
 						}
 						else if (GameConfig.GetmNum() == 0)
 						{
-							string text2 = TextItemManager.getInstance().GetText("gold_error");
-							MsgHintController.getInstance().Hint(text2);
+							string hint = TextItemManager.getInstance().GetText("gold_error");
+							MsgHintController.getInstance().Hint(hint);
 							IHelp.SetGamePause(false);
 							return;
 						}
@@ -1418,8 +1418,8 @@ public class UIFightHero : UIBase
 						}
 						else if (GameConfig.GetmNum() == 0)
 						{
-							string text3 = TextItemManager.getInstance().GetText("gold_error");
-							MsgHintController.getInstance().Hint(text3);
+							string hint = TextItemManager.getInstance().GetText("gold_error");
+							MsgHintController.getInstance().Hint(hint);
 							IHelp.SetGamePause(false);
 							return;
 						}
@@ -1436,8 +1436,8 @@ public class UIFightHero : UIBase
 					CSharpRoot.Instance.UseItem("xueping", 1, 1.0);
 					this.mSound.SetActive(true);
 					this.mSound.SetActive(false);
-					int num2 = Mathf.FloorToInt((float)mainRole.maxHp * 0.2f + 1000f);
-					mainRole.AddHp(num2);
+					int hp = Mathf.FloorToInt((float)mainRole.maxHp * 0.2f + 1000f);
+					mainRole.AddHp(hp);
 					CSharpRoot.Instance.SendEvent("event_027");
 					DCEvent.onEventCount("mItem0Btn", 1);
 				}
@@ -1453,8 +1453,8 @@ public class UIFightHero : UIBase
 			CSharpRoot.Instance.UseItem("xueping", 1, 1.0);
 			this.mSound.SetActive(true);
 			this.mSound.SetActive(false);
-			int num3 = Mathf.FloorToInt((float)mainRole.maxHp * 0.2f + 1000f);
-			mainRole.AddHp(num3);
+			int hp = Mathf.FloorToInt((float)mainRole.maxHp * 0.2f + 1000f);
+			mainRole.AddHp(hp);
 		}
 	}
 
@@ -1548,15 +1548,15 @@ public class UIFightHero : UIBase
 								IHelp.SetGamePause(true);
 								return;
 							}
-							string text = TextItemManager.getInstance().GetText("gold_error");
-							MsgHintController.getInstance().Hint(text);
+							string hint = TextItemManager.getInstance().GetText("gold_error");
+							MsgHintController.getInstance().Hint(hint);
 							IHelp.SetGamePause(false);
 							return;
 						}
 						else if (GameConfig.GetmNum() == 0)
 						{
-							string text2 = TextItemManager.getInstance().GetText("gold_error");
-							MsgHintController.getInstance().Hint(text2);
+							string hint = TextItemManager.getInstance().GetText("gold_error");
+							MsgHintController.getInstance().Hint(hint);
 							IHelp.SetGamePause(false);
 							return;
 						}
@@ -1583,8 +1583,8 @@ public class UIFightHero : UIBase
 						}
 						else if (GameConfig.GetmNum() == 0)
 						{
-							string text3 = TextItemManager.getInstance().GetText("gold_error");
-							MsgHintController.getInstance().Hint(text3);
+							string hint = TextItemManager.getInstance().GetText("gold_error");
+							MsgHintController.getInstance().Hint(hint);
 							IHelp.SetGamePause(false);
 							return;
 						}
@@ -1665,14 +1665,14 @@ public class UIFightHero : UIBase
 			return;
 		}
 		RoleObject mainRole = ServiceManager.ServiceScene.GetMainRole();
-		int itemNum = mainRole.GetItemNum(4001);
-		int itemNum2 = mainRole.GetItemNum(4002);
-		int itemNum3 = mainRole.GetItemNum(4003);
-		int itemNum4 = mainRole.GetItemNum(4006);
-		this.mItem0Label.text = itemNum.ToString();
-		this.mItem1Label.text = itemNum2.ToString();
-		this.mSkill3NumLabel.text = itemNum3.ToString();
-		if (itemNum <= 0)
+		int hpItemNum = mainRole.GetItemNum(4001);
+		int mpItemNum = mainRole.GetItemNum(4002);
+		int superSkillItemNum = mainRole.GetItemNum(4003);
+		int speedItemNum = mainRole.GetItemNum(4006);
+		this.mItem0Label.text = hpItemNum.ToString();
+		this.mItem1Label.text = mpItemNum.ToString();
+		this.mSkill3NumLabel.text = superSkillItemNum.ToString();
+		if (hpItemNum <= 0)
 		{
 			if (!this.mItemDiamond0.activeSelf)
 			{
@@ -1683,7 +1683,7 @@ public class UIFightHero : UIBase
 		{
 			this.mItemDiamond0.SetActive(false);
 		}
-		if (itemNum2 <= 0)
+		if (mpItemNum <= 0)
 		{
 			if (!this.mItemDiamond1.activeSelf)
 			{
@@ -1694,7 +1694,7 @@ public class UIFightHero : UIBase
 		{
 			this.mItemDiamond1.SetActive(false);
 		}
-		if (itemNum3 <= 0)
+		if (superSkillItemNum <= 0)
 		{
 			if (!this.mMoneyLabel3.gameObject.activeSelf)
 			{
@@ -1705,7 +1705,7 @@ public class UIFightHero : UIBase
 		{
 			this.mMoneyLabel3.gameObject.SetActive(false);
 		}
-		if (itemNum4 <= 0)
+		if (speedItemNum <= 0)
 		{
 			if (!this.mMoneyLabel1.gameObject.activeSelf)
 			{
