@@ -194,7 +194,7 @@ public class FightManager {
 
     public int GetSection() { return mSection; }
 
-    public int mGetChapterType()
+    public int GetChapterType()
     {
         return mChapterType;
     }
@@ -275,9 +275,9 @@ public class FightManager {
                 int type = int.Parse(mTryUseInfo.Split('-')[0]);
                 if (type == 1)
                 {
-                    int id2 = int.Parse(mTryUseInfo.Split('-')[1]);
-                    NpcObject hhh = ServiceManager.ServiceScene.GetMainRole().GetNpc(id2);
-                    if (hhh != null)
+                    int tryId = int.Parse(mTryUseInfo.Split('-')[1]);
+                    NpcObject ownedHero = ServiceManager.ServiceScene.GetMainRole().GetNpc(tryId);
+                    if (ownedHero != null)
                     {
                         // The player already owns this hero, so the trial is dropped. Clearing
                         // mTryUseInfo also skips the win and lose story popups and the early
@@ -293,18 +293,18 @@ public class FightManager {
                 }
                 else if (type == 0)
                 {
-                    int id2 = int.Parse(mTryUseInfo.Split('-')[1]);
-                    ItemObject hhh = ServiceManager.ServiceScene.GetMainRole().GetItem(id2);
-                    if (hhh != null)
+                    int tryId = int.Parse(mTryUseInfo.Split('-')[1]);
+                    ItemObject ownedItem = ServiceManager.ServiceScene.GetMainRole().GetItem(tryId);
+                    if (ownedItem != null)
                     {
                         mTryUseInfo = string.Empty;
                     }
                 }
                 else if (type == 2)
                 {
-                    int id2 = int.Parse(mTryUseInfo.Split('-')[1]);
-                    NpcObject hhh = ServiceManager.ServiceScene.GetMainRole().GetFormationBabyNpc();
-                    if (hhh != null)
+                    int tryId = int.Parse(mTryUseInfo.Split('-')[1]);
+                    NpcObject ownedBaby = ServiceManager.ServiceScene.GetMainRole().GetFormationBabyNpc();
+                    if (ownedBaby != null)
                     {
                         mTryUseInfo = string.Empty;
                     }
@@ -319,15 +319,15 @@ public class FightManager {
         }
         else if (ComposeController.getInstance().ISshiyong)
         {
-            int id2 = ComposeController.getInstance().IsshiyongID;
-            NpcObject hhh = ServiceManager.ServiceScene.GetMainRole().GetNpc(id2);
-            if (hhh != null)
+            int tryId = ComposeController.getInstance().IsshiyongID;
+            NpcObject ownedHero = ServiceManager.ServiceScene.GetMainRole().GetNpc(tryId);
+            if (ownedHero != null)
             {
                 mTryUseInfo = string.Empty;
             }
             else
             {
-                mTryHeroId = id2;
+                mTryHeroId = tryId;
             }
         }
 
@@ -357,8 +357,8 @@ public class FightManager {
                 continue;
             string OneWave = Waves[i];//wave
             string[] temp = OneWave.Split(';');
-            string Last1index = temp[1];//enemy
-            string[] Enemys = Last1index.Split(',');
+            string enemyPart = temp[1];//enemy
+            string[] Enemys = enemyPart.Split(',');
             for (int m = 0; m < Enemys.Length; m++)
             {
                 string[] Enemy = Enemys[m].Split('_');
@@ -2224,7 +2224,7 @@ public class FightManager {
         SetPvL(true);
         SettleLabelData settledate = new SettleLabelData();
         settledate.isWin = 1;
-        LabGerReward(settledate);
+        LabGetReward(settledate);
         SettleLabelController.getInstance().SetFgihtData(settledate);
         SettleLabelController.getInstance().InitUI();
         // preRoundNum goes back to 1 so the next label run starts at round 1.
@@ -2350,7 +2350,7 @@ public class FightManager {
         GetInstance().GetMainHero().mController.SetCommandNone();
         SettleLabelData settledate = new SettleLabelData();
         settledate.isWin = 0;
-        LabGerReward(settledate);
+        LabGetReward(settledate);
         SetPvL(true);
         SettleLabelController.getInstance().SetFgihtData(settledate);
         SettleLabelController.getInstance().InitUI();
@@ -2358,7 +2358,7 @@ public class FightManager {
     }
 
     //查询奖励数据，并给与玩家奖励，返回玩家奖励信息
-    private SettleLabelData LabGerReward(SettleLabelData data)
+    private SettleLabelData LabGetReward(SettleLabelData data)
     {
         Debug.LogError("preRoundNum" + preRoundNum);
         // A loss means the current round was not finished, so the last cleared round is rewarded.

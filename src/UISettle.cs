@@ -146,7 +146,7 @@ public class UISettle : UITop
         {
             int chapter = FightManager.GetInstance().GetChapter();
             int section = FightManager.GetInstance().GetSection();
-            int isNormal = FightManager.GetInstance().mGetChapterType();
+            int chapterType = FightManager.GetInstance().GetChapterType();
 
             NMissionData missionData = ConfigManager.Instance.MissionConfigClass.GetMissionData(chapter);
             // Winning the last section of a chapter means the next stage is section 1 of the next
@@ -885,10 +885,10 @@ public class UISettle : UITop
     {
         int nCurChapter = FightManager.GetInstance().GetChapter();
         int nCurSection = FightManager.GetInstance().GetSection();
-        int isNormal = FightManager.GetInstance().mGetChapterType();
+        int chapterType = FightManager.GetInstance().GetChapterType();
 
         // The current stage is stored before GetInCarbon, which re-enters that same stage.
-        CarbonMissionController.getInstance().SetClickCarbonInfo(nCurChapter, nCurSection, isNormal);
+        CarbonMissionController.getInstance().SetClickCarbonInfo(nCurChapter, nCurSection, chapterType);
 
 
         //发生重新战斗事件 充值点
