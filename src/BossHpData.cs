@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class BossHpData
 {
-	private const int HpWith = 410;
+	private const int HpWidth = 410;
 
-	private const int HpWithDisMin = 28;
+	private const int HpWidthMin = 28;
 
 	private const float time = 1.0f;
 	
@@ -66,7 +66,7 @@ public class BossHpData
 	private void SetData()
 	{
 		npcdata =  ConfigManager.Instance.NpcConfigClass.GetNpcData(HeroId);
-		mHpBar.width = HpWith;
+		mHpBar.width = HpWidth;
 		mBossLabel.text = npcdata.name;
 		mBossIcon.ClearData();
 		mBossIcon.SetData(npcdata.icon,Vector3.one);
@@ -91,14 +91,14 @@ public class BossHpData
 		if(Change)
 		{
 			CheckSpeed();
-			int hpwith = mHpBar.width;
-			hpwith -= (int)speed;
+			int hpWidth = mHpBar.width;
+			hpWidth -= (int)speed;
 			if(PreBarNum > TarBarNum)
 			{
-				if( hpwith <= HpWithDisMin)
+				if( hpWidth <= HpWidthMin)
 				{
 					PreBarNum -- ;
-					hpwith = HpWith;
+					hpWidth = HpWidth;
 					mBarNumLabel.spriteName = "h"+PreBarNum;
 					if(PreBarNum == 0)
 					{
@@ -108,13 +108,13 @@ public class BossHpData
 			}
 			else if( PreBarNum == TarBarNum)
 			{
-				if(hpwith <= TarHpDegree)
+				if(hpWidth <= TarHpDegree)
 				{
-					hpwith = TarHpDegree;
+					hpWidth = TarHpDegree;
 					Change = false;
 				}
 			}
-			mHpBar.width = hpwith;
+			mHpBar.width = hpWidth;
 		}
 	}
 
@@ -141,28 +141,28 @@ public class BossHpData
 		PreHp = currentHp;
 		TarBarNum = Mathf.Min(currentHp / BarHpMax, BarNumMax);
 		TarPreHp = Mathf.Min(currentHp - TarBarNum * BarHpMax, BarHpMax);
-		TarHpDegree = HpWithDisMin + (int)((float)(TarPreHp) / (float) BarHpMax * 382);
+		TarHpDegree = HpWidthMin + (int)((float)(TarPreHp) / (float) BarHpMax * 382);
 		passtime = time;
 		Change = true;
 	}
 
 	private void CheckSpeed()
 	{
-		int pretype = (PreBarNum - TarBarNum) * HpWith;
-		float cur =  mHpBar.width - TarHpDegree + pretype;
-		float aa = passtime /Time.deltaTime ; 
+		int barsWidth = (PreBarNum - TarBarNum) * HpWidth;
+		float widthLeft =  mHpBar.width - TarHpDegree + barsWidth;
+		float framesLeft = passtime /Time.deltaTime ; 
 		passtime -= Time.deltaTime;
 		if(passtime <= 0)
 		{
 			passtime = 0.0f;
 		}
-		if( aa == 0)
+		if( framesLeft == 0)
 		{
 			speed = 6.8f;
 		}
 		else
 		{
-			speed = cur / aa ;
+			speed = widthLeft / framesLeft ;
 		}
 	}
 
