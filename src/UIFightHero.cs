@@ -282,14 +282,14 @@ public class UIFightHero : UIBase
 		List<IFightModel> otherFightModels = FightManager.GetInstance().GetOtherFightModels();
 		for (int j = 0; j < otherFightModels.Count; j++)
 		{
-			HeroData heroData2 = ConfigManager.Instance.HeroConfigClass.GetHeroData(otherFightModels[j].heroId);
-			FightHeroSelect fightHeroSelect2 = new FightHeroSelect();
-			fightHeroSelect2.id = otherFightModels[j].id;
-			fightHeroSelect2.isFight = 0;
-			fightHeroSelect2.isDie = 0;
-			fightHeroSelect2.heroId = otherFightModels[j].heroId;
-			fightHeroSelect2.icon = heroData2.icon;
-			this.mHeroSelects.Add(fightHeroSelect2);
+			HeroData otherHeroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(otherFightModels[j].heroId);
+			FightHeroSelect otherSelect = new FightHeroSelect();
+			otherSelect.id = otherFightModels[j].id;
+			otherSelect.isFight = 0;
+			otherSelect.isDie = 0;
+			otherSelect.heroId = otherFightModels[j].heroId;
+			otherSelect.icon = otherHeroData.icon;
+			this.mHeroSelects.Add(otherSelect);
 		}
 		for (int k = 0; k < this.mHeroSelects.Count; k++)
 		{
@@ -585,16 +585,16 @@ public class UIFightHero : UIBase
 		for (int j = 0; j < otherFightModels.Count; j++)
 		{
 			int index = j + 1;
-			HeroData heroData2 = ConfigManager.Instance.HeroConfigClass.GetHeroData(otherFightModels[j].heroId);
-			this.herolists[index].InitData(otherFightModels[j].id, otherFightModels[j].heroId, heroData2.icon, otherFightModels[j].currentHp, otherFightModels[j].maxHp);
+			HeroData otherHeroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(otherFightModels[j].heroId);
+			this.herolists[index].InitData(otherFightModels[j].id, otherFightModels[j].heroId, otherHeroData.icon, otherFightModels[j].currentHp, otherFightModels[j].maxHp);
 			this.herolists[index].SetActive(true);
 		}
 		this.SetHeroSkill(mainRole.heroId);
 		IFightModel baby = FightManager.GetInstance().GetBaby();
 		if (baby != null)
 		{
-			HeroData heroData3 = ConfigManager.Instance.HeroConfigClass.GetHeroData(baby.heroId);
-			this.mBabyItem.InitData(baby.id, baby.heroId, heroData3.icon, baby.currentHp, baby.maxHp);
+			HeroData babyHeroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(baby.heroId);
+			this.mBabyItem.InitData(baby.id, baby.heroId, babyHeroData.icon, baby.currentHp, baby.maxHp);
 			this.mBabyItem.SetActive(true);
 		}
 		int tryBaby = FightManager.GetInstance().GetTryBaby();
