@@ -8,7 +8,7 @@ public class RoleAniEffect : MonoBehaviour
 
     private AnimationClip   mCurrentAnimationClip;
     private float           mCurrentLength;
-    private float           mCurrentIndex;
+    private float           mCurrentTime;
     /// <summary>
     /// Empty means no clip is being tracked, so Update does nothing.
     /// </summary>
@@ -27,7 +27,7 @@ public class RoleAniEffect : MonoBehaviour
     {
         mAnimationType = "skill";
         mCurrentAnimationClip = mAnim.GetClip(mAnimationType);
-        mCurrentIndex = 0;
+        mCurrentTime = 0;
         mCurrentLength = mCurrentAnimationClip.length;
         mAnim.CrossFade("skill");
     }
@@ -38,12 +38,12 @@ public class RoleAniEffect : MonoBehaviour
         if (mAnimationType == string.Empty)
             return;
 
-        // Elapsed seconds since the skill clip started, despite the field name.
-        mCurrentIndex += Time.deltaTime;
+        // Elapsed seconds since the skill clip started.
+        mCurrentTime += Time.deltaTime;
 
         // The type changes to "stand", so this cross-fade happens once per PlayZB. The timer keeps
         // growing afterwards without effect.
-        if (mCurrentIndex >= mCurrentLength && mAnimationType == "skill")
+        if (mCurrentTime >= mCurrentLength && mAnimationType == "skill")
         {
             mAnimationType = "stand";
             mAnim.CrossFade("stand");
