@@ -957,8 +957,8 @@ public class FightManager {
             goRole.name = "role_" + id;
 
             //创建传送标示
-            Object arrorw = IResManager.Instance.GetRes("force/effect/rolearrow", "rolearrow");
-            GameObject goArrow = GameObjectTool.Instantiate(arrorw);
+            Object arrowRes = IResManager.Instance.GetRes("force/effect/rolearrow", "rolearrow");
+            GameObject goArrow = GameObjectTool.Instantiate(arrowRes);
             goArrow.transform.parent = goRole.transform;
             goArrow.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
             goArrow.transform.localPosition = Vector3.zero;

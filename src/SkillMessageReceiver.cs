@@ -5,9 +5,9 @@ public class SkillMessageReceiver : MonoBehaviour {
 
   private IntDelegate mTriggerExit;
 
-  public void SetCallBack(IntDelegate callback1, IntDelegate callback2) {
-    mTriggerEnter = callback1;
-    mTriggerExit = callback2;
+  public void SetCallBack(IntDelegate enterCallback, IntDelegate exitCallback) {
+    mTriggerEnter = enterCallback;
+    mTriggerExit = exitCallback;
   }
 
   void Start() {

@@ -30,21 +30,21 @@ public class UIFightSkill : UIBase {
 		mAnim = this.transform.FindChild("content/CC/content/yanleibaofa").gameObject;
 		mLabelOcc = this.transform.FindChild("content/CC/content/Label1").GetComponent<UILabel>();
 		
-		string temp =  FightSkillController.getInstance().GetSkillName();
+		string skillName =  FightSkillController.getInstance().GetSkillName();
 		bool isOcc = FightSkillController.getInstance().GetIsOcc();
 		if(isOcc)
 		{
 			mTime = 0.6f;
 			mAnim.SetActive(false);
 			mLabelOcc.gameObject.SetActive(true);
-			mLabelOcc.text = temp;
+			mLabelOcc.text = skillName;
 		}
 		else
 		{
 			mTime = 1.5f;
 			mAnim.SetActive(true);
 			mLabelOcc.gameObject.SetActive(false);
-			mName.GetComponent<UILabel>().text = temp;
+			mName.GetComponent<UILabel>().text = skillName;
 		}
 		string path = FightSkillController.getInstance().GetModelPath();
 		mModel.GetComponent<AsynTexture>().SetData(path,Vector3.one);
