@@ -539,9 +539,9 @@ public class UIFightHero : UIBase
 				}
 				else
 				{
-					starTrans.localPosition = new Vector3(134f * (float)overTime / (float)this.mFightTime + (float)(6 * i), 0f, 0f);
+					starTrans.localPosition = new Vector3(TimeStarLength * (float)overTime / (float)this.mFightTime + (float)(6 * i), 0f, 0f);
 				}
-				FightStar item = FightStar.CreatStar(starTrans, overTime, this.mFightTime - starTime[i] + 10);
+				FightStar item = FightStar.CreatStar(starTrans, overTime, this.mFightTime - starTime[i] + TimeStarHintTime);
 				this.mTimeStars.Add(item);
 			}
 		}
