@@ -2138,15 +2138,15 @@ public class FightManager {
         // The same scaled gold is reported to CSharpRoot, added to the role and shown on the
         // settle screen.
         CSharpRoot.Instance.BonusCoin(gold);
-        SettleFightData settledate = new SettleFightData();
-        settledate.isWin = 1;
-        settledate.UserTime = time;
-        settledate.Gold = gold;
-        settledate.Star = star;
+        SettleFightData settleData = new SettleFightData();
+        settleData.isWin = 1;
+        settleData.UserTime = time;
+        settleData.Gold = gold;
+        settleData.Star = star;
         
         mFightStart = false;
         ServiceManager.ServiceScene.GetMainRole().AddCoin(gold);
-        SettleFightController.getInstance().SetFgihtData(settledate);
+        SettleFightController.getInstance().SetFgihtData(settleData);
         SettleFightController.getInstance().InitUI();
 
         // Award popups are considered only when the mission has an award id and the guide has
@@ -2222,10 +2222,10 @@ public class FightManager {
         mFightStart = false;
         IHelp.SetFightOver(true);
         SetPvL(true);
-        SettleLabelData settledate = new SettleLabelData();
-        settledate.isWin = 1;
-        LabGetReward(settledate);
-        SettleLabelController.getInstance().SetFgihtData(settledate);
+        SettleLabelData settleData = new SettleLabelData();
+        settleData.isWin = 1;
+        LabGetReward(settleData);
+        SettleLabelController.getInstance().SetFgihtData(settleData);
         SettleLabelController.getInstance().InitUI();
         // preRoundNum goes back to 1 so the next label run starts at round 1.
         preRoundNum = 1;
@@ -2301,8 +2301,8 @@ public class FightManager {
         MsgBoxController.getInstance().DestroyUI();
         SceneBGSoundManager.Instance.Pause();
         FightSoundManager.Instance.PlaySound("force/sound/lose");
-        SettleFightData settledate = new SettleFightData();
-        settledate.isWin = 0;
+        SettleFightData settleData = new SettleFightData();
+        settleData.isWin = 0;
         mFightStart = false;
         ServiceManager.ServiceScene.GetMainRole().SetCombo(mFightCombo);
         IHelp.SetFightOver(true);
@@ -2316,7 +2316,7 @@ public class FightManager {
             SwitchLevel.LoadLevel("Main");
             return;
         }
-        SettleFightController.getInstance().SetFgihtData(settledate);
+        SettleFightController.getInstance().SetFgihtData(settleData);
         SettleFightController.getInstance().InitUI();
 
         // Trial fights skip the extra offer check that follows.
@@ -2348,11 +2348,11 @@ public class FightManager {
         RoleManager.Instance.SetEnemeyStop();
         // The controlled hero's command is cleared so it stops acting behind the settle screen.
         GetInstance().GetMainHero().mController.SetCommandNone();
-        SettleLabelData settledate = new SettleLabelData();
-        settledate.isWin = 0;
-        LabGetReward(settledate);
+        SettleLabelData settleData = new SettleLabelData();
+        settleData.isWin = 0;
+        LabGetReward(settleData);
         SetPvL(true);
-        SettleLabelController.getInstance().SetFgihtData(settledate);
+        SettleLabelController.getInstance().SetFgihtData(settleData);
         SettleLabelController.getInstance().InitUI();
         preRoundNum = 1;
     }
