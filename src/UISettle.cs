@@ -589,10 +589,8 @@ public class UISettle : UITop
         int oldlevel = item.level;
         item.level += 1;
         // Both costs are deducted by adding their negatives through AddCoin and AddGold.
-        int C = 0 - Coin;
-        int G = 0 - Gold;
-        ServiceManager.ServiceScene.GetMainRole().AddCoin(C);
-        ServiceManager.ServiceScene.GetMainRole().AddGold(G);
+        ServiceManager.ServiceScene.GetMainRole().AddCoin(-Coin);
+        ServiceManager.ServiceScene.GetMainRole().AddGold(-Gold);
 
         // Slots are redrawn right after the level changes, so the shown costs move to the new
         // level, or switch to max once the cap is reached.
@@ -671,10 +669,8 @@ public class UISettle : UITop
 
         int oldlevel = item.level;
         item.level += 1;
-        int C = 0 - Coin;
-        int G = 0 - Gold;
-        ServiceManager.ServiceScene.GetMainRole().AddCoin(C);
-        ServiceManager.ServiceScene.GetMainRole().AddGold(G);
+        ServiceManager.ServiceScene.GetMainRole().AddCoin(-Coin);
+        ServiceManager.ServiceScene.GetMainRole().AddGold(-Gold);
 
 
         ShowHeroUpdateData();
@@ -752,10 +748,8 @@ public class UISettle : UITop
 
         int oldlevel = item.level;
         item.level += 1;
-        int C = 0 - Coin;
-        int G = 0 - Gold;
-        ServiceManager.ServiceScene.GetMainRole().AddCoin(C);
-        ServiceManager.ServiceScene.GetMainRole().AddGold(G);
+        ServiceManager.ServiceScene.GetMainRole().AddCoin(-Coin);
+        ServiceManager.ServiceScene.GetMainRole().AddGold(-Gold);
 
 
         ShowHeroUpdateData();
