@@ -1,5 +1,3 @@
-using System.Xml.Serialization;
-using System.Security.Cryptography;
 using UnityEngine;
 
 public class FightHeroSelect
