@@ -480,15 +480,7 @@ public class UIFightHero : UIBase
 		this.mComboNum1.spriteName = "d" + ones;
 		iTween.Stop(this.mCombo.gameObject);
 		this.mCombo.localScale = new Vector3(0.3f, 0.3f, 1f);
-		iTween.ScaleTo(this.mCombo.gameObject, iTween.Hash(new object[]
-		{
-			"time",
-			0.2f,
-			"scale",
-			new Vector3(1f, 1f, 1f),
-			"easeType",
-			iTween.EaseType.easeOutBack
-		}));
+		iTween.ScaleTo(this.mCombo.gameObject, iTween.Hash("time", 0.2f, "scale", new Vector3(1f, 1f, 1f), "easeType", iTween.EaseType.easeOutBack));
 	}
 
 	public void SetTimeLabel(int time)
