@@ -194,7 +194,7 @@ public class FightManager {
 
     public int GetSection() { return mSection; }
 
-    public int mGetChapterType()
+    public int GetChapterType()
     {
         return mChapterType;
     }
@@ -275,9 +275,9 @@ public class FightManager {
                 int type = int.Parse(mTryUseInfo.Split('-')[0]);
                 if (type == 1)
                 {
-                    int id2 = int.Parse(mTryUseInfo.Split('-')[1]);
-                    NpcObject hhh = ServiceManager.ServiceScene.GetMainRole().GetNpc(id2);
-                    if (hhh != null)
+                    int tryId = int.Parse(mTryUseInfo.Split('-')[1]);
+                    NpcObject ownedHero = ServiceManager.ServiceScene.GetMainRole().GetNpc(tryId);
+                    if (ownedHero != null)
                     {
                         // The player already owns this hero, so the trial is dropped. Clearing
                         // mTryUseInfo also skips the win and lose story popups and the early
@@ -293,18 +293,18 @@ public class FightManager {
                 }
                 else if (type == 0)
                 {
-                    int id2 = int.Parse(mTryUseInfo.Split('-')[1]);
-                    ItemObject hhh = ServiceManager.ServiceScene.GetMainRole().GetItem(id2);
-                    if (hhh != null)
+                    int tryId = int.Parse(mTryUseInfo.Split('-')[1]);
+                    ItemObject ownedItem = ServiceManager.ServiceScene.GetMainRole().GetItem(tryId);
+                    if (ownedItem != null)
                     {
                         mTryUseInfo = string.Empty;
                     }
                 }
                 else if (type == 2)
                 {
-                    int id2 = int.Parse(mTryUseInfo.Split('-')[1]);
-                    NpcObject hhh = ServiceManager.ServiceScene.GetMainRole().GetFormationBabyNpc();
-                    if (hhh != null)
+                    int tryId = int.Parse(mTryUseInfo.Split('-')[1]);
+                    NpcObject ownedBaby = ServiceManager.ServiceScene.GetMainRole().GetFormationBabyNpc();
+                    if (ownedBaby != null)
                     {
                         mTryUseInfo = string.Empty;
                     }
@@ -319,15 +319,15 @@ public class FightManager {
         }
         else if (ComposeController.getInstance().ISshiyong)
         {
-            int id2 = ComposeController.getInstance().IsshiyongID;
-            NpcObject hhh = ServiceManager.ServiceScene.GetMainRole().GetNpc(id2);
-            if (hhh != null)
+            int tryId = ComposeController.getInstance().IsshiyongID;
+            NpcObject ownedHero = ServiceManager.ServiceScene.GetMainRole().GetNpc(tryId);
+            if (ownedHero != null)
             {
                 mTryUseInfo = string.Empty;
             }
             else
             {
-                mTryHeroId = id2;
+                mTryHeroId = tryId;
             }
         }
 
@@ -357,8 +357,8 @@ public class FightManager {
                 continue;
             string OneWave = Waves[i];//wave
             string[] temp = OneWave.Split(';');
-            string Last1index = temp[1];//enemy
-            string[] Enemys = Last1index.Split(',');
+            string enemyPart = temp[1];//enemy
+            string[] Enemys = enemyPart.Split(',');
             for (int m = 0; m < Enemys.Length; m++)
             {
                 string[] Enemy = Enemys[m].Split('_');
@@ -957,8 +957,8 @@ public class FightManager {
             goRole.name = "role_" + id;
 
             //创建传送标示
-            Object arrorw = IResManager.Instance.GetRes("force/effect/rolearrow", "rolearrow");
-            GameObject goArrow = GameObjectTool.Instantiate(arrorw);
+            Object arrowRes = IResManager.Instance.GetRes("force/effect/rolearrow", "rolearrow");
+            GameObject goArrow = GameObjectTool.Instantiate(arrowRes);
             goArrow.transform.parent = goRole.transform;
             goArrow.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
             goArrow.transform.localPosition = Vector3.zero;
@@ -2138,15 +2138,15 @@ public class FightManager {
         // The same scaled gold is reported to CSharpRoot, added to the role and shown on the
         // settle screen.
         CSharpRoot.Instance.BonusCoin(gold);
-        SettleFightData settledate = new SettleFightData();
-        settledate.isWin = 1;
-        settledate.UserTime = time;
-        settledate.Gold = gold;
-        settledate.Star = star;
+        SettleFightData settleData = new SettleFightData();
+        settleData.isWin = 1;
+        settleData.UserTime = time;
+        settleData.Gold = gold;
+        settleData.Star = star;
         
         mFightStart = false;
         ServiceManager.ServiceScene.GetMainRole().AddCoin(gold);
-        SettleFightController.getInstance().SetFgihtData(settledate);
+        SettleFightController.getInstance().SetFgihtData(settleData);
         SettleFightController.getInstance().InitUI();
 
         // Award popups are considered only when the mission has an award id and the guide has
@@ -2222,10 +2222,10 @@ public class FightManager {
         mFightStart = false;
         IHelp.SetFightOver(true);
         SetPvL(true);
-        SettleLabelData settledate = new SettleLabelData();
-        settledate.isWin = 1;
-        LabGerReward(settledate);
-        SettleLabelController.getInstance().SetFgihtData(settledate);
+        SettleLabelData settleData = new SettleLabelData();
+        settleData.isWin = 1;
+        LabGetReward(settleData);
+        SettleLabelController.getInstance().SetFgihtData(settleData);
         SettleLabelController.getInstance().InitUI();
         // preRoundNum goes back to 1 so the next label run starts at round 1.
         preRoundNum = 1;
@@ -2301,8 +2301,8 @@ public class FightManager {
         MsgBoxController.getInstance().DestroyUI();
         SceneBGSoundManager.Instance.Pause();
         FightSoundManager.Instance.PlaySound("force/sound/lose");
-        SettleFightData settledate = new SettleFightData();
-        settledate.isWin = 0;
+        SettleFightData settleData = new SettleFightData();
+        settleData.isWin = 0;
         mFightStart = false;
         ServiceManager.ServiceScene.GetMainRole().SetCombo(mFightCombo);
         IHelp.SetFightOver(true);
@@ -2316,7 +2316,7 @@ public class FightManager {
             SwitchLevel.LoadLevel("Main");
             return;
         }
-        SettleFightController.getInstance().SetFgihtData(settledate);
+        SettleFightController.getInstance().SetFgihtData(settleData);
         SettleFightController.getInstance().InitUI();
 
         // Trial fights skip the extra offer check that follows.
@@ -2348,17 +2348,17 @@ public class FightManager {
         RoleManager.Instance.SetEnemeyStop();
         // The controlled hero's command is cleared so it stops acting behind the settle screen.
         GetInstance().GetMainHero().mController.SetCommandNone();
-        SettleLabelData settledate = new SettleLabelData();
-        settledate.isWin = 0;
-        LabGerReward(settledate);
+        SettleLabelData settleData = new SettleLabelData();
+        settleData.isWin = 0;
+        LabGetReward(settleData);
         SetPvL(true);
-        SettleLabelController.getInstance().SetFgihtData(settledate);
+        SettleLabelController.getInstance().SetFgihtData(settleData);
         SettleLabelController.getInstance().InitUI();
         preRoundNum = 1;
     }
 
     //查询奖励数据，并给与玩家奖励，返回玩家奖励信息
-    private SettleLabelData LabGerReward(SettleLabelData data)
+    private SettleLabelData LabGetReward(SettleLabelData data)
     {
         Debug.LogError("preRoundNum" + preRoundNum);
         // A loss means the current round was not finished, so the last cleared round is rewarded.

@@ -146,7 +146,7 @@ public class UISettle : UITop
         {
             int chapter = FightManager.GetInstance().GetChapter();
             int section = FightManager.GetInstance().GetSection();
-            int isNormal = FightManager.GetInstance().mGetChapterType();
+            int chapterType = FightManager.GetInstance().GetChapterType();
 
             NMissionData missionData = ConfigManager.Instance.MissionConfigClass.GetMissionData(chapter);
             // Winning the last section of a chapter means the next stage is section 1 of the next
@@ -589,10 +589,8 @@ public class UISettle : UITop
         int oldlevel = item.level;
         item.level += 1;
         // Both costs are deducted by adding their negatives through AddCoin and AddGold.
-        int C = 0 - Coin;
-        int G = 0 - Gold;
-        ServiceManager.ServiceScene.GetMainRole().AddCoin(C);
-        ServiceManager.ServiceScene.GetMainRole().AddGold(G);
+        ServiceManager.ServiceScene.GetMainRole().AddCoin(-Coin);
+        ServiceManager.ServiceScene.GetMainRole().AddGold(-Gold);
 
         // Slots are redrawn right after the level changes, so the shown costs move to the new
         // level, or switch to max once the cap is reached.
@@ -671,10 +669,8 @@ public class UISettle : UITop
 
         int oldlevel = item.level;
         item.level += 1;
-        int C = 0 - Coin;
-        int G = 0 - Gold;
-        ServiceManager.ServiceScene.GetMainRole().AddCoin(C);
-        ServiceManager.ServiceScene.GetMainRole().AddGold(G);
+        ServiceManager.ServiceScene.GetMainRole().AddCoin(-Coin);
+        ServiceManager.ServiceScene.GetMainRole().AddGold(-Gold);
 
 
         ShowHeroUpdateData();
@@ -752,10 +748,8 @@ public class UISettle : UITop
 
         int oldlevel = item.level;
         item.level += 1;
-        int C = 0 - Coin;
-        int G = 0 - Gold;
-        ServiceManager.ServiceScene.GetMainRole().AddCoin(C);
-        ServiceManager.ServiceScene.GetMainRole().AddGold(G);
+        ServiceManager.ServiceScene.GetMainRole().AddCoin(-Coin);
+        ServiceManager.ServiceScene.GetMainRole().AddGold(-Gold);
 
 
         ShowHeroUpdateData();
@@ -885,10 +879,10 @@ public class UISettle : UITop
     {
         int nCurChapter = FightManager.GetInstance().GetChapter();
         int nCurSection = FightManager.GetInstance().GetSection();
-        int isNormal = FightManager.GetInstance().mGetChapterType();
+        int chapterType = FightManager.GetInstance().GetChapterType();
 
         // The current stage is stored before GetInCarbon, which re-enters that same stage.
-        CarbonMissionController.getInstance().SetClickCarbonInfo(nCurChapter, nCurSection, isNormal);
+        CarbonMissionController.getInstance().SetClickCarbonInfo(nCurChapter, nCurSection, chapterType);
 
 
         //发生重新战斗事件 充值点
