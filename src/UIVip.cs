@@ -136,7 +136,7 @@ public class UIVip : UITop {
 //礼包显示英雄额外面板
 	void ShowGetHeroPanel(object obj) {
 		// The event payload must be a boxed int holding the VIP level, or this cast throws.
-		int mCurrentVipOBJ = (int)obj;
+		int vipLevel = (int)obj;
 		PlayerUpgradeSuccessedSound();
 
 		mNameLabel.gameObject.SetActive(false);
@@ -150,7 +150,7 @@ public class UIVip : UITop {
 		// started.
 		iTween.RotateTo(card, iTween.Hash("y", 1800, "time", 1.0f, "isLocal", true, "easeType", iTween.EaseType.easeOutCubic));
 			
-		if(mCurrentVipOBJ == 6)
+		if(vipLevel == 6)
 		{
 			mEffect.SetActive(true);
 			mEffect2.SetActive(true);
@@ -266,29 +266,29 @@ public class UIVip : UITop {
 							// The icon is taken from the page of the current VIP level, or the last
 							// page built when that level has none, whichever tier j the reward
 							// belongs to.
-							AsynTexture v = mVipItem.transform.FindChild(Mathf.Min(vipnum, mShopVips.Count)+"/info/d/"+i+"/icon").GetComponent<AsynTexture>();
+							AsynTexture icon = mVipItem.transform.FindChild(Mathf.Min(vipnum, mShopVips.Count)+"/info/d/"+i+"/icon").GetComponent<AsynTexture>();
 							ServiceManager.ServiceScene.GetMainRole().MarkSign(i+"-"+j);
 							// The config key swaps the order to "j-i", while the sign key stays
 							// "i-j".
 							string idstr = j + "-" + i;
-							VipData v1 = ConfigManager.Instance.VipConfigClass.GetVipData(idstr);
+							VipData vipData = ConfigManager.Instance.VipConfigClass.GetVipData(idstr);
 							
-						 if(v1.item1 == 1){
-								ServiceManager.ServiceScene.GetMainRole().AddGold(v1.num);
-								string aaaa = TextItemManager.getInstance().GetText("diamond");
-									VipController.getInstance().ShowVipEffect(v,aaaa);
-							}else if(v1.item1 == 2){
-								ServiceManager.ServiceScene.GetMainRole().AddCoin(v1.num);
-								string aaaa = TextItemManager.getInstance().GetText("gold");
-								VipController.getInstance().ShowVipEffect(v,aaaa);
-							}else if(v1.item1 == 4000007){
-								OccData occcc= ConfigManager.Instance.OccConfigClass.GetOccData(v1.item1);
-								ServiceManager.AddOcc(v1.item1);
-								VipController.getInstance().ShowVipEffect(v,occcc.name);
+						 if(vipData.item1 == 1){
+								ServiceManager.ServiceScene.GetMainRole().AddGold(vipData.num);
+								string rewardName = TextItemManager.getInstance().GetText("diamond");
+									VipController.getInstance().ShowVipEffect(icon,rewardName);
+							}else if(vipData.item1 == 2){
+								ServiceManager.ServiceScene.GetMainRole().AddCoin(vipData.num);
+								string rewardName = TextItemManager.getInstance().GetText("gold");
+								VipController.getInstance().ShowVipEffect(icon,rewardName);
+							}else if(vipData.item1 == 4000007){
+								OccData occData= ConfigManager.Instance.OccConfigClass.GetOccData(vipData.item1);
+								ServiceManager.AddOcc(vipData.item1);
+								VipController.getInstance().ShowVipEffect(icon,occData.name);
 							}else{
-								ItemsData itemdata= ConfigManager.Instance.ItemsConfigClass.GetItemData(v1.item1);
-								ServiceManager.AddItem(v1.item1,v1.num);
-								VipController.getInstance().ShowVipEffect(v,itemdata.name);
+								ItemsData itemdata= ConfigManager.Instance.ItemsConfigClass.GetItemData(vipData.item1);
+								ServiceManager.AddItem(vipData.item1,vipData.num);
+								VipController.getInstance().ShowVipEffect(icon,itemdata.name);
 							}
 						}
 					}
@@ -438,8 +438,7 @@ public class UIVip : UITop {
 	
 	private void RightBtn(GameObject go) {
 		if(GameConfig.GetmNum() == 1){
-			// isRight is only ever set false in the shown code, so this check never blocks a move
-			// here.
+			// isRight is never set true, so this check never blocks a move here.
 			if(!isRight){
 				// -3600 is the fourth page, the last of the four tiers built, so the right button
 				// hides there.
