@@ -59,7 +59,7 @@ public class DetailShopVip
         return vip;
     }
 	
-	string mTemp;
+	string mRewardKey;
 	
     public void Init()
     {
@@ -126,8 +126,8 @@ public class DetailShopVip
 	public void Reuse()
 	{
 	    mSortOrder = VipController.getInstance().GetSortOeder();
-        string palit = TextItemManager.getInstance().GetText("diamondshoplabel2");
-		mBecomelabel.text = palit;
+        string becomeText = TextItemManager.getInstance().GetText("diamondshoplabel2");
+		mBecomelabel.text = becomeText;
 		if(data == 1)
 		{
 			root.transform.FindChild("sbg/biaotoubg/Label").GetComponent<UILabel>().text = TextItemManager.getInstance().GetText("VIP1");
@@ -210,8 +210,8 @@ public class DetailShopVip
 			mRmbbg.transform.localPosition = new Vector3(290,165,0);
 			
 			
-			string kail = TextItemManager.getInstance().GetText("viplabel2");
-			mRmbbg.text = kail;
+			string topLevelText = TextItemManager.getInstance().GetText("viplabel2");
+			mRmbbg.text = topLevelText;
 			
             mVipPic.gameObject.SetActive(false);
 		}
@@ -245,8 +245,8 @@ public class DetailShopVip
 		
 			mrmb = number;
 
-			string sh__tx = TextItemManager.getInstance().GetText("diamondshoplabel1");
-			mRmbbg.text = string.Format(sh__tx, mrmb);
+			string costFormat = TextItemManager.getInstance().GetText("diamondshoplabel1");
+			mRmbbg.text = string.Format(costFormat, mrmb);
 			mNextlvpic.gameObject.SetActive(true);
 			mNextlvpic.spriteName = "vip" + data;
 		}
@@ -459,49 +459,49 @@ public class DetailShopVip
 	private int mSortOrder;
 	private void OpenTitle1(GameObject go)
 	{
-		mTemp = data + "-" + 1;
+		mRewardKey = data + "-" + 1;
 		Title();
 	}
 	
 	private void OpenTitle2(GameObject go)
 	{
-		mTemp = data + "-" + 2;
+		mRewardKey = data + "-" + 2;
 		Title();
 	}
 	
 	private void OpenTitle3(GameObject go)
 	{
-		mTemp = data + "-" + 3;
+		mRewardKey = data + "-" + 3;
 		Title();
 	}
 	
 	private void OpenTitle4(GameObject go)
 	{
-		mTemp = data + "-" + 4;
+		mRewardKey = data + "-" + 4;
 		Title();
 	}
 	
 	private void OpenTitle5(GameObject go)
 	{
-		mTemp = data + "-" + 5;
+		mRewardKey = data + "-" + 5;
 		Title();
 	}
 	
 	private void OpenTitle6(GameObject go)
 	{
-		mTemp = data + "-" + 6;
+		mRewardKey = data + "-" + 6;
 		Title();
 	}
 	
 	private void OpenTitle7(GameObject go)
 	{
-		mTemp = data + "-" + 7;
+		mRewardKey = data + "-" + 7;
 		Title();
 	}
 	
 	private void Title()
 	{
-		VipData vipdata = ConfigManager.Instance.VipConfigClass.GetVipData(mTemp);
+		VipData vipdata = ConfigManager.Instance.VipConfigClass.GetVipData(mRewardKey);
 				
 				if(vipdata.item1 == 1) //金币
 				{
@@ -624,7 +624,7 @@ public class DetailShopVip
 		}
 		
 		IClientEventManager.ClientDispatcher.DispatchEvent("Event_ShowGetHeroPanel", data);
-		IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh", 12);
+		IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh", BackUIFrushType.Type_GetVip);
 	}
 	
 	private void Cancel()
