@@ -30,7 +30,7 @@ public class GiftPopupController : IController
 	
 	public override int GetAnchor ()
 	{
-		return 4;
+		return UIGameInfo.ANCHOR_CENTER;
 	}
 	
 	public override bool GetPop ()
@@ -50,7 +50,7 @@ public class GiftPopupController : IController
 	
 	public override int GetPopEffect ()
 	{
-		return 0;
+		return UIPopEffect.Nothing;
 	}
 	
 	public override void DestroyUI ()

@@ -18,7 +18,7 @@ public class GiftPopupControllerl2 : IController
 	
 	public override int GetAnchor ()
 	{
-		return 4;
+		return UIGameInfo.ANCHOR_CENTER;
 	}
 	
 	public override bool GetPop ()
@@ -38,7 +38,7 @@ public class GiftPopupControllerl2 : IController
 	
 	public override int GetPopEffect ()
 	{
-		return 0;
+		return UIPopEffect.Nothing;
 	}
 	
 	public override void DestroyUI ()

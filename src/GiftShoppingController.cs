@@ -24,7 +24,7 @@ public class GiftShoppingController : IController
 	
 	public override int GetAnchor ()
 	{
-		return 4;
+		return UIGameInfo.ANCHOR_CENTER;
 	}
 	
 	public override bool GetPop ()

@@ -18,7 +18,7 @@ public class GoldShopController : IController {
 
 	public override int GetAnchor ()
 	{
-		return 4;
+		return UIGameInfo.ANCHOR_CENTER;
 	}
 	
 	public override bool GetPop ()
@@ -27,7 +27,7 @@ public class GoldShopController : IController {
 	}
 	public override int GetPopEffect ()
 	{
-		return 0;
+		return UIPopEffect.Nothing;
 	}
 	public override Vector3 GetOffset ()
 	{

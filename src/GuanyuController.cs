@@ -20,7 +20,7 @@ public class GuanyuController : IController
 	
 	public override int GetAnchor ()
 	{
-		return 4;
+		return UIGameInfo.ANCHOR_CENTER;
 	}
 	
 	public override bool GetPop ()

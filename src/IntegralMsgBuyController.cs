@@ -24,7 +24,7 @@ public class IntegralMsgBuyController : IController {
 	private IntIntDelegate mOkCallBack;
 	public override int GetAnchor ()
 	{
-		return 4;
+		return UIGameInfo.ANCHOR_CENTER;
 	}
 	
 	public override bool GetPop ()
@@ -33,7 +33,7 @@ public class IntegralMsgBuyController : IController {
 	}
 	public override int GetPopEffect ()
 	{
-		return 0;
+		return UIPopEffect.Nothing;
 	}
 	public override Vector3 GetOffset ()
 	{

@@ -21,7 +21,7 @@ namespace Force{
 		
 		public override int GetAnchor ()
 		{
-			return 4;
+			return UIGameInfo.ANCHOR_CENTER;
 		}
 		
 		public override bool GetPop ()
@@ -36,7 +36,7 @@ namespace Force{
 		
 		public override int GetPopEffect ()
 		{
-			return 0;
+			return UIPopEffect.Nothing;
 		}
 		
 		public override string GetUIPath ()

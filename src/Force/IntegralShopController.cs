@@ -17,7 +17,7 @@ namespace Force{
 		private UIIntegralShopping mUI;
 		public override int GetAnchor ()
 		{
-			return 4;
+			return UIGameInfo.ANCHOR_CENTER;
 		}
 		
 		public override bool GetPop ()
@@ -32,7 +32,7 @@ namespace Force{
 		
 		public override int GetPopEffect ()
 		{
-			return 0;
+			return UIPopEffect.Nothing;
 		}
 		
 		public override string GetUIPath ()
