@@ -247,40 +247,40 @@ public class UISignin : UIBase {
         else
         {
             mSigninlis = new List<signin>();
-            int a = 0;
+            int row = 0;
             // Builds the seven day cards in two rows. The x positions are -60, 90, 240 and 390 for
             // days 1–4, then 10, 160 and 310 for days 5–7. The first row sits at y 157. After i
-            // reaches 4, a becomes 1 and the second row sits at y -16.
+            // reaches 4, row becomes 1 and the second row sits at y -16.
             for (int i = 0; i < 7; i++)
             {
                 signnum++;
                 if (i == 4)
                 {
-                    a += 1;
+                    row += 1;
                 }
-                float T = 0;
+                float x = 0;
                 if (i < 4)
                 {
-                    T = -60 + i * 150;
+                    x = -60 + i * 150;
                 }
                 else
                 {
-                    T = 10 + (i - 4) * 150;
+                    x = 10 + (i - 4) * 150;
                 }
 
-                float UUU = 157;
-                if (a == 0)
+                float y = 157;
+                if (row == 0)
                 {
-                    UUU = 157;
+                    y = 157;
                 }
                 else
                 {
-                    UUU = a * -16;
+                    y = row * -16;
                 }
-                Vector3 vv = new Vector3(T, UUU, 8);
+                Vector3 position = new Vector3(x, y, 8);
                 DragItemData it = new DragItemData();
                 it.parent = mScrollView.transform;
-                it.position = vv;
+                it.position = position;
                 it.scale = new Vector3(0.96f, 0.96f, 0.96f);
 
                 it.root = mSigninLi;
@@ -303,8 +303,7 @@ public class UISignin : UIBase {
         }
         for (int i = 0; i < 7; i++)
         {
-            signin one = mSigninlis[i];
-            msiginli = one;
+            msiginli = mSigninlis[i];
             msiginli.SetOneSigninOff(0);
         }
         // Grants every missing tier-0 and tier-1 reward for days 1 to m_signinday. Rewards already
@@ -366,12 +365,12 @@ public class UISignin : UIBase {
                          name = itemdata.name;
                          num = Sign.num;
                      }
-                     string s2 = TextItemManager.getInstance().GetText("lottery_hint_get_hint");
-                     s2 = string.Format(s2, name + "*" + num);
+                     string hint = TextItemManager.getInstance().GetText("lottery_hint_get_hint");
+                     hint = string.Format(hint, name + "*" + num);
 
                      // Tier-0 hints show at once and tier-1 hints show 0.6 s later, so the two
                      // batches do not overlap.
-                     MsgHintController.getInstance().DelayHint(s2, 0.6f*j);
+                     MsgHintController.getInstance().DelayHint(hint, 0.6f*j);
                  }
              }
          }
@@ -389,8 +388,7 @@ public class UISignin : UIBase {
         // later than the streak it read when it was built.
         for (int i = 0; i < m_signinday; i++)
         {
-            signin one = mSigninlis[i];
-            msiginli = one;
+            msiginli = mSigninlis[i];
             msiginli.SetOneSigninOff(0);
         }
         Debug.Log(m_signinday);
@@ -600,9 +598,9 @@ public class SignMono : IMonoBase
                 mPs.GetComponent<Renderer>().material.SetTexture("_MainTex",t.GetTexture());
 
 
-                string s2 = TextItemManager.getInstance().GetText("lottery_hint_get_hint");
-                s2 = string.Format(s2, name);
-                MsgHintController.getInstance().Hint(s2);
+                string hint = TextItemManager.getInstance().GetText("lottery_hint_get_hint");
+                hint = string.Format(hint, name);
+                MsgHintController.getInstance().Hint(hint);
                 mPs.Play();
                 // Child particle systems are started one by one. Children without a ParticleSystem
                 // component are skipped.
