@@ -65,8 +65,8 @@ public class UIGiftPopup : UIBase
         UILabel diamondnum = transform.FindChild("content/CC/content/prop/bg/diamondnum").GetComponent<UILabel>();
         UITexture icon= transform.FindChild("content/CC/content/prop/bg/icon").GetComponent<UITexture>();
 
-        Texture ti = Resources.Load(propdata.icon, typeof(Texture)) as Texture;
-        icon.mainTexture = ti;
+        Texture iconTexture = Resources.Load(propdata.icon, typeof(Texture)) as Texture;
+        icon.mainTexture = iconTexture;
 
         _CloseBtn = transform.FindChild("content/CC/content/prop/closebtn").gameObject;
         _BuyBtn = transform.FindChild("content/CC/content/prop/buybtn").gameObject;
@@ -136,9 +136,9 @@ public class UIGiftPopup : UIBase
         {
             transform.FindChild("content/CC/content/current").gameObject.SetActive(true);
             transform.FindChild("content/CC/content/current/giftname").GetComponent<UILabel>().text = _ChargeData.name;
-            Texture ft = Resources.Load("force/icons/gift/" + GetGiftIcon(_ChargeData.id) + _PackType, typeof(Texture)) as Texture;
+            Texture giftTexture = Resources.Load("force/icons/gift/" + GetGiftIcon(_ChargeData.id) + _PackType, typeof(Texture)) as Texture;
             UITexture tex = transform.FindChild("content/CC/content/current/gifticon").GetComponent<UITexture>();
-            tex.mainTexture = ft;
+            tex.mainTexture = giftTexture;
             if (_ChargeData.id == 3001)
             {
                 tex.width = 818;
@@ -186,9 +186,9 @@ public class UIGiftPopup : UIBase
         else if (_PackType == "1")
         {
             transform.FindChild("content/CC/content/current_free").gameObject.SetActive(true);
-            Texture ft = Resources.Load("force/icons/gift/" + GetGiftIcon(_ChargeData.id) + _PackType, typeof(Texture)) as Texture;
+            Texture giftTexture = Resources.Load("force/icons/gift/" + GetGiftIcon(_ChargeData.id) + _PackType, typeof(Texture)) as Texture;
             UITexture tex = transform.FindChild("content/CC/content/current_free/gifticon").GetComponent<UITexture>();
-            tex.mainTexture = ft;
+            tex.mainTexture = giftTexture;
             tex.width = 768;
             tex.height = 463;
             transform.FindChild("content/CC/content/current_free/price").GetComponent<UILabel>().text = "￥" + _ChargeData.sale;
@@ -236,20 +236,20 @@ public class UIGiftPopup : UIBase
 
     private void CloseBtnStyle()
     {
-        string ct = GameConfig.GetCloseStyle();
-        if (ct == "0")
+        string closeStyle = GameConfig.GetCloseStyle();
+        if (closeStyle == "0")
         {
             momo.SetCloseBtnStyle(0, _CloseBtn);
         }
-        else if (ct == "1")
+        else if (closeStyle == "1")
         {
             momo.SetCloseBtnStyle(1, _CloseBtn);
         }
-        else if (ct == "2")
+        else if (closeStyle == "2")
         {
             momo.SetCloseBtnStyle(2, _CloseBtn);
         }
-        else if (ct == "3")
+        else if (closeStyle == "3")
         {
             momo.SetCloseBtnStyle(3, _CloseBtn);
         }
@@ -264,12 +264,12 @@ public class UIGiftPopup : UIBase
         }
         if (GameConfig.GetButtonStyle() == "1")
         {
-            string bf = GameConfig.GetButtonSize();
-            if (bf == "1")
+            string buttonSize = GameConfig.GetButtonSize();
+            if (buttonSize == "1")
             {
                 _BuyBtn.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
             }
-            else if (bf == "2")
+            else if (buttonSize == "2")
             {
                 _BuyBtn.transform.localScale = new Vector3(0.85f, 0.85f, 0.85f);
             }
@@ -430,37 +430,37 @@ public class UIGiftPopup : UIBase
         for (int i = 0; i < count; i++)
         {
             CarbonReward reward = carbonRewardList[i];
-            string _remand = string.Empty;
+            string rewardText = string.Empty;
             if (reward.type == 2)
             {
                 ServiceManager.AddCoin(reward.num);
                 CSharpRoot.Instance.BonusCoin(reward.num);
-                _remand = string.Format(TextItemManager.getInstance().GetText("coin_formation"), reward.num);
+                rewardText = string.Format(TextItemManager.getInstance().GetText("coin_formation"), reward.num);
             }
             else if (reward.type == 1)
             {
                 ServiceManager.AddGold(reward.num);
                 CSharpRoot.Instance.BonusDiamond(reward.num);
-                _remand = string.Format(TextItemManager.getInstance().GetText("gold_formation"), reward.num);
+                rewardText = string.Format(TextItemManager.getInstance().GetText("gold_formation"), reward.num);
             }
             else if (reward.type == 3)
             {
                 ServiceManager.AddItem(reward.id, reward.num);
                 ItemsData itemdata = ConfigManager.Instance.ItemsConfigClass.GetItemData(reward.id);
-                _remand = itemdata.name;
+                rewardText = itemdata.name;
             }
             else if (reward.type == 4)
             {
                 ServiceManager.AddNPC(reward.id);
                 HeroData herodata = ConfigManager.Instance.HeroConfigClass.GetHeroData(reward.id);
-                _remand = herodata.name;
+                rewardText = herodata.name;
             }
             else if (reward.type == 5)
             {
             }
 
             string showText = TextItemManager.getInstance().GetText("lottery_hint_get_hint");
-            showText = string.Format(showText, _remand);
+            showText = string.Format(showText, rewardText);
             MsgHintController.getInstance().DelayHint(showText, 0.4f * i);
         }
     }

@@ -36,9 +36,9 @@ public class UIGiftPopupl2 : UIBase
     private void InitCurrentGift()
     {
         transform.FindChild("content/CC/content/current/giftname").GetComponent<UILabel>().text = _ChargeData.name;
-        Texture ft = Resources.Load("force/icons/gift/" + GetGiftIcon(_ChargeData.id) + 0, typeof(Texture)) as Texture;
+        Texture giftTexture = Resources.Load("force/icons/gift/" + GetGiftIcon(_ChargeData.id) + 0, typeof(Texture)) as Texture;
         UITexture tex = transform.FindChild("content/CC/content/current/gifticon").GetComponent<UITexture>();
-        tex.mainTexture = ft;
+        tex.mainTexture = giftTexture;
         if (_ChargeData.id == 1020)
         {
             tex.width = 710;
@@ -187,12 +187,12 @@ public class UIGiftPopupl2 : UIBase
         }
         if (GameConfig.GetButtonStyle() == "1")
         {
-            string bf = GameConfig.GetButtonSize();
-            if (bf == "1")
+            string buttonSize = GameConfig.GetButtonSize();
+            if (buttonSize == "1")
             {
                 _BuyBtn.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
             }
-            else if (bf == "2")
+            else if (buttonSize == "2")
             {
                 _BuyBtn.transform.localScale = new Vector3(0.85f, 0.85f, 0.85f);
             }
