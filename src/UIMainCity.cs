@@ -145,9 +145,9 @@ public class UIMainCity : UIBase {
         int coin = ServiceManager.ServiceScene.GetMainRole().GetCoin();
         mCoinLabel.text = IHelp.GetNumFormat(coin);
 
-        int _gold = ServiceManager.ServiceScene.GetMainRole().GetGold();
+        int gold = ServiceManager.ServiceScene.GetMainRole().GetGold();
 
-        mGoldLabel.text = IHelp.GetNumFormat(_gold);
+        mGoldLabel.text = IHelp.GetNumFormat(gold);
 
         // With GetmNum() 0, num type "0" and pay channel 0, the novice pack and its holder stay
         // hidden. FreshPack leaves them alone in that mode.
@@ -177,8 +177,8 @@ public class UIMainCity : UIBase {
             npc = obj;
         }
         Debug.LogError(npc);
-        // GetHeroData must find npc.npcId, since mHeroData.name is read further down.
-        HeroData mHeroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(npc.npcId);
+        // GetHeroData must find npc.npcId, since heroData.name is read further down.
+        HeroData heroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(npc.npcId);
         mUserNameLabel.text = ServiceManager.ServiceScene.GetMainRole().GetName();
         if (ServiceManager.ServiceScene.GetMainRole().GetVip() > 0) {
             mVipSprite.gameObject.SetActive (true);
@@ -192,7 +192,7 @@ public class UIMainCity : UIBase {
         //发送角色进入游戏统计
         GameConfig.SetRoleId(npc.id);
         //通过主角看一眼npcname
-        GameConfig.SetRoleName(mHeroData.name);
+        GameConfig.SetRoleName(heroData.name);
         GameConfig.SetRoleLevel(npc.level);
         GameConfig.SetRolePower(ServiceManager.ServiceScene.GetMainRole().GetUserPower());
         GameConfig.SetRoleVIP(ServiceManager.ServiceScene.GetMainRole().GetVip());
@@ -223,11 +223,11 @@ public class UIMainCity : UIBase {
         }
 
         ShowOnlineAward();
-        bool f = MainCityController.isfirstToMain;
+        bool firstToMain = MainCityController.isfirstToMain;
         Debug.LogError("getstep:" + UserGuideController.getInstance().GetStep());
         // On the first entry, from guide step 11 onward, the notice opens when it is enabled.
         // Otherwise isfirstToMain is cleared here.
-        if (f && UserGuideController.getInstance().GetStep() >= 11) {
+        if (firstToMain && UserGuideController.getInstance().GetStep() >= UserGuideController.STEP_OVER) {
             CSharpRoot.Instance.SendEvent("event_002");
             if (GameConfig.GetNoticeOn() == 1) {
                 NoticeController.getInstance().InitUI();
@@ -235,7 +235,7 @@ public class UIMainCity : UIBase {
                 MainCityController.isfirstToMain = false;
             }
         }
-        if (f && UserGuideController.getInstance().CheckOver() && GameConfig.GetChargeSuit() == 1) {
+        if (firstToMain && UserGuideController.getInstance().CheckOver() && GameConfig.GetChargeSuit() == 1) {
             List<int> giftSP = ConfigManager.Instance.ChargeShopConfigClass.GetAllGiftShopId();
             List<string> gifts = ServiceManager.ServiceScene.GetMainRole().GetAstrictshops();
             if (!gifts.Contains(giftSP[giftSP.Count - 1].ToString())) {
@@ -417,13 +417,13 @@ public class UIMainCity : UIBase {
     private  void OnOccChange(object obj)
     {
         NpcObject npc = ServiceManager.ServiceScene.GetMainRole().GetMainHeroNpc();
-        HeroData mHeroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(npc.npcId);
-        string icon = mHeroData.icon;
+        HeroData heroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(npc.npcId);
+        string icon = heroData.icon;
         mUserIcon.ClearData();
         mUserIcon.SetData(icon, Vector3.one);
 
         //玩家名称
-        mUserNameLabel.text = mHeroData.name;
+        mUserNameLabel.text = heroData.name;
     }
 
     private void OnPowerChange(object obj)
@@ -550,7 +550,7 @@ public class UIMainCity : UIBase {
     {
 
         int coin = ServiceManager.ServiceScene.GetMainRole().GetCoin();
-        mCoinLabel.text = IHelp.GetNumFormat(coin); ;
+        mCoinLabel.text = IHelp.GetNumFormat(coin);
 
         int gold = ServiceManager.ServiceScene.GetMainRole().GetGold();
         mGoldLabel.text = IHelp.GetNumFormat(gold);
