@@ -49,12 +49,12 @@ public class UINovicePackage : UIBase
         mArrs = mStr.Split(';');
         foreach (string arr in mArrs)
         {
-            CarbonReward mData = new CarbonReward();
+            CarbonReward reward = new CarbonReward();
             string[] arrs = arr.Split(',');
-            mData.type = int.Parse(arrs[0]);
-            mData.id = int.Parse(arrs[1]);
-            mData.num = int.Parse(arrs[2]);
-            mGifts.Add(mData);
+            reward.type = int.Parse(arrs[0]);
+            reward.id = int.Parse(arrs[1]);
+            reward.num = int.Parse(arrs[2]);
+            mGifts.Add(reward);
         }
         if (mArrs.Length == 2)
         {
@@ -72,11 +72,11 @@ public class UINovicePackage : UIBase
         mContent2.gameObject.SetActive(false);
         for (int i = 0; i < 2; i++)
         {
-            Transform trans = mContent1.transform.FindChild(i.ToString()+"");
+            Transform trans = mContent1.transform.FindChild(i.ToString());
             AsynTexture asynTex = trans.transform.FindChild("icon").GetComponent<AsynTexture>();
-            UISprite spr = trans.transform.FindChild(i.ToString() + "").GetComponent<UISprite>();
+            UISprite spr = trans.transform.FindChild(i.ToString()).GetComponent<UISprite>();
             UISprite sprKuang = trans.transform.FindChild("kuangbg").GetComponent<UISprite>();
-            Transform start = trans.transform.FindChild("star");
+            Transform stars = trans.transform.FindChild("star");
             GameObject effect = trans.transform.FindChild("effect").gameObject;
             UILabel lab = trans.transform.FindChild("num").GetComponent<UILabel>();
             mData = mGifts[i];
@@ -85,7 +85,7 @@ public class UINovicePackage : UIBase
                 asynTex.SetData("force/icons/item/coin", Vector3.one);
                 spr.spriteName = LHelp.GetFrameSpriteNameByQuality(3);
                 sprKuang.spriteName = LHelp.GetFrameBackSpriteNameByQuality(3);
-                start.gameObject.SetActive(false);
+                stars.gameObject.SetActive(false);
                 lab.color = LHelp.GetNameColorByQuality(3);
                 lab.text = TextItemManager.getInstance().GetText("gold") + mData.num;
             }
@@ -94,7 +94,7 @@ public class UINovicePackage : UIBase
                 asynTex.SetData("force/icons/item/gold", Vector3.one);
                 spr.spriteName = LHelp.GetFrameSpriteNameByQuality(6);
                 sprKuang.spriteName = LHelp.GetFrameBackSpriteNameByQuality(6);
-                start.gameObject.SetActive(false);
+                stars.gameObject.SetActive(false);
                 lab.color = LHelp.GetNameColorByQuality(6);
                 lab.text = TextItemManager.getInstance().GetText("diamond") + mData.num;
             }
@@ -108,22 +108,22 @@ public class UINovicePackage : UIBase
                 lab.text = itemData.name;
                 if (itemData.type == 2)
                 {
-                    int num = itemData.quality;
+                    int starCount = itemData.quality;
                     for (int j = 0; j < 5; j++)
                     {
-                        if (num > j)
+                        if (starCount > j)
                         {
-                            start.FindChild(j.ToString()).gameObject.SetActive(true);
+                            stars.FindChild(j.ToString()).gameObject.SetActive(true);
                         }
                     }
-                    Vector3 v3 = start.localPosition;
-                    v3.x = v3.x - (5 - num) * 10;
-                    start.localPosition = v3;
-                    start.gameObject.SetActive(true);
+                    Vector3 v3 = stars.localPosition;
+                    v3.x = v3.x - (5 - starCount) * 10;
+                    stars.localPosition = v3;
+                    stars.gameObject.SetActive(true);
                 }
                 else
                 {
-                    start.gameObject.SetActive(false);
+                    stars.gameObject.SetActive(false);
                 }
             }
             else if (mData.type == 4)
@@ -134,22 +134,22 @@ public class UINovicePackage : UIBase
                 sprKuang.spriteName = LHelp.GetFrameBackSpriteNameByQuality(heroData.quality);
                 lab.color = LHelp.GetNameColorByQuality(heroData.quality);
                 lab.text = heroData.name;
-                int num =heroData.quality;
+                int starCount =heroData.quality;
 
                 for (int j = 0; j < 5; j++)
                 {
-                    if (num > j)
+                    if (starCount > j)
                     {
-                        start.FindChild(j.ToString()).gameObject.SetActive(true);
+                        stars.FindChild(j.ToString()).gameObject.SetActive(true);
                     }
                 }
-                Vector3 v3 = start.localPosition;
-                v3.x = v3.x - (5 - num) * 10;
-                start.localPosition = v3;
-                start.gameObject.SetActive(true);
+                Vector3 v3 = stars.localPosition;
+                v3.x = v3.x - (5 - starCount) * 10;
+                stars.localPosition = v3;
+                stars.gameObject.SetActive(true);
 
              }
-            UIEventListener.Get(trans.transform.FindChild(i.ToString() + "").gameObject).onClick = ClickIconEvnt;
+            UIEventListener.Get(trans.transform.FindChild(i.ToString()).gameObject).onClick = ClickIconEvnt;
         }
 
     }
@@ -162,9 +162,9 @@ public class UINovicePackage : UIBase
         {
             Transform trans = mContent2.transform.FindChild(i.ToString());
             AsynTexture asynTex = trans.transform.FindChild("icon").GetComponent<AsynTexture>();
-            UISprite spr = trans.transform.FindChild(i.ToString() + "").GetComponent<UISprite>();
+            UISprite spr = trans.transform.FindChild(i.ToString()).GetComponent<UISprite>();
             UISprite sprKuang = trans.transform.FindChild("kuangbg").GetComponent<UISprite>();
-            Transform start = trans.transform.FindChild("star");
+            Transform stars = trans.transform.FindChild("star");
             GameObject effect = trans.transform.FindChild("effect").gameObject;
             UILabel lab = trans.transform.FindChild("num").GetComponent<UILabel>();
             mData = mGifts[i];
@@ -173,7 +173,7 @@ public class UINovicePackage : UIBase
                 asynTex.SetData("force/icons/item/coin", Vector3.one);
                 spr.spriteName = LHelp.GetFrameSpriteNameByQuality(3);
                 sprKuang.spriteName = LHelp.GetFrameBackSpriteNameByQuality(3);
-                start.gameObject.SetActive(false);
+                stars.gameObject.SetActive(false);
                 lab.color = LHelp.GetNameColorByQuality(3);
                 lab.text = TextItemManager.getInstance().GetText("gold") + mData.num;
             }
@@ -182,7 +182,7 @@ public class UINovicePackage : UIBase
                 asynTex.SetData("force/icons/item/gold", Vector3.one);
                 spr.spriteName = LHelp.GetFrameSpriteNameByQuality(6);
                 sprKuang.spriteName = LHelp.GetFrameBackSpriteNameByQuality(6);
-                start.gameObject.SetActive(false);
+                stars.gameObject.SetActive(false);
                 lab.color = LHelp.GetNameColorByQuality(6);
                 lab.text = TextItemManager.getInstance().GetText("diamond") + mData.num;
             }
@@ -196,22 +196,22 @@ public class UINovicePackage : UIBase
                 lab.text = itemData.name;
                 if (itemData.type == 2)
                 {
-                    int num = itemData.quality;
+                    int starCount = itemData.quality;
                     for (int j = 0; j < 5; j++)
                     {
-                        if (num > j)
+                        if (starCount > j)
                         {
-                            start.FindChild(j.ToString()).gameObject.SetActive(true);
+                            stars.FindChild(j.ToString()).gameObject.SetActive(true);
                         }
                     }
-                    Vector3 v3 = start.localPosition;
-                    v3.x = v3.x - (5 - num) * 10;
-                    start.localPosition = v3;
-                    start.gameObject.SetActive(true);
+                    Vector3 v3 = stars.localPosition;
+                    v3.x = v3.x - (5 - starCount) * 10;
+                    stars.localPosition = v3;
+                    stars.gameObject.SetActive(true);
                 }
                 else
                 {
-                    start.gameObject.SetActive(false);
+                    stars.gameObject.SetActive(false);
                 }
             }
             else if (mData.type == 4)
@@ -222,22 +222,22 @@ public class UINovicePackage : UIBase
                 sprKuang.spriteName = LHelp.GetFrameBackSpriteNameByQuality(heroData.quality);
                 lab.color = LHelp.GetNameColorByQuality(heroData.quality);
                 lab.text = heroData.name;
-                int num = heroData.quality;
+                int starCount = heroData.quality;
 
                 for (int j = 0; j < 5; j++)
                 {
-                    if (num > j)
+                    if (starCount > j)
                     {
-                        start.FindChild(j.ToString()).gameObject.SetActive(true);
+                        stars.FindChild(j.ToString()).gameObject.SetActive(true);
                     }
                 }
-                Vector3 v3 = start.localPosition;
-                v3.x = v3.x - (5 - num) * 10;
-                start.localPosition = v3;
-                start.gameObject.SetActive(true);
+                Vector3 v3 = stars.localPosition;
+                v3.x = v3.x - (5 - starCount) * 10;
+                stars.localPosition = v3;
+                stars.gameObject.SetActive(true);
 
             }
-            UIEventListener.Get(trans.transform.FindChild(i.ToString() + "").gameObject).onClick = ClickIconEvnt;
+            UIEventListener.Get(trans.transform.FindChild(i.ToString()).gameObject).onClick = ClickIconEvnt;
         }
     }
 
@@ -298,8 +298,8 @@ public class UINovicePackage : UIBase
     private void RisEventListener()
     {
         UIEventListener.Get(mCloseBtn.gameObject).onClick = CloseBtn;
-        UIEventListener.Get(mBtn1).onClick = mShopBtntwo;
-        UIEventListener.Get(mBtn2).onClick = mShopBtnThree;
+        UIEventListener.Get(mBtn1).onClick = ShopBtnTwo;
+        UIEventListener.Get(mBtn2).onClick = ShopBtnThree;
         IClientEventManager.ClientDispatcher.AddEventListener ("Event_PayCallBack", OnPayCallBack);
     }
 
@@ -319,13 +319,13 @@ public class UINovicePackage : UIBase
             Confirm();
         }
     }
-    void mShopBtntwo(GameObject go)
+    void ShopBtnTwo(GameObject go)
     {
         NovicePackageController.getInstance().PlayBuySuccessedSound();
 		DXIGame.Pay("NewPlayer_Charge");
     }
 
-    void mShopBtnThree(GameObject go)
+    void ShopBtnThree(GameObject go)
     {
         NovicePackageController.getInstance().PlayBuySuccessedSound();
 		DXIGame.Pay("NewPlayer_Charge");
@@ -333,35 +333,35 @@ public class UINovicePackage : UIBase
 
     void Confirm()
     {
-        string s = string.Empty;
+        string rewardText = string.Empty;
         for (int i = 0; i < mArrs.Length; i++)
         {
             CarbonReward data = mGifts[i];
             if (data.type == 2)
             {
                 ServiceManager.AddCoin(data.num);
-                s = string.Format(TextItemManager.getInstance().GetText("coin_formation"), data.num);
+                rewardText = string.Format(TextItemManager.getInstance().GetText("coin_formation"), data.num);
             }
             else if (data.type == 1)
             {
                 ServiceManager.AddGold(data.num);
-                s = string.Format(TextItemManager.getInstance().GetText("gold_formation"), data.num);
+                rewardText = string.Format(TextItemManager.getInstance().GetText("gold_formation"), data.num);
             }
             else if (data.type == 3)
             {
                 ServiceManager.AddItem(data.id, data.num);
                 ItemsData itemData = ConfigManager.Instance.ItemsConfigClass.GetItemData(data.id);
-                s = itemData.name;
+                rewardText = itemData.name;
             }
             else if (data.type == 4)
             {
                 ServiceManager.AddNPC(data.id);
                 HeroData heroData = ConfigManager.Instance.HeroConfigClass.GetHeroData(data.id);
-                s = heroData.name;
+                rewardText = heroData.name;
             }
-            string str = TextItemManager.getInstance().GetText("lottery_hint_get_hint");
-            str = string.Format(str, s);
-            MsgHintController.getInstance().DelayHint(str, 0.4f * i);
+            string hint = TextItemManager.getInstance().GetText("lottery_hint_get_hint");
+            hint = string.Format(hint, rewardText);
+            MsgHintController.getInstance().DelayHint(hint, 0.4f * i);
         }
         CloseBtn(null);       
     }
