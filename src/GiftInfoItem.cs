@@ -239,16 +239,16 @@ public class GiftInfoItem {
 
                     if (data.type == 2)//装备
                     {
-                        int s = data.quality;
+                        int starCount = data.quality;
 
                         for (int j = 0; j < 5; j++) {
-                            if (s > j) {
+                            if (starCount > j) {
                                 Star.FindChild(j.ToString()).gameObject.SetActive(true);
                             }
                         }
 
                         Vector3 starN = Star.localPosition;
-                        starN.x = starN.x - (5 - s) * 10;
+                        starN.x = starN.x - (5 - starCount) * 10;
                         Star.localPosition = starN;
                         Star.gameObject.SetActive(true);
                     } else {
@@ -264,16 +264,16 @@ public class GiftInfoItem {
                     Name.color = LHelp.GetNameColorByQuality(data.quality);
                     Name.text = data.name;
 
-                    int s = data.quality;
+                    int starCount = data.quality;
 
                     for (int j = 0; j < 5; j++) {
-                        if (s > j) {
+                        if (starCount > j) {
                             Star.FindChild(j.ToString()).gameObject.SetActive(true);
                         }
                     }
 
                     Vector3 starN = Star.localPosition;
-                    starN.x = starN.x - (5 - s) * 10;
+                    starN.x = starN.x - (5 - starCount) * 10;
                     Star.localPosition = starN;
                     Star.gameObject.SetActive(true);
                 }
@@ -363,16 +363,16 @@ public class GiftInfoItem {
 
                       if (data.type == 2)//装备
                       {
-                          int s = data.quality;
+                          int starCount = data.quality;
 
                           for (int j = 0; j < 5; j++) {
-                              if (s > j) {
+                              if (starCount > j) {
                                   Star.FindChild(j.ToString()).gameObject.SetActive(true);
                               }
                           }
 
                           Vector3 starN = Star.localPosition;
-                          starN.x = starN.x - (5 - s) * 10;
+                          starN.x = starN.x - (5 - starCount) * 10;
                           Star.localPosition = starN;
                           Star.gameObject.SetActive(true);
                       } else {
@@ -388,16 +388,16 @@ public class GiftInfoItem {
                     Name.color = LHelp.GetNameColorByQuality(data.quality);
                     Name.text = data.name;
 
-                    int s = data.quality;
+                    int starCount = data.quality;
 
                     for (int j = 0; j < 5; j++) {
-                        if (s > j) {
+                        if (starCount > j) {
                             Star.FindChild(j.ToString()).gameObject.SetActive(true);
                         }
                     }
 
                     Vector3 starN = Star.localPosition;
-                    starN.x = starN.x - (5 - s) * 10;
+                    starN.x = starN.x - (5 - starCount) * 10;
                     Star.localPosition = starN;
                     Star.gameObject.SetActive(true);
                 }
@@ -560,7 +560,7 @@ public class GiftInfoItem {
     }
 
     void RisEventListener() {
-        GiftShoppingController.getInstance().DispatchEvent("GiftShopChangeTab", mRoot.name);
+        GiftShoppingController.getInstance().DispatchEvent(GiftShoppingController.GiftShopChangeTab, mRoot.name);
         IClientEventManager.ClientDispatcher.AddEventListener("Event_PayCallBack", OnPayCallBack);
 
 
@@ -631,33 +631,33 @@ public class GiftInfoItem {
             mGifts.Add(reward);
         }
 
-        string tipStr0 = string.Empty;
+        string rewardText = string.Empty;
 
         for (int i = 0; i < mArr.Length; i++) {
             CarbonReward reward = mGifts[i];
             if (reward.type == 2)//钻石
             {
                 ServiceManager.AddCoin(reward.num);
-                tipStr0 = string.Format(TextItemManager.getInstance().GetText("coin_formation"), reward.num);
+                rewardText = string.Format(TextItemManager.getInstance().GetText("coin_formation"), reward.num);
             } else if (reward.type == 1)//金币
             {
                 ServiceManager.AddGold(reward.num);
-                tipStr0 = string.Format(TextItemManager.getInstance().GetText("gold_formation"), reward.num);
+                rewardText = string.Format(TextItemManager.getInstance().GetText("gold_formation"), reward.num);
             } else if (reward.type == 3)//道具,装备
             {
                 ServiceManager.AddItem(reward.id, reward.num);
 
                 ItemsData data = ConfigManager.Instance.ItemsConfigClass.GetItemData(reward.id);
-                tipStr0 = data.name;
+                rewardText = data.name;
             } else if (reward.type == 4)//卡片
             {
                 ServiceManager.AddNPC(reward.id);
 
                 HeroData data = ConfigManager.Instance.HeroConfigClass.GetHeroData(reward.id);
-                tipStr0 = data.name;
+                rewardText = data.name;
             }
             string tipStr = TextItemManager.getInstance().GetText("lottery_hint_get_hint");
-            tipStr = string.Format(tipStr, tipStr0);
+            tipStr = string.Format(tipStr, rewardText);
             MsgHintController.getInstance().DelayHint(tipStr, 0.4f * i);
         }
     }
