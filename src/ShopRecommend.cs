@@ -436,7 +436,6 @@ public class ShopRecommend : UIDragItem
             else if (GameConfig.GetmNum() == 0)
             {
                 string str = TextItemManager.getInstance().GetText("gold_error");
-                str = string.Format(str);
                 MsgHintController.getInstance().Hint(str + "请到商城购买！！！");
             }
         }
@@ -469,7 +468,6 @@ public class ShopRecommend : UIDragItem
             else if (GameConfig.GetmNum() == 0)
             {
                 string str = TextItemManager.getInstance().GetText("notenoughgold");
-                str = string.Format(str);
                 MsgHintController.getInstance().Hint(str + "请到商城购买！！！");
             }
         }
@@ -478,7 +476,6 @@ public class ShopRecommend : UIDragItem
             if (GameConfig.GetmNum() == 0)
             {
                 string str = TextItemManager.getInstance().GetText("gold_error");
-                str = string.Format(str);
                 MsgHintController.getInstance().Hint(str + "请到商城购买！！！");
             }
             else if (GameConfig.GetmNum() == 1)
