@@ -21,8 +21,8 @@ public class UIGuanyu : UIBase
         mLabel2.text = "游戏版本:  " + Application.version;
 
         mLabel4.transform.GetComponent<UILabel>().text = TextItemManager.getInstance().GetText("guanyu");
-        // The text is filled in and then hidden. Line 191 hides the same label again, so it stays
-        // hidden whatever text it gets.
+        // The text is filled in and then hidden, and hidden again below, so it stays hidden
+        // whatever text it gets.
         mLabel4.SetActive(false);
 
         mLabel5 = transform.FindChild("content/CC/textContent/Label 5").GetComponent<UILabel>();
