@@ -151,7 +151,7 @@ public class GiftPopupController : IController
 				ShowGiftList[0].id == 1029 || ShowGiftList[0].id == 1010)
 			{
 				List<string> buyids = ServiceManager.ServiceScene.GetMainRole().GetAstrictshops();
-				int goldnum = 0;
+				int boughtCount = 0;
 				// Offer 1010 may be bought several times; it is skipped only once its purchase
 				// count reaches Ipurchnum.
 				if(ShowGiftList[0].id == 1010)
@@ -159,10 +159,10 @@ public class GiftPopupController : IController
 					for(int i = 0; i<buyids.Count; i++)
 					{
 						if(buyids[i] == "1010"){
-							goldnum++;
+							boughtCount++;
 						}
 					}
-					if(goldnum == ConfigManager.Instance.ChargeShopConfigClass.GetChargeShopData(1010).Ipurchnum)
+					if(boughtCount == ConfigManager.Instance.ChargeShopConfigClass.GetChargeShopData(1010).Ipurchnum)
 					{
 						ShowGiftList.RemoveAt(0);
 						// Recursing tries the next queued offer. The queue shrinks on every call,
@@ -245,11 +245,11 @@ public class GiftPopupController : IController
 	private bool IsPopupTime()
 	{
 		int hour = System.DateTime.Now.Hour;
-		string[] ss = popupTime.Split('/');
-		for(int i = 0; i<ss.Length; i++)
+		string[] windows = popupTime.Split('/');
+		for(int i = 0; i<windows.Length; i++)
 		{
-			string[] sst = ss[i].Split('-');
-			if(hour >= int.Parse(sst[0]) && hour < int.Parse(sst[1]))
+			string[] bounds = windows[i].Split('-');
+			if(hour >= int.Parse(bounds[0]) && hour < int.Parse(bounds[1]))
 			{
 				return true;
 			}
