@@ -136,8 +136,8 @@ public class UISignin : UIBase {
         }
 
         mLastWeek = ServiceManager.ServiceScene.GetMainRole().GetLastSign();
-        DateTime Now = System.DateTime.Now;
-        mNowDate = Now.Year + "-" + Now.Month + "-" + Now.Day;
+        DateTime now = System.DateTime.Now;
+        mNowDate = now.Year + "-" + now.Month + "-" + now.Day;
         SignItem();
         SetVip();
 
@@ -654,7 +654,7 @@ public class signin : UIDragItem
     private string mTitle;
 
     int m_Day = 0;
-    Transform starss;
+    Transform mStars;
 
     private int quality;
     public static signin CreateSigin(int _data, DragItemData _root)
@@ -741,12 +741,11 @@ public class signin : UIDragItem
                 mVip.FindChild(i + "/off").gameObject.SetActive(true);
                 mVip.FindChild(i + "/on").GetComponent<UIWidget>().alpha = 0.5f;
             }
-            Transform stars = mVip.FindChild("" + 0 + "/on/stars").transform;
-            starss = stars;
+            mStars = mVip.FindChild("" + 0 + "/on/stars").transform;
         }
         // Star children are named "1" to childCount. Star i is shown when the quality is at least
         // i. Currency rewards, and items 4001 and 4003, leave the stars as they are.
-        for (int i = 1; i <= starss.transform.childCount; i++)
+        for (int i = 1; i <= mStars.transform.childCount; i++)
         {
             if (signdata.item == 1 || signdata.item == 2)
             {
@@ -761,11 +760,11 @@ public class signin : UIDragItem
                 {
                     if (quality >= i)
                     {
-                        starss.FindChild(i.ToString()).gameObject.SetActive(true);
+                        mStars.FindChild(i.ToString()).gameObject.SetActive(true);
                     }
                     else
                     {
-                        starss.FindChild(i.ToString()).gameObject.SetActive(false);
+                        mStars.FindChild(i.ToString()).gameObject.SetActive(false);
                     }
                 }
             }
@@ -775,11 +774,11 @@ public class signin : UIDragItem
                 {
                     if (itemdata.quality >= i)
                     {
-                        starss.FindChild(i.ToString()).gameObject.SetActive(true);
+                        mStars.FindChild(i.ToString()).gameObject.SetActive(true);
                     }
                     else
                     {
-                        starss.FindChild(i.ToString()).gameObject.SetActive(false);
+                        mStars.FindChild(i.ToString()).gameObject.SetActive(false);
                     }
 
                 }
