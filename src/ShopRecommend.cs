@@ -357,11 +357,11 @@ public class ShopRecommend : UIDragItem
     /// </summary>
     private void IsHaveHero()
     {
-        List<NpcObject> npcAyy = ServiceManager.ServiceScene.GetMainRole().GetNpcs();
+        List<NpcObject> npcs = ServiceManager.ServiceScene.GetMainRole().GetNpcs();
 
-        for (int i = 0; i < npcAyy.Count; i++)
+        for (int i = 0; i < npcs.Count; i++)
         {
-            if (npcAyy[i].npcId == data)
+            if (npcs[i].npcId == data)
             {
                 mShopBtn.SetActive(false);
                 mShopBtnOff.SetActive(true);
