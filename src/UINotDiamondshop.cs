@@ -12,7 +12,7 @@ public class UINotDiamondshop : UIBase {
     private GameObject mBtn;
     private GameObject mCloseBtn;
     private int mType = 1;
-    private ChargeData mChanrgeData;
+    private ChargeData mChargeData;
     private GameObject shou;
     private GameObject quan;
     private CarbonReward mGift;
@@ -37,7 +37,7 @@ public class UINotDiamondshop : UIBase {
 
         SetShou();
         SetQuan();
-        mChanrgeData = new ChargeData();
+        mChargeData = new ChargeData();
         mGift = new CarbonReward();
         mType = NotDiamondshopController.getInstance().GetType();
         if (mType == 1)
@@ -87,15 +87,15 @@ public class UINotDiamondshop : UIBase {
             mTitlename.text = TextItemManager.getInstance().GetText("500zuan");
             mIcon.spriteName = "bx01";
             mPic.spriteName = "diamond";
-            mChanrgeData = ConfigManager.Instance.ChargeConfigClass.GetChargeData(1012);
-            string items = mChanrgeData.items;
+            mChargeData = ConfigManager.Instance.ChargeConfigClass.GetChargeData(1012);
+            string items = mChargeData.items;
             string[] fields = items.Split(',');
             mGift.type = int.Parse(fields[0]);
             mGift.id = int.Parse(fields[1]);
             mGift.num = int.Parse(fields[2]);
             mINum = mGift.num;
             mNum.text = mINum + string.Empty;
-            mFChargeNum = mChanrgeData.sale;
+            mFChargeNum = mChargeData.sale;
             string packagecharge = TextItemManager.getInstance().GetText("packagecharge");
             mChargeNum.text = string.Format(packagecharge, mFChargeNum.ToString());
         }
@@ -104,15 +104,15 @@ public class UINotDiamondshop : UIBase {
             mTitlename.text = TextItemManager.getInstance().GetText("300zuan");
             mIcon.spriteName = "bx01";
             mPic.spriteName = "diamond";
-            mChanrgeData = ConfigManager.Instance.ChargeConfigClass.GetChargeData(1020);
-            string items = mChanrgeData.items;
+            mChargeData = ConfigManager.Instance.ChargeConfigClass.GetChargeData(1020);
+            string items = mChargeData.items;
             string[] fields = items.Split(',');
             mGift.type = int.Parse(fields[0]);
             mGift.id = int.Parse(fields[1]);
             mGift.num = int.Parse(fields[2]);
             mINum = mGift.num;
             mNum.text = mINum + string.Empty;
-            mFChargeNum = mChanrgeData.sale;
+            mFChargeNum = mChargeData.sale;
             string packagecharge = TextItemManager.getInstance().GetText("packagecharge");
             mChargeNum.text = string.Format(packagecharge, mFChargeNum.ToString());
         }
@@ -125,15 +125,15 @@ public class UINotDiamondshop : UIBase {
             mTitlename.text = TextItemManager.getInstance().GetText("500000jin");
             mIcon.spriteName = "bx02";
             mPic.spriteName = "gold";
-            mChanrgeData = ConfigManager.Instance.ChargeConfigClass.GetChargeData(1011);
-            string items = mChanrgeData.items;
+            mChargeData = ConfigManager.Instance.ChargeConfigClass.GetChargeData(1011);
+            string items = mChargeData.items;
             string[] fields = items.Split(',');
             mGift.type = int.Parse(fields[0]);
             mGift.id = int.Parse(fields[1]);
             mGift.num = int.Parse(fields[2]);
             mINum = mGift.num;
             mNum.text = mINum + string.Empty;
-            mFChargeNum = mChanrgeData.sale;
+            mFChargeNum = mChargeData.sale;
             string packagecharge = TextItemManager.getInstance().GetText("packagecharge");
             mChargeNum.text = string.Format(packagecharge, mFChargeNum.ToString());
         }
@@ -142,15 +142,15 @@ public class UINotDiamondshop : UIBase {
             mTitlename.text = TextItemManager.getInstance().GetText("150000jin");
             mIcon.spriteName = "bx02";
             mPic.spriteName = "gold";
-            mChanrgeData = ConfigManager.Instance.ChargeConfigClass.GetChargeData(1017);
-            string items = mChanrgeData.items;
+            mChargeData = ConfigManager.Instance.ChargeConfigClass.GetChargeData(1017);
+            string items = mChargeData.items;
             string[] fields = items.Split(',');
             mGift.type = int.Parse(fields[0]);
             mGift.id = int.Parse(fields[1]);
             mGift.num = int.Parse(fields[2]);
             mINum = mGift.num;
             mNum.text = mINum + string.Empty;
-            mFChargeNum = mChanrgeData.sale;
+            mFChargeNum = mChargeData.sale;
             string packagecharge = TextItemManager.getInstance().GetText("packagecharge");
             mChargeNum.text = string.Format(packagecharge, mFChargeNum.ToString());
         }
@@ -189,22 +189,22 @@ public class UINotDiamondshop : UIBase {
     {
         if (mType == 1)
         {
-            if (mChanrgeData.id == 1012)
+            if (mChargeData.id == 1012)
             {
                 DXIGame.Pay("Gold_500");
             }
-            else if(mChanrgeData.id == 1020)
+            else if(mChargeData.id == 1020)
             {
                 DXIGame.Pay("Gold_300");
             }
         }
         else if (mType == 2)
         {
-            if (mChanrgeData.id == 1011)
+            if (mChargeData.id == 1011)
             {
                 DXIGame.Pay("Coin_500000");
             }
-            else if (mChanrgeData.id == 1017)
+            else if (mChargeData.id == 1017)
             {
                 DXIGame.Pay("Coin_150000");
             }
@@ -241,7 +241,7 @@ public class UINotDiamondshop : UIBase {
         mChargeNum = null;
         mBtn = null;
         mCloseBtn = null;
-        mChanrgeData = null;
+        mChargeData = null;
         base.Destroy();
     }
 }
