@@ -37,8 +37,8 @@ public class UIOnlineAward : UIBase {
 		RigEventListener ();
 
 		ChargeData data=ConfigManager.Instance.ChargeConfigClass.GetChargeData(1014);
-		string []strarr = data.items.Split (',');
-		mCoin = int.Parse (strarr [2]);
+		string []fields = data.items.Split (',');
+		mCoin = int.Parse (fields [2]);
 
 		mLabelCoin.text = mCoin.ToString ();
 
@@ -117,9 +117,9 @@ public class UIOnlineAward : UIBase {
 	void ConfirmAdd()
 	{
 		ChargeData data =ConfigManager.Instance.ChargeConfigClass.GetChargeData(1018);
-		string[]ss = data.items.Split (',');
-		int num=int.Parse(ss[2]);
-		ServiceManager.ServiceScene.GetMainRole().AddCoin(num);
+		string[]fields = data.items.Split (',');
+		int coin=int.Parse(fields[2]);
+		ServiceManager.ServiceScene.GetMainRole().AddCoin(coin);
 	}
 
 
