@@ -283,15 +283,15 @@ public class DetailShopVip
 			//特殊icon显示
 			if(vipdata.item1 == 1)  //金币
 			{
-				string id = "force/icons/item/gold"; 
-				mRewardicon.SetData(id,Vector3.one);
+				string iconName = "force/icons/item/gold"; 
+				mRewardicon.SetData(iconName,Vector3.one);
 				mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(3);
 				mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(3);
 			}
 			else if(vipdata.item1 == 2)  //铜钱
 			{
-				string id = "force/icons/item/coin"; 
-				mRewardicon.SetData(id,Vector3.one);
+				string iconName = "force/icons/item/coin"; 
+				mRewardicon.SetData(iconName,Vector3.one);
 				mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(3);
 				mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(3);
 			}
@@ -299,17 +299,17 @@ public class DetailShopVip
 			{
 				OccData occData = ConfigManager.Instance.OccConfigClass.GetOccData(vipdata.item1);
 				mRewardicon.SetData(occData.icon,Vector3.one);
-				int heroquility2 = occData.quality;
-                mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(heroquility2);
-                mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(heroquility2);
+				int quality = occData.quality;
+                mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(quality);
+                mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(quality);
 			}
 			else
 			{
 				itemdata = ConfigManager.Instance.ItemsConfigClass.GetItemData(vipdata.item1);
 				mRewardicon.SetData(itemdata.icon,Vector3.one);
-                int heroquility2 = itemdata.quality;
-                mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(heroquility2);
-                mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(heroquility2);
+                int quality = itemdata.quality;
+                mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(quality);
+                mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(quality);
 			}
 			
 			mRewardnum = root.transform.FindChild("info/d/"+ i + "/num").GetComponent<UILabel>();
