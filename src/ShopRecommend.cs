@@ -357,11 +357,11 @@ public class ShopRecommend : UIDragItem
     /// </summary>
     private void IsHaveHero()
     {
-        List<NpcObject> npcAyy = ServiceManager.ServiceScene.GetMainRole().GetNpcs();
+        List<NpcObject> npcs = ServiceManager.ServiceScene.GetMainRole().GetNpcs();
 
-        for (int i = 0; i < npcAyy.Count; i++)
+        for (int i = 0; i < npcs.Count; i++)
         {
-            if (npcAyy[i].npcId == data)
+            if (npcs[i].npcId == data)
             {
                 mShopBtn.SetActive(false);
                 mShopBtnOff.SetActive(true);
@@ -436,7 +436,6 @@ public class ShopRecommend : UIDragItem
             else if (GameConfig.GetmNum() == 0)
             {
                 string str = TextItemManager.getInstance().GetText("gold_error");
-                str = string.Format(str);
                 MsgHintController.getInstance().Hint(str + "请到商城购买！！！");
             }
         }
@@ -469,7 +468,6 @@ public class ShopRecommend : UIDragItem
             else if (GameConfig.GetmNum() == 0)
             {
                 string str = TextItemManager.getInstance().GetText("notenoughgold");
-                str = string.Format(str);
                 MsgHintController.getInstance().Hint(str + "请到商城购买！！！");
             }
         }
@@ -478,7 +476,6 @@ public class ShopRecommend : UIDragItem
             if (GameConfig.GetmNum() == 0)
             {
                 string str = TextItemManager.getInstance().GetText("gold_error");
-                str = string.Format(str);
                 MsgHintController.getInstance().Hint(str + "请到商城购买！！！");
             }
             else if (GameConfig.GetmNum() == 1)

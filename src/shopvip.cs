@@ -59,7 +59,7 @@ public class DetailShopVip
         return vip;
     }
 	
-	string mTemp;
+	string mRewardKey;
 	
     public void Init()
     {
@@ -126,8 +126,8 @@ public class DetailShopVip
 	public void Reuse()
 	{
 	    mSortOrder = VipController.getInstance().GetSortOeder();
-        string palit = TextItemManager.getInstance().GetText("diamondshoplabel2");
-		mBecomelabel.text = palit;
+        string becomeText = TextItemManager.getInstance().GetText("diamondshoplabel2");
+		mBecomelabel.text = becomeText;
 		if(data == 1)
 		{
 			root.transform.FindChild("sbg/biaotoubg/Label").GetComponent<UILabel>().text = TextItemManager.getInstance().GetText("VIP1");
@@ -210,8 +210,8 @@ public class DetailShopVip
 			mRmbbg.transform.localPosition = new Vector3(290,165,0);
 			
 			
-			string kail = TextItemManager.getInstance().GetText("viplabel2");
-			mRmbbg.text = kail;
+			string topLevelText = TextItemManager.getInstance().GetText("viplabel2");
+			mRmbbg.text = topLevelText;
 			
             mVipPic.gameObject.SetActive(false);
 		}
@@ -245,8 +245,8 @@ public class DetailShopVip
 		
 			mrmb = number;
 
-			string sh__tx = TextItemManager.getInstance().GetText("diamondshoplabel1");
-			mRmbbg.text = string.Format(sh__tx, mrmb);
+			string costFormat = TextItemManager.getInstance().GetText("diamondshoplabel1");
+			mRmbbg.text = string.Format(costFormat, mrmb);
 			mNextlvpic.gameObject.SetActive(true);
 			mNextlvpic.spriteName = "vip" + data;
 		}
@@ -283,15 +283,15 @@ public class DetailShopVip
 			//特殊icon显示
 			if(vipdata.item1 == 1)  //金币
 			{
-				string id = "force/icons/item/gold"; 
-				mRewardicon.SetData(id,Vector3.one);
+				string iconName = "force/icons/item/gold"; 
+				mRewardicon.SetData(iconName,Vector3.one);
 				mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(3);
 				mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(3);
 			}
 			else if(vipdata.item1 == 2)  //铜钱
 			{
-				string id = "force/icons/item/coin"; 
-				mRewardicon.SetData(id,Vector3.one);
+				string iconName = "force/icons/item/coin"; 
+				mRewardicon.SetData(iconName,Vector3.one);
 				mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(3);
 				mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(3);
 			}
@@ -299,17 +299,17 @@ public class DetailShopVip
 			{
 				OccData occData = ConfigManager.Instance.OccConfigClass.GetOccData(vipdata.item1);
 				mRewardicon.SetData(occData.icon,Vector3.one);
-				int heroquility2 = occData.quality;
-                mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(heroquility2);
-                mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(heroquility2);
+				int quality = occData.quality;
+                mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(quality);
+                mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(quality);
 			}
 			else
 			{
 				itemdata = ConfigManager.Instance.ItemsConfigClass.GetItemData(vipdata.item1);
 				mRewardicon.SetData(itemdata.icon,Vector3.one);
-                int heroquility2 = itemdata.quality;
-                mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(heroquility2);
-                mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(heroquility2);
+                int quality = itemdata.quality;
+                mFrame.spriteName = LHelp.GetFrameSpriteNameByQuality(quality);
+                mFramebg.spriteName = LHelp.GetFrameBackSpriteNameByQuality(quality);
 			}
 			
 			mRewardnum = root.transform.FindChild("info/d/"+ i + "/num").GetComponent<UILabel>();
@@ -459,49 +459,49 @@ public class DetailShopVip
 	private int mSortOrder;
 	private void OpenTitle1(GameObject go)
 	{
-		mTemp = data + "-" + 1;
+		mRewardKey = data + "-" + 1;
 		Title();
 	}
 	
 	private void OpenTitle2(GameObject go)
 	{
-		mTemp = data + "-" + 2;
+		mRewardKey = data + "-" + 2;
 		Title();
 	}
 	
 	private void OpenTitle3(GameObject go)
 	{
-		mTemp = data + "-" + 3;
+		mRewardKey = data + "-" + 3;
 		Title();
 	}
 	
 	private void OpenTitle4(GameObject go)
 	{
-		mTemp = data + "-" + 4;
+		mRewardKey = data + "-" + 4;
 		Title();
 	}
 	
 	private void OpenTitle5(GameObject go)
 	{
-		mTemp = data + "-" + 5;
+		mRewardKey = data + "-" + 5;
 		Title();
 	}
 	
 	private void OpenTitle6(GameObject go)
 	{
-		mTemp = data + "-" + 6;
+		mRewardKey = data + "-" + 6;
 		Title();
 	}
 	
 	private void OpenTitle7(GameObject go)
 	{
-		mTemp = data + "-" + 7;
+		mRewardKey = data + "-" + 7;
 		Title();
 	}
 	
 	private void Title()
 	{
-		VipData vipdata = ConfigManager.Instance.VipConfigClass.GetVipData(mTemp);
+		VipData vipdata = ConfigManager.Instance.VipConfigClass.GetVipData(mRewardKey);
 				
 				if(vipdata.item1 == 1) //金币
 				{
@@ -624,7 +624,7 @@ public class DetailShopVip
 		}
 		
 		IClientEventManager.ClientDispatcher.DispatchEvent("Event_ShowGetHeroPanel", data);
-		IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh", 12);
+		IClientEventManager.ClientDispatcher.DispatchEvent("Event_UIReFresh", BackUIFrushType.Type_GetVip);
 	}
 	
 	private void Cancel()
